@@ -1,0 +1,4 @@
+namespace DAL.ImportExport
+{
+	public delegate void ImportExportItemCountHandler(ImportExportItemTyp ItemTyp, int ItemCount);
+}

@@ -1,0 +1,4 @@
+namespace DAL.ImportExport
+{
+	public delegate void ImportExportStatusHandler(ImportExportItemTyp ItemTyp, bool bSuccess);
+}

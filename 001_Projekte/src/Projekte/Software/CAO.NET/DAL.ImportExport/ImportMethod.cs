@@ -1,0 +1,4 @@
+namespace DAL.ImportExport
+{
+	internal delegate void ImportMethod(ImportCommand cmd, ImportLine CurrentImportLine);
+}

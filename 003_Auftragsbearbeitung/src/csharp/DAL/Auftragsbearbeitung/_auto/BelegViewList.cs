@@ -1,0 +1,18 @@
+using DAL.Common;
+using DAL.Stammdaten;
+
+namespace DAL.Auftrag 
+{
+	public enum BelegViewListSortColumns
+	{
+		Verwaltungsnummer,
+		Belegnummer,
+		Belegdatum
+	}
+
+	public enum Berechnungsgrundlage
+	{
+		Bestellmenge,
+		Liefermenge
+	}
+}

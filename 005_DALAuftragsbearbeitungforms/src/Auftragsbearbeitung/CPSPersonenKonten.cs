@@ -1,0 +1,9 @@
+namespace DAL.Auftrag
+{
+    public class CPSPersonenKonten
+    {
+        public CPSPersonenKonten()
+        {
+        }
+    }
+}

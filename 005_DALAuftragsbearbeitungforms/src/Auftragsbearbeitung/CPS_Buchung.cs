@@ -1,0 +1,9 @@
+namespace DAL.Auftrag
+{
+    public class CPS_Buchung
+    {
+        public CPS_Buchung()
+        {
+        }
+    }
+}

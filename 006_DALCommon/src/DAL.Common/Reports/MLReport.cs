@@ -1,0 +1,19 @@
+using System.Drawing.Printing;
+
+namespace DAL.Common.Reports
+{
+	#region enum
+	public enum Drucker
+	{
+		StandardDrucker,
+		Angebotdrucker,
+		Auftragsbestätigungdrucker,
+		Lieferscheindrucker,
+		Rechnungdrucker,
+		Etikettendrucker,
+		Kassabondrucker,
+		Lagerlistedrucker,
+		Bestellungdrucker
+	}
+	#endregion
+}

@@ -1,0 +1,28 @@
+using DAL.Common;
+using System.Data.OleDb;
+using System.Data.OleDb;
+using System.Resources;
+using System.Drawing.Imaging;
+
+namespace DAL.Common
+{
+	public interface IPersitConfig
+	{
+		void Read(System.Xml.XmlElement e);
+		void Write(System.Xml.XmlElement e);
+	}
+
+	#region enum
+	public enum DALItemState { Added, Deleted, Modified, Unchanged};
+	#endregion
+}
+
+namespace DAL.Common.DBAL
+{
+	public delegate void CheckTableVersionHandler(string Tablename);
+
+	#region enum
+	public enum FetchType {artikelnummer,artikelcode,eannummer};
+	public enum FetchDirection {prev,curr,next};
+	#endregion
+}
