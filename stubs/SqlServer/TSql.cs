@@ -1,0 +1,25 @@
+// Part of the SQL Server client stand-in: rewrites the T-SQL forms that the project's
+// queries use into MariaDB's (sql_mode=MSSQL keeps [bracket] names as they are).
+using System.Text.RegularExpressions;
+
+namespace DBAL.SQL.Client
+{
+	public static class TSql
+	{
+		private static readonly Regex Top = new Regex(@"^(\s*SELECT\s+(?:DISTINCT\s+)?)TOP\s+(\d+)\s+", RegexOptions.IgnoreCase);
+
+		public static string Rewrite(string sql)
+		{
+			if (sql == null)
+				return null;
+			sql = Regex.Replace(sql, @"\bISNULL\s*\(", "IFNULL(", RegexOptions.IgnoreCase);
+			sql = Regex.Replace(sql, @"\bGETDATE\s*\(\s*\)", "NOW()", RegexOptions.IgnoreCase);
+			sql = Regex.Replace(sql, @"\bNEWID\s*\(\s*\)", "UUID()", RegexOptions.IgnoreCase);
+			// SELECT TOP n ... -> SELECT ... LIMIT n
+			Match m = Top.Match(sql);
+			if (m.Success)
+				sql = m.Groups[1].Value + sql.Substring(m.Length).TrimEnd(' ', '\t', '\r', '\n', ';') + " LIMIT " + m.Groups[2].Value;
+			return sql;
+		}
+	}
+}
