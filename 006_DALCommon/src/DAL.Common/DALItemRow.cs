@@ -1,0 +1,99 @@
+using System;
+using System.Collections;
+using System.Data;
+
+namespace DAL.Common
+{
+	/// <summary>
+	/// Etwas mit einem Bearbeitungszustand, der sich ändern kann.
+	/// </summary>
+	public abstract class DALStateItem
+	{
+		public event EventHandler Changed;
+
+		public abstract DALItemState ItemState { get; }
+
+		protected void RaiseEventStateChanged()
+		{
+			RaiseEventStateChanged(this, EventArgs.Empty);
+		}
+
+		protected void RaiseEventStateChanged(object sender, EventArgs e)
+		{
+			if(Changed != null)
+				Changed(this, e);
+		}
+	}
+
+	/// <summary>
+	/// Ein bearbeitbarer Datensatz: die Spalten werden über den Indexer gelesen und geschrieben.
+	/// Wird einer Spalte eine Sicht (DALItemView) zugewiesen, steht ihre ID in der Zeile und
+	/// der Indexer gibt die Sicht zurück.
+	/// </summary>
+	public class DALItemRow : DALStateItem
+	{
+		protected readonly DataRow _Row;
+		private readonly Hashtable _Sichten = new Hashtable();
+
+		public DALItemRow(DataRow dr)
+		{
+			_Row = dr;
+		}
+
+		public DataRow Row
+		{
+			get { return _Row; }
+		}
+
+		public object this[string Column]
+		{
+			get
+			{
+				if(_Sichten.Contains(Column))
+					return _Sichten[Column];
+				return _Row[Column];
+			}
+			set
+			{
+				DALItemView Sicht = value as DALItemView;
+				if(Sicht != null)
+				{
+					_Sichten[Column] = Sicht;
+					value = Sicht.ID;
+				}
+				else
+					_Sichten.Remove(Column);
+				object Alt = _Row[Column];
+				_Row[Column] = value == null ? DBNull.Value : value;
+				if(!Alt.Equals(_Row[Column]))
+					RaiseEventStateChanged();
+			}
+		}
+
+		public void AcceptChanges()
+		{
+			if(_Row.RowState != DataRowState.Detached)
+				_Row.AcceptChanges();
+			RaiseEventStateChanged();
+		}
+
+		public override DALItemState ItemState
+		{
+			get
+			{
+				switch(_Row.RowState)
+				{
+					case DataRowState.Detached:
+					case DataRowState.Added:
+						return DALItemState.Added;
+					case DataRowState.Deleted:
+						return DALItemState.Deleted;
+					case DataRowState.Modified:
+						return DALItemState.Modified;
+					default:
+						return DALItemState.Unchanged;
+				}
+			}
+		}
+	}
+}
