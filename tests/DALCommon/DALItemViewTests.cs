@@ -81,7 +81,7 @@ namespace GalleLin.Tests.DALCommon
 			DataSet ds = new DataSet();
 
 			Assert.Equal(-1, da.Adapter.Fill(ds));
-			Assert.Equal(0, ds.Tables.Count);
+			Assert.Empty(ds.Tables);
 			Assert.Equal(0, da.Adapter.Fill(new DataTable("leer")).Rows.Count);
 		}
 

@@ -4,7 +4,7 @@ namespace DAL.Inventur.Forms {
     using Artikel;
     using Common.Forms;
     using Firmendaten;
-    using Inventur.DBAL;
+    using DAL.Inventur.DBAL;
     using Reports;
     using Stammdaten;
     using Teslab.AuswahlControl;

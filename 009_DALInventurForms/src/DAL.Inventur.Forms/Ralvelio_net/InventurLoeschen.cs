@@ -4,7 +4,7 @@ namespace DAL.Inventur.Forms {
     using System.Windows.Forms;
     using Common.Forms;
     using Firmendaten;
-    using Inventur.DBAL;
+    using DAL.Inventur.DBAL;
     using Stammdaten;
     using Teslab.AutoScalePanel;
 

@@ -1,0 +1,9 @@
+namespace Galtaza.DoubleTextBox
+{
+	/// <summary>
+	/// Zweiter Name für Teslab.DoubleTextBox.DoubleTextBox.
+	/// </summary>
+	public class DoubleTextBox : Teslab.DoubleTextBox.DoubleTextBox
+	{
+	}
+}
