@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.IO;
+using DBAL;
 using DBAL.SQL.Client;
 
 namespace GalleLin.Tests
@@ -34,6 +36,26 @@ namespace GalleLin.Tests
 			foreach(string Befehl in Befehle)
 				Ausführen(c, Befehl);
 			return c;
+		}
+
+		/// <summary>
+		/// Legt die Datenbank mit dem Schema des Programms (schema/*.sql) neu an und öffnet die
+		/// Verbindung des Programms zu ihr, wie ApplicationBase sie öffnet.
+		/// </summary>
+		public static ServerConnection MitSchema(string Datenbank)
+		{
+			string[] Skripte = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schema"), "*.sql");
+			Array.Sort(Skripte);
+			string[] Befehle = new string[Skripte.Length];
+			for(int i = 0; i < Skripte.Length; i++)
+				Befehle[i] = File.ReadAllText(Skripte[i]);
+			Neu(Datenbank, Befehle).Dispose();
+
+			ServerConnection Server = new ServerConnection();
+			Server.Info = new ServerConnectionInfo(TestDatenbank.Server, new LoginInfo("root", ""));
+			Server.Info.Database = Datenbank;
+			Server.Open();
+			return Server;
 		}
 
 		public static void Ausführen(IDbConnection c, string Befehl)

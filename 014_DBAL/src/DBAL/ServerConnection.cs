@@ -172,10 +172,10 @@ namespace DBAL
 			ExecuteSQLScript(Script, null);
 		}
 
-		// Ein Skript besteht aus Stapeln, getrennt durch Zeilen mit "GO"
+		// Ein Skript besteht aus Stapeln, getrennt durch das Wort GO (auf eigener Zeile oder am Ende eines Befehls)
 		public void ExecuteSQLScript(string Script, IDbTransaction Transaction)
 		{
-			foreach(string Stapel in Regex.Split(Script, @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
+			foreach(string Stapel in Regex.Split(Script, @"(?<=^|[\s;])GO(?=\s|$)", RegexOptions.Multiline))
 				if(Stapel.Trim().Length > 0)
 					ExecuteSQLQuery(Stapel, Transaction);
 		}

@@ -26,11 +26,6 @@ namespace DAL.Masterdaten
 			Textbausteintabelle = (string)dr["Textbausteintabelle"];
 		}
 
-		public Tabellennamen Tabellennamen
-		{
-			get { return new Tabellennamen(TabellenPräfix, Adresstabelle, Artikeltabelle, Konstantentabelle, Textbausteintabelle); }
-		}
-
 		public override string ToString()
 		{
 			return Bezeichnung;
