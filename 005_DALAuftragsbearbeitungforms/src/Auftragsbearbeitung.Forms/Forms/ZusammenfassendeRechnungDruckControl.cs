@@ -74,8 +74,8 @@ namespace DAL.Auftragsbearbeitung
 			TextBoxKontaktNummerVon.KontaktViewList = _FirmenDaten.KontaktViewList;
 
 			
-			Konfiguration a_konfiguration;
-			a_konfiguration = new Konfiguration( _FirmenDaten.Database.ServerConnection, _FirmenDaten.Tabellennamen  );
+			DAL.Konfiguration.Konfiguration a_konfiguration;
+			a_konfiguration = new DAL.Konfiguration.Konfiguration( _FirmenDaten.Database.ServerConnection, _FirmenDaten.Tabellennamen  );
 			a_konfiguration.Refresh(KonfigurationKennung.Beleginformation,0);
 
 			try
