@@ -15,6 +15,8 @@ namespace DBAL.SQL.Client
 			sql = Regex.Replace(sql, @"\bISNULL\s*\(", "IFNULL(", RegexOptions.IgnoreCase);
 			sql = Regex.Replace(sql, @"\bGETDATE\s*\(\s*\)", "NOW()", RegexOptions.IgnoreCase);
 			sql = Regex.Replace(sql, @"\bNEWID\s*\(\s*\)", "UUID()", RegexOptions.IgnoreCase);
+			// '{GUID}' -> 'GUID'
+			sql = Regex.Replace(sql, @"'\{([0-9A-Fa-f-]{36})\}'", "'$1'");
 			// SELECT TOP n ... -> SELECT ... LIMIT n
 			Match m = Top.Match(sql);
 			if (m.Success)

@@ -27,7 +27,7 @@ namespace DAL.Auftrag.Forms
 
 		protected PositionszeilenControl_Simple ÜbersichtControl = new PositionszeilenControl_Simple();
 
-		public Kontakt _AktuellerKunde = null;			
+		public Kontakt.Kontakt _AktuellerKunde = null;			
 		public Kopfzeile _AktuelleKopfzeile = null;
 		public Guid _AktuelleSammelrechnungWährungID = Guid.Empty;
 

@@ -28,6 +28,11 @@ namespace DAL.Common
 			get { return ds.Tables[0]; }
 		}
 
+		public Guid ID
+		{
+			get { return _DALItem.ID; }
+		}
+
 		public bool Empty
 		{
 			get { return _DALItem == null; }

@@ -11,6 +11,9 @@ namespace DAL.Common
 	{
 		public event EventHandler Changed;
 
+		// Während mehrere Spalten zusammen geändert werden, wird Changed nicht gemeldet
+		protected bool SuspendEventStateChanged = false;
+
 		public abstract DALItemState ItemState { get; }
 
 		protected void RaiseEventStateChanged()
@@ -20,7 +23,7 @@ namespace DAL.Common
 
 		protected void RaiseEventStateChanged(object sender, EventArgs e)
 		{
-			if(Changed != null)
+			if(Changed != null && !SuspendEventStateChanged)
 				Changed(this, e);
 		}
 	}
@@ -34,6 +37,7 @@ namespace DAL.Common
 	{
 		protected readonly DataRow _Row;
 		private readonly Hashtable _Sichten = new Hashtable();
+		private bool _Geändert = false;
 
 		public DALItemRow(DataRow dr)
 		{
@@ -43,6 +47,23 @@ namespace DAL.Common
 		public DataRow Row
 		{
 			get { return _Row; }
+		}
+
+		public Guid ID
+		{
+			get { return (Guid)_Row["ID"]; }
+		}
+
+		public bool ColumnExists(string Column)
+		{
+			return _Row.Table.Columns.Contains(Column);
+		}
+
+		// Eine neue, noch nicht eingefügte Zeile kommt in die Tabelle, sobald sie geändert wurde
+		public void AddToTableIfModifiedAndDetached(DataTable Table)
+		{
+			if(_Row.RowState == DataRowState.Detached && _Geändert)
+				Table.Rows.Add(_Row);
 		}
 
 		public object this[string Column]
@@ -66,7 +87,10 @@ namespace DAL.Common
 				object Alt = _Row[Column];
 				_Row[Column] = value == null ? DBNull.Value : value;
 				if(!Alt.Equals(_Row[Column]))
+				{
+					_Geändert = true;
 					RaiseEventStateChanged();
+				}
 			}
 		}
 
@@ -74,6 +98,7 @@ namespace DAL.Common
 		{
 			if(_Row.RowState != DataRowState.Detached)
 				_Row.AcceptChanges();
+			_Geändert = false;
 			RaiseEventStateChanged();
 		}
 

@@ -4,20 +4,29 @@ using System.Data;
 namespace DAL.Common
 {
 	/// <summary>
-	/// Schreibgeschützte Sicht auf einen Datensatz, erkannt an seiner ID.
+	/// Etwas, das an seiner ID erkannt wird.
 	/// </summary>
-	public class DALItemView
+	public class DALItemBase
 	{
 		public readonly Guid ID;
 
-		protected DALItemView(Guid ID)
+		protected DALItemBase(Guid ID)
 		{
 			this.ID = ID;
 		}
+	}
 
-		protected DALItemView(DataRow dr)
+	/// <summary>
+	/// Schreibgeschützte Sicht auf einen Datensatz, erkannt an seiner ID.
+	/// </summary>
+	public class DALItemView : DALItemBase
+	{
+		protected DALItemView(Guid ID) : base(ID)
 		{
-			ID = (Guid)dr["ID"];
+		}
+
+		protected DALItemView(DataRow dr) : base((Guid)dr["ID"])
+		{
 		}
 
 		public override bool Equals(object obj)

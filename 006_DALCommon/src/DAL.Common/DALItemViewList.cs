@@ -73,10 +73,11 @@ namespace DAL.Common
 			return _Reader.IndexOf(ColumnName, Value, MatchExact);
 		}
 
-		// Sortierspalten heißen wie die Tabellenspalte, nach der zuerst sortiert wird
-		public int IndexOf(object SortObject, string Text, bool MatchExact)
+		// Suche nach einer Sortierspalte: die Listen setzen sie in ihren Spaltennamen um,
+		// sonst heißt die Sortierspalte wie die Tabellenspalte
+		public virtual int IndexOf(object Column, object Value, bool MatchExact)
 		{
-			return _Reader.IndexOf(SortObject.ToString(), Text, MatchExact);
+			return _Reader.IndexOf(Column.ToString(), Value, MatchExact);
 		}
 
 		public int IndexOf(DALItemView Item)

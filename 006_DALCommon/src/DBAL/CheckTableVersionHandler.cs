@@ -23,6 +23,6 @@ namespace DAL.Common.DBAL
 
 	#region enum
 	public enum FetchType {artikelnummer,artikelcode,eannummer};
-	public enum FetchDirection {prev,curr,next};
+	public enum FetchDirection {prev,curr,next, Previous=prev, prior=prev, Backward=prev, Current=curr, current=curr, Equal=curr, SelectDirect=curr, FirstOnly=curr, Unset=curr, Relative=curr, Both=curr, Next=next, Forward=next};
 	#endregion
 }

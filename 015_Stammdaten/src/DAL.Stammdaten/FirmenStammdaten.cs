@@ -12,7 +12,7 @@ namespace DAL.Stammdaten
 	/// </summary>
 	public partial class FirmenStammdaten
 	{
-		public readonly DBAL.Database Database;
+		public readonly global::DBAL.Database Database;
 		public readonly Tabellennamen Tabellennamen;
 		public readonly FirmaItemView FirmaItemView;
 		public readonly MasterDaten Masterdaten;
@@ -21,7 +21,7 @@ namespace DAL.Stammdaten
 		// Die DataAdapter der Sichten, die für die Firma gehalten werden, nach Tabellenname
 		protected readonly Hashtable _DataAdapters = new Hashtable();
 
-		public FirmenStammdaten(DBAL.Database Database, FirmaItemView fiv, Tabellennamen Tabellennamen, MasterDaten Masterdaten, string Benutzername)
+		public FirmenStammdaten(global::DBAL.Database Database, FirmaItemView fiv, Tabellennamen Tabellennamen, MasterDaten Masterdaten, string Benutzername)
 		{
 			this.Database = Database;
 			this.FirmaItemView = fiv;

@@ -707,7 +707,7 @@ namespace DAL.Verwaltung.Forms
 			_FirmenDaten.Database.ServerConnection.ExecuteSQLQuery(_FirmenDaten.Tabellennamen.ReplaceTablenames("DELETE FROM $LAGERMENGEN$"));
 			SqlCommand cmd = new SqlCommand();
 			string str2;
-			str2 = "INSERT INTO $LAGERMENGEN$ ";
+			str2 = "INSERT INTO $LAGERMENGEN$ (ID, ArtikelID, LagerID, Bestand) ";
 			str2 += "SELECT NEWID() AS ID, ArtikelID, Lager AS LagerID, SUM(Menge) AS Bestand ";
 			str2 += "FROM $LAGERBEWEGUNGEN$ ";
 			str2 += "GROUP BY ArtikelID, Lager ";

@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Xml;
 using DAL.Auftrag.DBAL;
 using DAL.Common;
+using Localsettings = DAL.Common.Localsettings;
 using DAL.Common.DBAL;
 using DAL.Common.Reports;
 using DAL.Kontakt;

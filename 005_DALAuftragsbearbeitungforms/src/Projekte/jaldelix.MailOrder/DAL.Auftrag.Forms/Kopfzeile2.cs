@@ -883,7 +883,7 @@ public class Kopfzeile2Control : DAL.Common.Forms.ControlBaseFirmenDaten {
 
 		LabelKundeninfo.Text = item.Kunde.ToString();
 		if(item.RechnungsanschriftID != Guid.Empty && item.RechnungsanschriftID != item.Kunde.ID){
-			Kontakt k=new Kontakt(_AuftragControl._FirmenDaten);
+			Kontakt.Kontakt k=new Kontakt.Kontakt(_AuftragControl._FirmenDaten);
 			k.Refresh(item.RechnungsanschriftID);
 			DAL.Kontakt.KontaktItemView ReAnschift  = new DAL.Kontakt.KontaktItemView(k);
 			LabelREInfo.Text = ReAnschift.ToString();

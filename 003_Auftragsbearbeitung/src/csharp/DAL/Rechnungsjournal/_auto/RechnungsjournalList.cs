@@ -29,6 +29,6 @@ namespace DAL.Rechnungsjournal
 	{
 		Täglich,
 		Alle,
-		Löschen
+		Löschen, Taeglich = Täglich, Delete = Löschen
 	}
 }

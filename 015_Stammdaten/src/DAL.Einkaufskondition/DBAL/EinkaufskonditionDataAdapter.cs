@@ -1,0 +1,40 @@
+using System;
+using System.Data;
+using DAL.Common;
+using DAL.Common.DBAL;
+using DBAL.SQL.Client;
+
+namespace DAL.Einkaufskondition.DBAL
+{
+	/// <summary>
+	/// Liest die Einkaufskondition, die am Datum für einen Artikel gilt: die eines Lieferanten vor der
+	/// allgemeinen, die eines Artikels vor der seiner Warengruppe, die einer Preisliste vor der ohne
+	/// Preisliste, sonst die zuletzt begonnene. Guid.Empty in einer Spalte der Kondition heißt: für alle.
+	/// </summary>
+	public class EinkaufskonditionDataAdapter : DataAdapterBase
+	{
+		public EinkaufskonditionDataAdapter(IDbConnection DbConnection, Tabellennamen Tabellennamen)
+			: base(DbConnection)
+		{
+			SelectCommand.CommandText = Tabellennamen.ReplaceTablenames(
+				"SELECT TOP 1 * FROM $EINKAUFSKONDITIONEN$ " +
+				"WHERE (LieferantID = @LieferantID OR LieferantID = @Leer) " +
+				"AND (Preisliste = @Preisliste OR Preisliste = @Leer) " +
+				"AND (ArtikelID = @ArtikelID OR (ArtikelID = @Leer AND (Warengruppe = @Leer OR Warengruppe = (SELECT Warengruppe FROM $ARTIKEL$ WHERE ID = @ArtikelID)))) " +
+				"AND GültigVon <= @Datum AND GültigBis >= @Datum " +
+				"ORDER BY CASE WHEN LieferantID = @Leer THEN 1 ELSE 0 END, CASE WHEN ArtikelID = @Leer THEN 1 ELSE 0 END, " +
+				"CASE WHEN Warengruppe = @Leer THEN 1 ELSE 0 END, CASE WHEN Preisliste = @Leer THEN 1 ELSE 0 END, GültigVon DESC");
+			_DbDataAdapter.TableMappings.Add(new System.Data.Common.DataTableMapping("Table", "Einkaufskonditionen"));
+		}
+
+		public void SetupFetch(Guid LieferantID, Guid PreislisteID, Guid ArtikelID, DateTime Datum)
+		{
+			SelectCommand.Parameters.Clear();
+			SelectCommand.Parameters.Add(new SqlParameter("@LieferantID", LieferantID));
+			SelectCommand.Parameters.Add(new SqlParameter("@Preisliste", PreislisteID));
+			SelectCommand.Parameters.Add(new SqlParameter("@ArtikelID", ArtikelID));
+			SelectCommand.Parameters.Add(new SqlParameter("@Datum", Datum.Date));
+			SelectCommand.Parameters.Add(new SqlParameter("@Leer", Guid.Empty));
+		}
+	}
+}
