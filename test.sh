@@ -6,4 +6,4 @@ dotnet build tests/GalleLin.Tests.csproj -nologo -v q
 ./scripts/mariadb.sh
 ./scripts/drucker.sh
 xvfb-run -a mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" \
-	tests/bin/Debug/net48/GalleLin.Tests.dll -parallel none -noshadow "$@"
+	tests/bin/Debug/net48/GalleLin.Tests.dll -parallel none -noshadow -noappdomain "$@"

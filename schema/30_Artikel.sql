@@ -53,7 +53,9 @@ CREATE INDEX [IX_F1_Artikel_Artikelnummer] ON [F1_Artikel] ([Artikelnummer]);
 CREATE TABLE [F1_Artikel_Zusatzdaten] (
 	[ID] CHAR(36) NOT NULL PRIMARY KEY,
 	[ArtikelID] CHAR(36) NOT NULL,
-	[Nettopreis] DOUBLE NOT NULL DEFAULT 0
+	[Nettopreis] DOUBLE NOT NULL DEFAULT 0,
+	[Gewicht] DOUBLE NOT NULL DEFAULT 0,
+	[Gewichteinheit] CHAR(36) NOT NULL DEFAULT '00000000-0000-0000-0000-000000000000'
 );
 CREATE INDEX [IX_F1_Artikel_Zusatzdaten_ArtikelID] ON [F1_Artikel_Zusatzdaten] ([ArtikelID]);
 

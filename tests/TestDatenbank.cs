@@ -44,7 +44,7 @@ namespace GalleLin.Tests
 		/// </summary>
 		public static ServerConnection MitSchema(string Datenbank)
 		{
-			string[] Skripte = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schema"), "*.sql");
+			string[] Skripte = Directory.GetFiles(Path.Combine(Path.GetDirectoryName(typeof(TestDatenbank).Assembly.Location), "schema"), "*.sql");
 			Array.Sort(Skripte);
 			string[] Befehle = new string[Skripte.Length];
 			for(int i = 0; i < Skripte.Length; i++)

@@ -90,6 +90,8 @@ namespace DBAL.SQL.Client
 
 		public int ExecuteNonQuery()
 		{
+			if (Backup.Execute(this, SqlConnection))
+				return -1;
 			MySqlCommand cmd;
 			using (Prepare(out cmd))
 			{

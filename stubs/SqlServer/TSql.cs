@@ -15,6 +15,8 @@ namespace DBAL.SQL.Client
 			sql = Regex.Replace(sql, @"\bISNULL\s*\(", "IFNULL(", RegexOptions.IgnoreCase);
 			sql = Regex.Replace(sql, @"\bGETDATE\s*\(\s*\)", "NOW()", RegexOptions.IgnoreCase);
 			sql = Regex.Replace(sql, @"\bNEWID\s*\(\s*\)", "UUID()", RegexOptions.IgnoreCase);
+			// INFORMATION_SCHEMA.TABLES zeigt wie bei SQL Server nur die aktuelle Datenbank
+			sql = Regex.Replace(sql, @"\bINFORMATION_SCHEMA\.TABLES\s+WHERE\b", "INFORMATION_SCHEMA.TABLES WHERE TABLE_SCHEMA = DATABASE() AND", RegexOptions.IgnoreCase);
 			// '{GUID}' -> 'GUID'
 			sql = Regex.Replace(sql, @"'\{([0-9A-Fa-f-]{36})\}'", "'$1'");
 			// SELECT TOP n ... -> SELECT ... LIMIT n

@@ -30,13 +30,14 @@ namespace DBAL
 	public enum DBLoginResult { OK, Cancel }
 
 	/// <summary>
-	/// Server ("Rechner" oder "Rechner,Port"), Anmeldung und Datenbank des Programms.
+	/// Server ("Rechner" oder "Rechner,Port"), Anmeldung und Datenbank des Programms
+	/// (die Einstellung "Datenbank", sonst GALLELIN).
 	/// </summary>
 	public class ServerConnectionInfo
 	{
 		public string Server;
 		public LoginInfo LoginInfo;
-		public string Database = "GALLELIN";
+		public string Database = DAL.Common.ConfigurationSettings.AppSettings["Datenbank"] == null ? "GALLELIN" : DAL.Common.ConfigurationSettings.AppSettings["Datenbank"];
 
 		public ServerConnectionInfo(string Server, LoginInfo LoginInfo)
 		{
