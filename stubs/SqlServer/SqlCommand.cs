@@ -108,6 +108,9 @@ namespace DBAL.SQL.Client
 			{
 				object o = cmd.ExecuteScalar();
 				CopyOutput(cmd);
+				// SQL Server gibt COUNT(*) und Rechnungen mit int als int zurück, MariaDB als BIGINT
+				if (o is long && (long)o >= int.MinValue && (long)o <= int.MaxValue)
+					o = (int)(long)o;
 				return o;
 			}
 		}

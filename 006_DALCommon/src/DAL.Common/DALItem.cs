@@ -74,16 +74,17 @@ namespace DAL.Common
 			if(Empty)
 				return;
 			da.Update(ds);
-			ds.AcceptChanges();
 			RaiseEventStateChanged();
 		}
 
+		// Der Datensatz wird in der Datenbank gelöscht
 		public virtual void Delete()
 		{
 			if(Empty)
 				return;
 			_DALItem.Row.Delete();
-			RaiseEventStateChanged();
+			da.Update(ds);
+			Clear();
 		}
 
 		// Der Datensatz wird zu einem neuen mit neuer ID, der beim Update eingefügt wird

@@ -39,9 +39,12 @@ namespace DAL.Common
 		private readonly Hashtable _Sichten = new Hashtable();
 		private bool _Geändert = false;
 
+		// Eine neue Zeile bekommt ihre ID
 		public DALItemRow(DataRow dr)
 		{
 			_Row = dr;
+			if(dr.RowState == DataRowState.Detached && dr.Table.Columns.Contains("ID") && dr["ID"] == DBNull.Value)
+				dr["ID"] = Guid.NewGuid();
 		}
 
 		public DataRow Row

@@ -39,5 +39,17 @@ namespace DAL.Common
 		{
 			return ID.GetHashCode();
 		}
+
+		public static bool operator ==(DALItemView a, DALItemView b)
+		{
+			if((object)a == null || (object)b == null)
+				return (object)a == (object)b;
+			return a.ID == b.ID;
+		}
+
+		public static bool operator !=(DALItemView a, DALItemView b)
+		{
+			return !(a == b);
+		}
 	}
 }

@@ -56,28 +56,5 @@ namespace DAL.Artikel
 			Aktiv = true;
 		}
 
-		#region Vergleich
-		public static bool operator ==(ArtikelItemView a, ArtikelItemView b)
-		{
-			if((object)a == null || (object)b == null)
-				return (object)a == (object)b;
-			return a.ID == b.ID;
-		}
-
-		public static bool operator !=(ArtikelItemView a, ArtikelItemView b)
-		{
-			return !(a == b);
-		}
-
-		public override bool Equals(object obj)
-		{
-			return base.Equals(obj);
-		}
-
-		public override int GetHashCode()
-		{
-			return base.GetHashCode();
-		}
-		#endregion
 	}
 }

@@ -50,28 +50,5 @@ namespace DAL.Konstante
 			return Bezeichnung;
 		}
 
-		#region Vergleich
-		public static bool operator ==(KonstanteItemView a, KonstanteItemView b)
-		{
-			if((object)a == null || (object)b == null)
-				return (object)a == (object)b;
-			return a.ID == b.ID;
-		}
-
-		public static bool operator !=(KonstanteItemView a, KonstanteItemView b)
-		{
-			return !(a == b);
-		}
-
-		public override bool Equals(object obj)
-		{
-			return base.Equals(obj);
-		}
-
-		public override int GetHashCode()
-		{
-			return base.GetHashCode();
-		}
-		#endregion
 	}
 }

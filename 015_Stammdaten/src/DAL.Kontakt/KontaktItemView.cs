@@ -140,28 +140,5 @@ namespace DAL.Kontakt
 			return s;
 		}
 
-		#region Vergleich
-		public static bool operator ==(KontaktItemView a, KontaktItemView b)
-		{
-			if((object)a == null || (object)b == null)
-				return (object)a == (object)b;
-			return a.ID == b.ID;
-		}
-
-		public static bool operator !=(KontaktItemView a, KontaktItemView b)
-		{
-			return !(a == b);
-		}
-
-		public override bool Equals(object obj)
-		{
-			return base.Equals(obj);
-		}
-
-		public override int GetHashCode()
-		{
-			return base.GetHashCode();
-		}
-		#endregion
 	}
 }
