@@ -34,7 +34,7 @@ namespace DAL.Lagerbuchhaltung.DBAL
             SortColumns.Add(StücklängenViewListSortColumns.Gewicht, "Gewicht, Nummer, Bezeichnung");
         }
 
-        public StücklängenViewDataAdapter(IDbConnection DbConnection, Tabellennamen Tabellennamen, Guid ArtikelID, Boolean UnusedOnly) : base (DbConnection, Tabellennamen.Provisionen, SortColumns)
+        public StücklängenViewDataAdapter(IDbConnection DbConnection, Tabellennamen Tabellennamen, Guid ArtikelID, Boolean UnusedOnly) : base (DbConnection, Tabellennamen.Stücklängen, SortColumns)
 		{
             #region SelectCommand
             da.SelectCommand.CommandText = "" +

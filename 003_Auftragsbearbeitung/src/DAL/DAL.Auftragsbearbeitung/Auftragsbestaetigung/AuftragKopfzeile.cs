@@ -637,12 +637,12 @@ namespace DAL.Auftrag
 				",AVG(ap.Sonderrabatt) as Sonderrabatt"+
 				",AVG(ap.Biersteuer) as Biersteuer"+
 				",AVG(ap.Provision) as Provision"+
-				" FROM Firma1_Auftragspositionen as ap, Firma1_Aufträge as a"+
+				" FROM $AUFTRAGSPOSITIONEN$ as ap, $AUFTRÄGE$ as a"+
 				" WHERE (ap.Auftrag = a.ID AND a.Rechnungsnummer =@Rechnungsnummer) "+
 				" GROUP BY ap.Vertreter1, ap.ArtikelID";
 
 			SqlCommand commBelegEditView = new SqlCommand();
-			commBelegEditView.CommandText = strSql_BelegEditView;
+			commBelegEditView.CommandText = FirmenStammdaten.Tabellennamen.ReplaceTablenames(strSql_BelegEditView);
 			commBelegEditView.Connection = (IDbConnection)FirmenStammdaten.Database.ServerConnection;
 			commBelegEditView.Transaction = transact;
 			commBelegEditView.CommandTimeout = 300;
@@ -696,6 +696,7 @@ namespace DAL.Auftrag
 				Konditionenrabatt = Convert.ToDouble(sRow[4]);
 				Sonderrabatt = Convert.ToDouble(sRow[5]);
 				Biersteuer = Convert.ToDouble(sRow[6]);
+				Provision = Convert.ToDouble(sRow[7]);
 				Postitionswert = Position.Positionswert(Preis, Liefermenge, Verrechnungsmenge, Konditionenrabatt, Sonderrabatt, Biersteuer);
 
 				prov.Parameters.Clear();

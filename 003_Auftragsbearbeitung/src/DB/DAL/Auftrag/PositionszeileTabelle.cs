@@ -326,7 +326,7 @@ namespace DAL.Auftrag
 		}
 		private void UpdatePreisKondition(bool force)
 		{
-			if (_Artikel==null) return;   // Handelt es sich um einen Textbaustein?
+			if ((_Artikel==null) || _Artikel.Empty) return;   // Handelt es sich um einen Textbaustein?
 			if ((Preis!=0) && (positionsPreisNichtNeuBerechnen) && !force) return;
 			ArtikelItem ArtikelI = (ArtikelItem) _Artikel;
 			if (_Artikel.Verkauf)

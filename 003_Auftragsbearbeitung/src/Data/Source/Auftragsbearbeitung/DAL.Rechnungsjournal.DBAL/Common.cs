@@ -171,11 +171,11 @@ namespace DAL.Rechnungsjournal.DBAL
 			SortColumns		= new SortedList();	
 
 			ColumnNames.Add		(RechnungsjournalViewListSortColumns.Rechnungsnummer,  "Rechnungsnummer");
-			ColumnNames.Add		(RechnungsjournalViewListSortColumns.Kundennummer,		"Nummer");
+			ColumnNames.Add		(RechnungsjournalViewListSortColumns.Kundennummer,		"Kundennummer");
 			ColumnNames.Add		(RechnungsjournalViewListSortColumns.Rechnungsdatum,	"Rechnungsdatum");
 
 			SortColumns.Add		(RechnungsjournalViewListSortColumns.Rechnungsnummer,	"Rechnungsnummer");
-			SortColumns.Add		(RechnungsjournalViewListSortColumns.Kundennummer,		"Nummer, Rechnungsdatum, Rechnungsnummer");
+			SortColumns.Add		(RechnungsjournalViewListSortColumns.Kundennummer,		"Kundennummer, Rechnungsdatum, Rechnungsnummer");
 			SortColumns.Add		(RechnungsjournalViewListSortColumns.Rechnungsdatum,	"Rechnungsdatum, Rechnungsnummer");
 		}
 
