@@ -75,3 +75,159 @@ namespace DAL.Preisliste
 namespace DAL.Adresse
 {
 }
+
+namespace DAL.Datatypes
+{
+}
+
+namespace DAL.Common.Controls
+{
+}
+
+namespace DAL.Transaction
+{
+}
+
+namespace DAL.Common.Anwendung
+{
+}
+
+namespace DAL.Concurrency
+{
+}
+
+namespace DAL.DataAccess
+{
+}
+
+namespace DAL.Warengruppe
+{
+}
+
+namespace DAL.Patches
+{
+}
+
+namespace DAL.Finanzbuchung
+{
+}
+
+namespace DAL.Kreditorenbuchung
+{
+}
+
+namespace DAL.Auftrag.BLItems
+{
+}
+
+namespace DAL.Auftragsart
+{
+}
+
+namespace DAL.Basic
+{
+}
+
+namespace DAL.Basic.Forms
+{
+}
+
+namespace DAL.Brief
+{
+}
+
+namespace DAL.Common.Db
+{
+}
+
+namespace DAL.Common.Forms.List
+{
+}
+
+namespace DAL.Common.GUIUtilities
+{
+}
+
+namespace DAL.Common.ItemViews
+{
+}
+
+namespace DAL.Debitor
+{
+}
+
+namespace DAL.Firma
+{
+}
+
+namespace DAL.Forms
+{
+}
+
+namespace DAL.Kopfzeile
+{
+}
+
+namespace DAL.Lagerplatz
+{
+}
+
+namespace DAL.Mail
+{
+}
+
+namespace DAL.Mandant
+{
+}
+
+namespace DAL.Mitarbeiter
+{
+}
+
+namespace DAL.Mitarbeiter.Forms
+{
+}
+
+namespace DAL.Projekt.Forms
+{
+}
+
+namespace DAL.Stammdaten.BLItems
+{
+}
+
+namespace DAL.Stammdaten.Forms
+{
+}
+
+namespace DAL.Wertetabellen.DBAL
+{
+}
+
+namespace Galtaza.Controls
+{
+}
+
+namespace Galtaza.DateTimePicker.Forms
+{
+}
+
+namespace Galtaza.KeyTextBox
+{
+}
+
+namespace Galtaza.PrinterSettings
+{
+}
+
+namespace Reports
+{
+}
+
+namespace Tesla.DBAL
+{
+}
+
+namespace Teslab.Controls
+{
+}

@@ -26,7 +26,46 @@ namespace DBAL.SQL.Client
 			// Befehle, die nur durch einen Zeilenumbruch getrennt sind: UPDATE/DELETE am Zeilenanfang beginnt einen neuen
 			sql = Regex.Replace(sql, @"(?<=[^\s;])[ \t]*\r?\n(?=[ \t]*(UPDATE|DELETE)\s)", ";\n", RegexOptions.IgnoreCase);
 			sql = SelectAliases(sql);
+			sql = UnionOrderBy(sql);
 			return TopToLimit(sql);
+		}
+
+		// SELECT ... UNION [ALL] SELECT ... ORDER BY t.Spalte: SQL Server sucht t.Spalte in der Auswahl der ersten
+		// Abfrage, MariaDB kennt dort nur Namen -> ORDER BY Name der ersten Auswahlspalte, in der t.Spalte steht
+		private static string UnionOrderBy(string sql)
+		{
+			Match first = Regex.Match(sql, @"^(\s*--[^\n]*\n)*\s*SELECT\b", RegexOptions.IgnoreCase);
+			if (!first.Success)
+				return sql;
+			int union = TopLevel(sql, first.Length, "UNION");
+			int order = union < 0 ? -1 : TopLevel(sql, union, "ORDER");
+			int from = TopLevel(sql, first.Length, "FROM");
+			if (order < 0 || from < 0)
+				return sql;
+			Match by = Regex.Match(sql.Substring(order), @"^ORDER\s+BY\s", RegexOptions.IgnoreCase);
+			if (!by.Success)
+				return sql;
+			string[] auswahl = SplitTopLevel(sql.Substring(first.Length, from - first.Length));
+			int start = order + by.Length;
+			int end = StatementEnd(sql, start);
+			StringBuilder neu = new StringBuilder();
+			foreach (string item in SplitTopLevel(sql.Substring(start, end - start)))
+			{
+				Match q = Regex.Match(item, @"^\s*\[?(\w+)\]?\.\[?(\w+)\]?(.*)$", RegexOptions.Singleline);
+				string name = null;
+				if (q.Success)
+					foreach (string spalte in auswahl)
+						if (Regex.IsMatch(spalte, @"(?<![\w.])\[?" + q.Groups[1].Value + @"\]?\.\[?" + q.Groups[2].Value + @"\]?(?!\w)", RegexOptions.IgnoreCase))
+						{
+							Match alias = Regex.Match(spalte, @"\bAS\s+\[?(\w+)\]?\s*$", RegexOptions.IgnoreCase);
+							name = alias.Success ? alias.Groups[1].Value : q.Groups[2].Value;
+							break;
+						}
+				if (neu.Length > 0)
+					neu.Append(",");
+				neu.Append(name == null ? item : " " + name + q.Groups[3].Value);
+			}
+			return sql.Substring(0, start) + neu.ToString() + sql.Substring(end);
 		}
 
 		// SELECT TOP n ... -> SELECT ... LIMIT n, am Ende der Abfrage oder der Unterabfrage

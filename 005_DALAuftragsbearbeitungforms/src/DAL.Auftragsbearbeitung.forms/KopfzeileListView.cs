@@ -27,7 +27,7 @@ namespace DAL.Auftrag.Forms
             KopfzeileListViewColumns[5] = new DALItemListViewColumn("Auf-Datum", 75,
                 KopfzeileViewListSortColumns.Auftragsdatum, typeof(KopfzeileItemView), "Auftragsdatum");
             KopfzeileListViewColumns[6] = new DALItemListViewColumn("Auftragswert", 75,
-                KopfzeileViewListSortColumns.NettoAuftragswert, HorizontalAlignment.Right,
+                KopfzeileViewListSortColumns.Auftragswert, HorizontalAlignment.Right,
                 typeof(KopfzeileItemView), "NettoAuftragswert");
             KopfzeileListViewColumns[7] = new DALItemListViewColumn("AB-Nr.", 75,
                 KopfzeileViewListSortColumns.Auftragsbestätigungsnummer, HorizontalAlignment.Right,

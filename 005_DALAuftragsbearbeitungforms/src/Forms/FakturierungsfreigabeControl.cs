@@ -25,15 +25,15 @@ namespace DAL.Auftrag.Forms
 		protected Teslab.AutoScalePanel.AutoScalePanel Panel;
 		protected System.Windows.Forms.Label LabelVonAuftragsnummer;
 		protected System.Windows.Forms.Label LabelBisAuftragsnummer;
-		protected DAL.Common.Forms.TextBoxKopfzeile TextBoxVonVerwaltungsnummer;
+		protected DAL.Auftrag.Forms.TextBoxKopfzeile TextBoxVonVerwaltungsnummer;
 		protected System.Windows.Forms.Label label1;
-		protected DAL.Common.Forms.KopfzeileListView ListViewAngebote;
+		protected DAL.Auftrag.Forms.KopfzeileListView ListViewAngebote;
 		#endregion	
-		protected DAL.Common.Forms.TextBoxKopfzeile TextBoxKopfzeile;
+		protected DAL.Auftrag.Forms.TextBoxKopfzeile TextBoxKopfzeile;
 		protected DAL.Konstante.Forms.ComboBoxKonstante ComboBoxRechnungsart;
 		private System.Windows.Forms.Label LabelRechnungsart;
 		protected System.Windows.Forms.Label label2;
-		protected DAL.Common.Forms.TextBoxKopfzeile TextBoxBisVerwaltungsnummer;
+		protected DAL.Auftrag.Forms.TextBoxKopfzeile TextBoxBisVerwaltungsnummer;
 
 		protected bool CompressPositions = false;
 		protected bool DeleteSourceKopfzeile = false;
@@ -128,12 +128,12 @@ namespace DAL.Auftrag.Forms
 			this.LabelRechnungsart = new System.Windows.Forms.Label();
 			this.LabelVonAuftragsnummer = new System.Windows.Forms.Label();
 			this.LabelBisAuftragsnummer = new System.Windows.Forms.Label();
-			this.TextBoxVonVerwaltungsnummer = new DAL.Common.Forms.TextBoxKopfzeile();
-			this.TextBoxBisVerwaltungsnummer = new DAL.Common.Forms.TextBoxKopfzeile();
+			this.TextBoxVonVerwaltungsnummer = new DAL.Auftrag.Forms.TextBoxKopfzeile();
+			this.TextBoxBisVerwaltungsnummer = new DAL.Auftrag.Forms.TextBoxKopfzeile();
 			this.label1 = new System.Windows.Forms.Label();
-			this.TextBoxKopfzeile = new DAL.Common.Forms.TextBoxKopfzeile();
+			this.TextBoxKopfzeile = new DAL.Auftrag.Forms.TextBoxKopfzeile();
 			this.label2 = new System.Windows.Forms.Label();
-			this.ListViewAngebote = new DAL.Common.Forms.KopfzeileListView();
+			this.ListViewAngebote = new DAL.Auftrag.Forms.KopfzeileListView();
 			this.Panel.SuspendLayout();
 			this.SuspendLayout();
 			// 
@@ -199,7 +199,7 @@ namespace DAL.Auftrag.Forms
 			this.TextBoxVonVerwaltungsnummer.Location = new System.Drawing.Point(264, 40);
 			this.TextBoxVonVerwaltungsnummer.MaxLength = 8;
 			this.TextBoxVonVerwaltungsnummer.Name = "TextBoxVonVerwaltungsnummer";
-			this.TextBoxVonVerwaltungsnummer.SearchColumn = DAL.Common.KopfzeileViewListSortColumns.Bezeichnung;
+			this.TextBoxVonVerwaltungsnummer.SearchColumn = DAL.Auftrag.KopfzeileViewListSortColumns.Bezeichnung;
 			this.TextBoxVonVerwaltungsnummer.TabIndex = 2;
 			this.TextBoxVonVerwaltungsnummer.Text = "0";
 			this.TextBoxVonVerwaltungsnummer.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
@@ -213,7 +213,7 @@ namespace DAL.Auftrag.Forms
 			this.TextBoxBisVerwaltungsnummer.Location = new System.Drawing.Point(448, 40);
 			this.TextBoxBisVerwaltungsnummer.MaxLength = 68;
 			this.TextBoxBisVerwaltungsnummer.Name = "TextBoxBisVerwaltungsnummer";
-			this.TextBoxBisVerwaltungsnummer.SearchColumn = DAL.Common.KopfzeileViewListSortColumns.Bezeichnung;
+			this.TextBoxBisVerwaltungsnummer.SearchColumn = DAL.Auftrag.KopfzeileViewListSortColumns.Bezeichnung;
 			this.TextBoxBisVerwaltungsnummer.TabIndex = 3;
 			this.TextBoxBisVerwaltungsnummer.Text = "0";
 			this.TextBoxBisVerwaltungsnummer.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
@@ -236,7 +236,7 @@ namespace DAL.Auftrag.Forms
 			this.TextBoxKopfzeile.Location = new System.Drawing.Point(264, 80);
 			this.TextBoxKopfzeile.MaxLength = 8;
 			this.TextBoxKopfzeile.Name = "TextBoxKopfzeile";
-			this.TextBoxKopfzeile.SearchColumn = DAL.Common.KopfzeileViewListSortColumns.Bezeichnung;
+			this.TextBoxKopfzeile.SearchColumn = DAL.Auftrag.KopfzeileViewListSortColumns.Bezeichnung;
 			this.TextBoxKopfzeile.TabIndex = 4;
 			this.TextBoxKopfzeile.Text = "0";
 			this.TextBoxKopfzeile.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;

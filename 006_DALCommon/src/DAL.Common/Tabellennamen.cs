@@ -2,7 +2,7 @@ using System;
 
 namespace DAL.Common
 {
-	public enum Kopfzeilenart {Bestellung,Auftrag,Archivauftrag,Angebot,Archivangebot,Material, Aktiviert=Auftrag, Archiv=Archivauftrag, ArchiviertesAuftrag=Archivauftrag, Vorlage=Archivauftrag, ArchivAngebot=Archivangebot, ArchiviertesAngebot=Archivangebot, Angebotsvorlage=Archivangebot, Materialbedarf=Material, Zählereinbau=Material, Bestellungen=Bestellung, Aufträge=Auftrag, ArchivAufträge=Archivauftrag, Angebote=Angebot, ArchivAngebote=Archivangebot, AUFTRAG=Auftrag, ARCHIVAUFTRAG=Archivauftrag, ANGEBOT=Angebot, ARCHIVANGEBOT=Archivangebot, Verkaufsauftrag=Auftrag, Verkaufsrechnung=Angebot, ÜbernahmebeleghalbReparaturauftrag};
+	public enum Kopfzeilenart {Bestellung,Auftrag,Archivauftrag,Angebot,Archivangebot,Material, Aktiviert=Auftrag, Archiv=Archivauftrag, ArchiviertesAuftrag=Archivauftrag, Vorlage=Archivauftrag, ArchivAngebot=Archivangebot, ArchiviertesAngebot=Archivangebot, Angebotsvorlage=Archivangebot, Materialbedarf=Material, Zählereinbau=Material, Bestellungen=Bestellung, Aufträge=Auftrag, ArchivAufträge=Archivauftrag, Angebote=Angebot, ArchivAngebote=Archivangebot, AUFTRAG=Auftrag, ARCHIVAUFTRAG=Archivauftrag, ANGEBOT=Angebot, ARCHIVANGEBOT=Archivangebot, Verkaufsauftrag=Auftrag, Verkaufsrechnung=Angebot, ÜbernahmebeleghalbReparaturauftrag, AngebotArchiv=Archivangebot, ArchivAuftrag=Archivauftrag, Materialschein=Material, Materialerfassung=Material, Preiserfassung=Material, Kunde=Bestellung, Einstandskopfzeile=Bestellung, Einnahmekopfzeile=Auftrag, AB=Auftrag, AuftragBestätigungLieferschein=Auftrag, Lieferschein=Auftrag, Rechnung=Auftrag, Teilrechnung=Auftrag, SchlussRechnung=Auftrag, Proformarechnung=Auftrag};
 	public  class Tabellennamen
 	{
 		// Klassenattribute

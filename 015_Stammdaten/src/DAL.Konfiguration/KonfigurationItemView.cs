@@ -74,6 +74,7 @@ namespace DAL.Konfiguration
 				case KonfigurationKennung.ResetRückstandsmengen:		return "RESET_RUECKSTANDSMENGEN";
 				case KonfigurationKennung.DeleteIndividualtexte:		return "DELETE_INDIVIDUALTEXTE";
 				case KonfigurationKennung.FirmenLogoDatei:			return "FIRMENLOGO_DATEI";
+				case KonfigurationKennung.FirmenLogo2Datei:			return "FIRMENLOGO2_DATEI";
 				default:
 					return Art.ToString().ToUpper();
 			}
@@ -120,6 +121,7 @@ namespace DAL.Konfiguration
 			Add(h, KonfigurationKennung.ResetRückstandsmengen, "N");
 			Add(h, KonfigurationKennung.DeleteIndividualtexte, "N");
 			Add(h, KonfigurationKennung.FirmenLogoDatei, "");
+			Add(h, KonfigurationKennung.FirmenLogo2Datei, "");
 			return h;
 		}
 

@@ -52,6 +52,7 @@ namespace DAL.Konfiguration
 		Einzelstückverwaltung = 52,
 		ResetRückstandsmengen = 53,
 		DeleteIndividualtexte = 54,
-		FirmenLogoDatei = 55
+		FirmenLogoDatei = 55,
+		FirmenLogo2Datei = 56
 	}
 }

@@ -8,7 +8,7 @@ namespace DAL.Rechnungsanschrift
 	/// <summary>
 	/// Eine Rechnungsanschrift eines Kunden (Tabelle $RECHNUNGSANSCHRIFTEN$): die Anschrift, an die seine
 	/// Rechnungen gehen, und die Adresse (AnschriftID), zu der sie gehört. Die Zeile braucht die Spalten
-	/// ID, AnschriftID, Zuname, Vorname, PLZ und Ort.
+	/// ID, AnschriftID, Zuname, Vorname, PLZ und Ort, dazu Anschriftnummer (die Nummer jener Adresse, DBNull wenn keine).
 	/// </summary>
 	public class RechnungsanschriftItemView : DALItemView
 	{
@@ -17,6 +17,8 @@ namespace DAL.Rechnungsanschrift
 		public readonly string Vorname;
 		public readonly string PLZ;
 		public readonly string Ort;
+		// Nummer der Adresse (AnschriftID), zu der die Anschrift gehört; 0 wenn keine
+		public readonly int Anschriftnummer;
 
 		// Keine Rechnungsanschrift (ID und AnschriftID Guid.Empty)
 		public static readonly RechnungsanschriftItemView Leer = new RechnungsanschriftItemView();
@@ -28,6 +30,7 @@ namespace DAL.Rechnungsanschrift
 			Vorname = "";
 			PLZ = "";
 			Ort = "";
+			Anschriftnummer = 0;
 		}
 
 		public RechnungsanschriftItemView(DataRow drRechnungsanschrift) : base(drRechnungsanschrift)
@@ -37,6 +40,7 @@ namespace DAL.Rechnungsanschrift
 			Vorname = (string)drRechnungsanschrift["Vorname"];
 			PLZ = (string)drRechnungsanschrift["PLZ"];
 			Ort = (string)drRechnungsanschrift["Ort"];
+			Anschriftnummer = drRechnungsanschrift["Anschriftnummer"] == DBNull.Value ? 0 : Convert.ToInt32(drRechnungsanschrift["Anschriftnummer"]);
 		}
 
 		// Der Kunde selbst als Rechnungsempfänger: keine Zeile der Rechnungsanschriften (ID Guid.Empty)
@@ -47,6 +51,7 @@ namespace DAL.Rechnungsanschrift
 			Vorname = Kunde.Vorname;
 			PLZ = Kunde.PLZ;
 			Ort = Kunde.Ort;
+			Anschriftnummer = Kunde.Nummer;
 		}
 
 		public override string ToString()

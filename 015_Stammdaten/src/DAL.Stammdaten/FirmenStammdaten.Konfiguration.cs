@@ -34,6 +34,12 @@ namespace DAL.Stammdaten
 		{
 			get { return Konfigurationen.Einstellung(KonfigurationKennung.FirmenLogoDatei, 0, 0).Wert; }
 		}
+
+		// Die Datei mit dem zweiten Logo der Firma, unten rechts auf der letzten Seite der Belege, "" ohne Logo
+		public string FirmenLogo2Datei
+		{
+			get { return Konfigurationen.Einstellung(KonfigurationKennung.FirmenLogo2Datei, 0, 0).Wert; }
+		}
 		#endregion
 	}
 }

@@ -270,7 +270,7 @@ namespace DAL.Auftragsbearbeitung
 			int index = list.IndexOf(KontaktViewListSortColumns.Kontaktnummer, iKdNr, true);
 
             if (index != -1)
-				a_kontakt = list[index];
+				a_kontakt = (KontaktItemView)list[index];
 
 			string vonDatum = DateTimePickerDatumVon.Value.ToShortDateString();
 			string bisDatum = DateTimePickerDatumBis.Value.AddDays(1).ToShortDateString();

@@ -9,7 +9,7 @@ namespace DAL.Lagerbuchhaltung.Forms
     public class StücklängenControl : ControlBaseFirmenDaten
     {
         private StücklängenListView ListViewStücklängene;
-        private DAL.Stammdaten.Forms.StücklängenEditControl StücklängenEditControl;
+        private DAL.Lagerbuchhaltung.Forms.StücklängenEditControl StücklängenEditControl;
         private Stücklängen _AktuelleStücklängen = null;
 
         public StücklängenControl ()
@@ -40,7 +40,7 @@ namespace DAL.Lagerbuchhaltung.Forms
         private void InitializeComponent()
         {
             this.ListViewStücklängene = new DAL.Lagerbuchhaltung.Forms.StücklängenListView();
-            this.StücklängenEditControl = new DAL.Stammdaten.Forms.StücklängenEditControl();
+            this.StücklängenEditControl = new DAL.Lagerbuchhaltung.Forms.StücklängenEditControl();
             this.SuspendLayout();
             // 
             // ListViewStücklängene

@@ -22,7 +22,7 @@ namespace DAL.Lagerbuchhaltung.Forms
 
         private void InitializeComponent()
         {
-            this.StücklängenCtrl = new DAL.Stammdaten.Forms.StücklängenEditControl();
+            this.StücklängenCtrl = new DAL.Lagerbuchhaltung.Forms.StücklängenEditControl();
             this.SuspendLayout();
             // 
             // Stücklängen

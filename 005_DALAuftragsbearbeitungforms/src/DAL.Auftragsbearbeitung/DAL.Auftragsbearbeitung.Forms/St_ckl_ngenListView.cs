@@ -27,7 +27,7 @@ namespace DAL.Lagerbuchhaltung.Forms
             StücklängenListViewColumns[1] = new DAL.Common.Forms.DALItemListViewColumn("Bezeichnung", 150, (object)StücklängenViewListSortColumns.Bezeichnung, typeof(StücklängenItemView), "Bezeichnung");
             StücklängenListViewColumns[2] = new DAL.Common.Forms.DALItemListViewColumn("Artikelnummer", 75, (object)StücklängenViewListSortColumns.Artikelnummer, System.Windows.Forms.HorizontalAlignment.Right, typeof(StücklängenItemView), "Artikelnummer");
             StücklängenListViewColumns[3] = new DAL.Common.Forms.DALItemListViewColumn("Artikelbezeichnung", 150, (object)StücklängenViewListSortColumns.Artikelbezeichnung, typeof(StücklängenItemView), "Artikelbezeichnung");
-            StücklängenListViewColumns[4] = new DAL.Common.Forms.DALItemListViewColumn("Menge", 75, (object)StücklängenViewListSortColumns.Menge, System.Windows.Forms.HorizontalAlignment.Right, typeof(StücklängenItemView), "GesamtMenge");
+            StücklängenListViewColumns[4] = new DAL.Common.Forms.DALItemListViewColumn("Menge", 75, (object)StücklängenViewListSortColumns.Gesamtmenge, System.Windows.Forms.HorizontalAlignment.Right, typeof(StücklängenItemView), "GesamtMenge");
             StücklängenListViewColumns[5] = new DAL.Common.Forms.DALItemListViewColumn("Gewicht", 75, (object)StücklängenViewListSortColumns.Gewicht, System.Windows.Forms.HorizontalAlignment.Right, typeof(StücklängenItemView), "BruttoGewicht");
 
         }

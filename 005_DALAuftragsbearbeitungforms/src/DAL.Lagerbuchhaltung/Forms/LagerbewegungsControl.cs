@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using DAL.Auftrag;
+using DAL.Common;
 using DAL.Common.DBAL;
 using DAL.Firmendaten;
 using DAL.Artikel;
@@ -143,7 +144,7 @@ namespace DAL.Lagerbuchhaltung.Forms
 			ComboBoxWährung.Konstanten = Konstanten.Währung;
 			ComboBoxVerrechnungsmengeEinheit.Konstanten = Konstanten.Mengeneinheit;
 			TextBoxBestellauftrag.KopfzeileViewList = _FirmenDaten.KopfzeileViewList(Kopfzeilenart.Bestellungen);
-			TextBoxKundenauftrag.KopfzeileViewList = _FirmenDaten.KopfzeileViewList(Kopfzeilenart.Kundenbestellungen);
+			TextBoxKundenauftrag.KopfzeileViewList = _FirmenDaten.KopfzeileViewList(Kopfzeilenart.Auftrag);
 			LieferantenTextBoxes.KontaktViewList = _FirmenDaten.LieferantenViewList;
 			ArtikelTextBoxes.ArtikelViewList = _FirmenDaten.ArtikelViewList();
 			TextBoxArtikelCode.FirmenDaten = _FirmenDaten;

@@ -420,7 +420,7 @@ namespace DAL.Auftrag.Forms
                                 istLagerrechnung = etat.Auftragsart.Nummer == 4;
                                 string matchCode="";
                                 int nr=0;
-                                Guid REID = Auftrag.EinzelRechnungErstellen(dateTimePicker1.Value, ref matchCode, ref nr);
+                                Guid REID = Auftrag.EinzelRechnungErstellen(dateTimePicker1.Value, out matchCode, out nr);
                                 if (REID != Guid.Empty)
                                 {
                                     BelegInfo bi = new BelegInfo();
@@ -498,8 +498,8 @@ namespace DAL.Auftrag.Forms
                                 Guid REID = Guid.Empty;
                                 string matchCode = "";
                                 int nr = 0;
-                                if (selected_idx == 1) REID = AuftragKopfzeile.SammelrechnungErstellen((FirmenStammdaten)_FirmenDaten, dateTimePicker1.Value, lst, selected_idx, ref matchCode, ref nr); //Sammelrechnung
-                                else if (selected_idx == 2) REID = AuftragKopfzeile.MonatsrechnungErstellen((FirmenStammdaten)_FirmenDaten, dateTimePicker1.Value, lst, selected_idx, ref matchCode, ref nr); //Monatsrechnung
+                                if (selected_idx == 1) REID = AuftragKopfzeile.SammelrechnungErstellen((FirmenStammdaten)_FirmenDaten, dateTimePicker1.Value, lst, selected_idx, out matchCode, out nr); //Sammelrechnung
+                                else if (selected_idx == 2) REID = AuftragKopfzeile.MonatsrechnungErstellen((FirmenStammdaten)_FirmenDaten, dateTimePicker1.Value, lst, selected_idx, out matchCode, out nr); //Monatsrechnung
                                 if (REID != Guid.Empty)
                                 {
                                     BelegInfo bi = new BelegInfo();

@@ -13,7 +13,13 @@ namespace DAL.Common.Reports
 		Etikettendrucker,
 		Kassabondrucker,
 		Lagerlistedrucker,
-		Bestellungdrucker
+		Bestellungdrucker,
+		Laserdrucker,
+		BriefpapierEinlage,
+		Undefiniert,
+		NULL,
+		Standard,
+		Standarddrucker
 	}
 	#endregion
 }

@@ -15,7 +15,8 @@ namespace DAL.Rechnungsanschrift.DBAL
 			: base(DbConnection, Tabellennamen.Rechnungsanschriften, Sortierung())
 		{
 			da.SelectCommand.CommandText = Tabellennamen.ReplaceTablenames(
-				"SELECT ID, KundenID, AnschriftID, Zuname, Vorname, PLZ, Ort FROM $RECHNUNGSANSCHRIFTEN$");
+				"SELECT r.ID, r.KundenID, r.AnschriftID, r.Zuname, r.Vorname, r.PLZ, r.Ort, a.Nummer AS Anschriftnummer"
+				+ " FROM $RECHNUNGSANSCHRIFTEN$ r LEFT JOIN $ADRESSEN$ a ON a.ID = r.AnschriftID");
 		}
 
 		private static SortedList Sortierung()

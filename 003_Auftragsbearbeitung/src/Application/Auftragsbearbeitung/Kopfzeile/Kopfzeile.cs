@@ -19,7 +19,7 @@ namespace DAL.Auftrag
 	/// <summary>
 	/// Basisklasse für die Kopfzeilen von Aufträgen, Angeboten, Bestellungen und Materialbedarf.
 	/// </summary>
-	public abstract class Kopfzeile : DALItem
+	public abstract partial class Kopfzeile : DALItem
 	{
 		private Kopfzeilenart _Kopfzeilenart;
 		/// <summary>

@@ -402,7 +402,7 @@ namespace DAL.Auftrag.Forms
 			this.TextBoxKopfzeile.Location = new System.Drawing.Point(200, 120);
 			this.TextBoxKopfzeile.MaxLength = 8;
 			this.TextBoxKopfzeile.Name = "TextBoxKopfzeile";
-			this.TextBoxKopfzeile.SearchColumn = DAL.Kopfzeile.KopfzeileViewListSortColumns.Auftragsnummer;
+			this.TextBoxKopfzeile.SearchColumn = KopfzeileViewListSortColumns.Verwaltungsnummer;
 			this.TextBoxKopfzeile.Size = new System.Drawing.Size(152, 20);
 			this.TextBoxKopfzeile.TabIndex = 3;
 			this.TextBoxKopfzeile.Text = "0";
@@ -449,7 +449,7 @@ namespace DAL.Auftrag.Forms
 			if (TextBoxKopfzeile.KopfzeileItemView == KopfzeileItemView.LeereKopfzeile)
 				return;
 
-			KopfzeileItemView kziv = Kopfzeile.Kopfzeile.Copy((FirmenStammdaten) _FirmenDaten,
+			KopfzeileItemView kziv = Kopfzeile.Copy((FirmenStammdaten) _FirmenDaten,
 				TextBoxKopfzeile.KopfzeileItemView, Quelle, TextBoxKundennummerNach.KontaktView, Ziel, false);
 			InitViewLists();
 

@@ -84,7 +84,7 @@ namespace DAL.Auftrag.Forms
 			this.ResumeLayout(false);
 		}
 
-		protected override Kopfzeile.Kopfzeile GetKopfzeile(KopfzeileItemView kziv)
+		protected override Kopfzeile GetKopfzeile(KopfzeileItemView kziv)
 		{
 			MaterialerfassungKopfzeile mek = new MaterialerfassungKopfzeile((FirmenStammdaten) _FirmenDaten);
 			mek.Refresh(kziv, ((FirmenStammdaten) _FirmenDaten).Konstanten);

@@ -387,9 +387,9 @@ namespace DAL.Auftrag.Forms
                         Guid abrechnungslaufID = System.Guid.Empty;
                         string msg=""; int nummerBereich = 0;
                         if(bindableKopfzeile.Rechnungsart.Nummer == 1)
-                            abrechnungslaufID = AuftragKopfzeile.SammelrechnungErstellen(_AuftragControl._FirmenDaten, DateTimeRechnungsdatum.Value, kopfzeilen, bindableKopfzeile.Rechnungsart.Nummer, ref msg, ref nummerBereich);
+                            abrechnungslaufID = AuftragKopfzeile.SammelrechnungErstellen(_AuftragControl._FirmenDaten, DateTimeRechnungsdatum.Value, kopfzeilen, bindableKopfzeile.Rechnungsart.Nummer, out msg, out nummerBereich);
                         else
-                            abrechnungslaufID = AuftragKopfzeile.MonatsrechnungErstellen(_AuftragControl._FirmenDaten, DateTimeRechnungsdatum.Value, kopfzeilen, bindableKopfzeile.Rechnungsart.Nummer, ref msg, ref nummerBereich);
+                            abrechnungslaufID = AuftragKopfzeile.MonatsrechnungErstellen(_AuftragControl._FirmenDaten, DateTimeRechnungsdatum.Value, kopfzeilen, bindableKopfzeile.Rechnungsart.Nummer, out msg, out nummerBereich);
                         
                         _AuftragControl._AktuelleKopfzeile.Refresh(bindableKopfzeile.Verwaltungsnummer, _AuftragControl._FirmenDaten.Konstanten);
                         auftrag = _AuftragControl._AktuelleKopfzeile as AuftragKopfzeile;

@@ -20,7 +20,7 @@ namespace DAL.Rechnungsjournal.Forms
 					new DALItemListViewColumn("Rechnungsart", 75, RechnungsjournalViewListSortColumns.Kundennummer , typeof(RechnungsjournalItemView), "Rechnungsart" ),
 					new DALItemListViewColumn("Zuname", 100, RechnungsjournalViewListSortColumns.Kundennummer , typeof(RechnungsjournalItemView), "Zuname" ),
 					new DALItemListViewColumn("Vorname", 100, RechnungsjournalViewListSortColumns.Kundennummer , typeof(RechnungsjournalItemView), "Vorname" ),
-					new DALItemListViewColumn("Rechnungsdatum", 100, RechnungsjournalViewListSortColumns.Datum , typeof(RechnungsjournalItemView), "Rechnungsdatum" ),
+					new DALItemListViewColumn("Rechnungsdatum", 100, RechnungsjournalViewListSortColumns.Rechnungsdatum , typeof(RechnungsjournalItemView), "Rechnungsdatum" ),
 					new DALItemListViewColumn("Währung", 50, RechnungsjournalViewListSortColumns.Kundennummer  , typeof(RechnungsjournalItemView), "Währung" ),
 					new DALItemListViewColumn("Bruttowert", 100, RechnungsjournalViewListSortColumns.Kundennummer , HorizontalAlignment.Right, typeof(RechnungsjournalItemView), "Bruttowert" ),		
 					new DALItemListViewColumn("USTBetrag", 100, RechnungsjournalViewListSortColumns.Kundennummer , HorizontalAlignment.Right, typeof(RechnungsjournalItemView), "USTBetrag" ),		

@@ -433,9 +433,9 @@ namespace DAL.Auftragsbearbeitung
 							
 				if (CheckBoxMahnzaehler.Checked)
 				{
-					OffenePostenItem opn = (OffenePostenItem)ol[i];
+					OffenePostenItem opn = op;
 					opn.Mahnzahl += 1;
-					opn.Update();
+					op.Update();
 				}
 			}
 

@@ -672,7 +672,7 @@ namespace DAL.Auftrag.Forms
             this.TextBoxProduktionsID.Location = new System.Drawing.Point(136, 8);
             this.TextBoxProduktionsID.MaxLength = 30;
             this.TextBoxProduktionsID.Name = "TextBoxProduktionsID";
-            this.TextBoxProduktionsID.SearchColumn = DAL.Lagerbuchhaltung.LagermengenViewListSortColumns.LagerdetailID;
+            this.TextBoxProduktionsID.SearchColumn = DAL.Lagerbuchhaltung.LagermengenViewListSortColumns.ProduktionsID;
             this.TextBoxProduktionsID.Size = new System.Drawing.Size(184, 20);
             this.TextBoxProduktionsID.TabIndex = 6;
             // 

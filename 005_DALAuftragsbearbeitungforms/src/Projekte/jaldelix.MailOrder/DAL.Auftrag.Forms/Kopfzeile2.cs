@@ -103,7 +103,7 @@ public class Kopfzeile2Control : DAL.Common.Forms.ControlBaseFirmenDaten {
 			return;
 		
 		_AktuellesDALStateItem = _AuftragControl._AktuelleKopfzeile;
-		KopfzeileItem item = _AuftragControl._AktuelleKopfzeile as KopfzeileItem;
+		KopfzeileItem item = (KopfzeileItem)_AuftragControl._AktuelleKopfzeile;
 		if(item == null)
 			return;
 
@@ -879,11 +879,11 @@ public class Kopfzeile2Control : DAL.Common.Forms.ControlBaseFirmenDaten {
 		if(_AuftragControl._AktuelleKopfzeile.Empty)
 			return false;
 	
-		KopfzeileItem item = _AuftragControl._AktuelleKopfzeile as KopfzeileItem;
+		KopfzeileItem item = (KopfzeileItem)_AuftragControl._AktuelleKopfzeile;
 
 		LabelKundeninfo.Text = item.Kunde.ToString();
 		if(item.RechnungsanschriftID != Guid.Empty && item.RechnungsanschriftID != item.Kunde.ID){
-			Kontakt.Kontakt k=new Kontakt.Kontakt(_AuftragControl._FirmenDaten);
+			DAL.Kontakt.Kontakt k=new DAL.Kontakt.Kontakt(_AuftragControl._FirmenDaten);
 			k.Refresh(item.RechnungsanschriftID);
 			DAL.Kontakt.KontaktItemView ReAnschift  = new DAL.Kontakt.KontaktItemView(k);
 			LabelREInfo.Text = ReAnschift.ToString();
@@ -939,7 +939,7 @@ public class Kopfzeile2Control : DAL.Common.Forms.ControlBaseFirmenDaten {
 		if(_AuftragControl == null || _AuftragControl.CurrentMaskeControl != this)
 			return;
 		
-		KopfzeileItem item = _AuftragControl._AktuelleKopfzeile as KopfzeileItem;
+		KopfzeileItem item = (KopfzeileItem)_AuftragControl._AktuelleKopfzeile;
 
 		ComboBoxAuftragsrabattArt.Items.Clear();
 		ComboBoxAuftragsrabattArt.Items.Add(item.Währung.Bezeichnung);
@@ -983,7 +983,7 @@ public class Kopfzeile2Control : DAL.Common.Forms.ControlBaseFirmenDaten {
 		if(result == DialogResult.No)
 			return;
 
-		KopfzeileItemView save = new KopfzeileItemView(_AuftragControl._AktuelleKopfzeile as KopfzeileItem);
+		KopfzeileItemView save = new KopfzeileItemView((KopfzeileItem)_AuftragControl._AktuelleKopfzeile);
 		_AuftragControl._AktuelleKopfzeile.Refresh(save, _AuftragControl._FirmenDaten.Konstanten);
 		_AuftragControl.SwitchTo(AuftragMaske.Maske1);
 	}

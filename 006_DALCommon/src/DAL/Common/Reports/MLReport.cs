@@ -53,13 +53,14 @@ namespace DAL.Common.Reports
 
         // Einige StandardObjects
         protected static Brush StandardBrush = new SolidBrush(Color.Black);
-        protected static Font ÜberschriftFont = new Font("Times New Roman", 14, FontStyle.Bold);
-        protected static Font SmallFont = new Font("Times New Roman", 8);
-        protected static Font SmallFontBold = new Font("Times New Roman", 8, FontStyle.Bold);
-        protected static Font StandardFont = new Font("Times New Roman", 10);
-        protected static Font StandardFontBig = new Font("Times New Roman", 12);
-        protected static Font StandardFontBold = new Font("Times New Roman", 10, FontStyle.Bold);
-        protected static Font WasserzeichenFont = new Font("Times New Roman", 100, FontStyle.Bold);
+        // Schriftgrößen in Millimeter (Punkt * 25,4 / 72), gemessen in den Weltkoordinaten der Seite (OnPrintPage)
+        protected static Font ÜberschriftFont = new Font("Times New Roman", 14 * 25.4f / 72, FontStyle.Bold, GraphicsUnit.World);
+        protected static Font SmallFont = new Font("Times New Roman", 8 * 25.4f / 72, GraphicsUnit.World);
+        protected static Font SmallFontBold = new Font("Times New Roman", 8 * 25.4f / 72, FontStyle.Bold, GraphicsUnit.World);
+        protected static Font StandardFont = new Font("Times New Roman", 10 * 25.4f / 72, GraphicsUnit.World);
+        protected static Font StandardFontBig = new Font("Times New Roman", 12 * 25.4f / 72, GraphicsUnit.World);
+        protected static Font StandardFontBold = new Font("Times New Roman", 10 * 25.4f / 72, FontStyle.Bold, GraphicsUnit.World);
+        protected static Font WasserzeichenFont = new Font("Times New Roman", 100 * 25.4f / 72, FontStyle.Bold, GraphicsUnit.World);
         protected static Brush WasserzeichenBrush = new SolidBrush(Color.LightGray);
         protected static Pen LinePen = new Pen(StandardBrush, 0.3f);
 
@@ -92,6 +93,8 @@ namespace DAL.Common.Reports
             sfCenter.LineAlignment = StringAlignment.Near;
             sfLeft.Alignment = StringAlignment.Near;
             sfLeft.LineAlignment = StringAlignment.Near;
+            // Texte nicht am Zeilenrechteck abschneiden: Mono rundet gemessene Texthöhen auf ganze Millimeter
+            sfRight.FormatFlags = sfCenter.FormatFlags = sfLeft.FormatFlags = sfLeftTrim.FormatFlags = StringFormatFlags.NoClip;
 
             WasserzeichenStringFormat.Alignment = StringAlignment.Center;
             WasserzeichenStringFormat.FormatFlags = StringFormatFlags.DirectionVertical;
@@ -213,7 +216,10 @@ namespace DAL.Common.Reports
         {
             g = e.Graphics;
 
-            g.PageUnit = GraphicsUnit.Millimeter;
+            // Millimeter über die Welttransformation: Mono (libgdiplus) setzt Texte bei PageUnit Millimeter falsch
+            g.PageUnit = GraphicsUnit.Pixel;
+            g.ResetTransform();
+            g.ScaleTransform(g.DpiX / 25.4f, g.DpiY / 25.4f);
 
             PointF ptLocation = new PointF((float)((float)e.MarginBounds.Left / 100 * 25.4), (float)((float)e.MarginBounds.Top / 100 * 25.4));
             SizeF size = new SizeF((float)((float)e.MarginBounds.Width / 100 * 25.4), (float)((float)e.MarginBounds.Height / 100 * 25.4));
@@ -509,6 +515,11 @@ namespace DAL.Common.Reports
 
         //------------------------------------------------------------
         // Zeile mit Spalten drucken
+        protected float DrawItemsLine(Font font, float Y)
+        {
+            return DrawItemsLine(Spalten, font, Y);
+        }
+
         protected float DrawItemsLine(object[] Items, Font font, float Y)
         {
             return DrawItemsLine(Spalten, Items, font, Y, 0);
@@ -618,7 +629,7 @@ namespace DAL.Common.Reports
             float height = TextHeight(font);
             SizeF size = g.MeasureString(Text, font);
             if (Text.Length > 1)
-                while (width < size.Width || height < size.Height)
+                while (width < size.Width || height * 1.5f < size.Height)
                 {
                     if (Text == "...")
                         break;
@@ -659,6 +670,17 @@ namespace DAL.Common.Reports
         protected float DrawTextLine(string Text, Font font, float Y, StringFormat sf)
         {
             return DrawTextLine(Text, font, margins.Left, Y, margins.Width, sf);
+        }
+
+        // Ohne Kürzen wird der Text ganz gedruckt
+        protected float DrawTextLine(string Text, Font font, float Y, StringFormat sf, bool Kürzen)
+        {
+            if (Kürzen)
+                return DrawTextLine(Text, font, Y, sf);
+            SizeF size = g.MeasureString(Text, font);
+            if (Draw)
+                g.DrawString(Text, font, StandardBrush, new RectangleF(margins.Left - DeviceMargins.leftMargin, Y - DeviceMargins.topMargin, margins.Width, size.Height), sf);
+            return Y + size.Height;
         }
 
         //------------------------------------------------------------
@@ -715,6 +737,27 @@ namespace DAL.Common.Reports
         protected float DrawTextBlock(string Text, Font font, float Y, StringFormat sf, out string TextCut)
         {
             return DrawTextBlock(Text, font, margins.Left, Y, margins.Width, 0, sf, out TextCut);
+        }
+
+        // Dasselbe mit ref: C# unterscheidet Überladungen nicht nur nach ref/out, darum ist Y hier double
+        protected float DrawTextBlock(string Text, Font font, float X, double Y, float width, float MarginBottom, ref string TextCut)
+        {
+            return DrawTextBlock(Text, font, X, (float)Y, width, MarginBottom, out TextCut);
+        }
+
+        protected float DrawTextBlock(string Text, Font font, float X, double Y, ref string TextCut)
+        {
+            return DrawTextBlock(Text, font, X, (float)Y, out TextCut);
+        }
+
+        protected float DrawTextBlock(string Text, Font font, double Y, ref string TextCut)
+        {
+            return DrawTextBlock(Text, font, (float)Y, out TextCut);
+        }
+
+        protected float DrawTextBlock(string Text, Font font, double Y, StringFormat sf, ref string TextCut)
+        {
+            return DrawTextBlock(Text, font, (float)Y, sf, out TextCut);
         }
 
         //------------------------------------------------------------
@@ -782,6 +825,10 @@ namespace DAL.Common.Reports
 
         //------------------------------------------------------------
         // Constructor, der den Drucker übergeben bekommt
+        protected MLReport() : this(Drucker.StandardDrucker)
+        {
+        }
+
         protected MLReport(Drucker Drucker) {
             DefaultPageSettings = StorablePageSettings.GetDefaultSettings(Firmenbezeichnung, Drucker);
             PrinterSettings = DefaultPageSettings.PrinterSettings;

@@ -13,6 +13,10 @@ namespace DAL.Common.Reports
 		public StringFormat StringFormat;
 		public bool MultiLine;
 
+		public Spalte(string Bezeichnung, float Width, StringFormat StringFormat) : this(Bezeichnung, Width, false, StringFormat)
+		{
+		}
+
 		public Spalte(string Bezeichnung, float Width, bool Scaleable,StringFormat StringFormat)
 		{
 			this.Bezeichnung = Bezeichnung;

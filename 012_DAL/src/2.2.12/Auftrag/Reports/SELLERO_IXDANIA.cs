@@ -101,8 +101,8 @@ namespace DAL.Auftrag.Reports
 			}
 
 			float fth		= TextHeight(Anschrift, MLReport.StandardFontBig);
-			float maxHeight = FensterkuvertMarginY;
-			float posX		= FensterkuvertMarginX;
+			float maxHeight = (float)FensterkuvertMarginY;
+			float posX		= (float)FensterkuvertMarginX;
 
 			//Addresse drucken
 
@@ -189,7 +189,7 @@ namespace DAL.Auftrag.Reports
 
 			Y = Math.Max(maxHeight, y);
 			
-			Y			+= AbstandVorÜberschrift;
+			Y			+= (float)AbstandVorÜberschrift;
 			//Überschrift
 			Y = DrawTextLine(Überschrift, MLReport.ÜberschriftFont, Y, MLReport.sfCenter);
 

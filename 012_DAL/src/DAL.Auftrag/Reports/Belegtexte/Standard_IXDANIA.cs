@@ -610,7 +610,7 @@ namespace DAL.Auftrag.Reports
                 Zusatztext = rd.GetString(i++);
                 Artikelnummer = rd.GetString(i++);
                 Guid txArtikel = rd.GetGuid(i++);
-                Typ = DAL.Common.Reports.Position.Typ(this.Artikelnummer, txArtikel);
+                Typ = Position.Typ(this.Artikelnummer, txArtikel);
                 Positionsnummer = rd.GetInt32(i++);
                 Biersteuer = rd.GetDouble(i++);
                 ArtikelID = rd.GetGuid(i++);

@@ -1,5 +1,4 @@
 using DAL.Common.Reports;
-using Konstanten;
 
 namespace DAL.Auftrag.Reports
 {

@@ -212,7 +212,7 @@ namespace DAL.Statistik.Reports
 				double menge=Convert.ToDouble(reader["Liefermenge"]);
 				double vmenge= Convert.ToDouble(reader["Verrechnungsmenge"]);
 				if (vmenge==0) vmenge=1;
-				double wert=Position.Positionswert(
+				double wert=Auftrag.Position.Positionswert(
 					Convert.ToDouble(reader["Preis"]),menge,vmenge,
 					Convert.ToDouble(reader["Konditionenrabatt"]),
 					Convert.ToDouble(reader["Sonderrabatt"]),

@@ -11,7 +11,8 @@ namespace DAL.Statistik.Reports
 	{
 		private LagerbewegungslisteRestrictions Kriterien;
 		private LagerbewegungRestrictedViewList lagerbewegungen;
-		private Lagerbewegung lbw;
+		private Lagerbewegung lagerbewegung;
+		private LagerbewegungItem lbw;
 		private DAL.Kontakt.KontaktViewList Kontakte;
 
 		private string prevArtikelnummer = "";
@@ -22,7 +23,7 @@ namespace DAL.Statistik.Reports
 
 			LagerbewegungRestrictedViewDataAdapter lbwvda =	new LagerbewegungRestrictedViewDataAdapter(((DAL.Stammdaten.FirmenStammdaten)fd).Database.ServerConnection , ((DAL.Stammdaten.FirmenStammdaten)fd).Tabellennamen, Kriterien);
 			lagerbewegungen = new LagerbewegungRestrictedViewList(lbwvda);
-			lbw = new Lagerbewegung(((DAL.Stammdaten.FirmenStammdaten)fd));
+			lagerbewegung = new Lagerbewegung(((DAL.Stammdaten.FirmenStammdaten)fd));
 			Kontakte = ((DAL.Stammdaten.FirmenStammdaten)fd).KontaktViewList;
 
 			Überschrift = "Lagerbewegungsliste vom " + DateTime.Today.ToShortDateString();
@@ -59,7 +60,8 @@ namespace DAL.Statistik.Reports
 					CurrY = DrawHorizontalLine(CurrY);
 					return true;
 				}
-				lbw.Refresh((LagerbewegungItemView)lagerbewegungen[iIndex]);
+				lagerbewegung.Refresh((LagerbewegungItemView)lagerbewegungen[iIndex]);
+				lbw = lagerbewegung;
 				
 				if(prevArtikelnummer != lbw.Artikel.ArtikelnummerDB)
 				{

@@ -1,6 +1,5 @@
 using System;
 using DAL.Common.Reports;
-using Konstanten;
 
 namespace DAL.Statistik.Reports
 {

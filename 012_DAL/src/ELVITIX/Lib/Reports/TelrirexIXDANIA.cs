@@ -83,8 +83,8 @@ namespace DAL.Auftrag.Reports
 			}
 
 			float yMax = TextHeight(Anschrift, StandardFontBig);
-			float fensterkuvertY = FensterkuvertMarginY;
-			float fensterkuvertX = FensterkuvertMarginX;
+			float fensterkuvertY = (float)FensterkuvertMarginY;
+			float fensterkuvertX = (float)FensterkuvertMarginX;
 			string strOut;
 
 			string spediteur = "";
@@ -156,7 +156,7 @@ namespace DAL.Auftrag.Reports
 
 			Y = Math.Max(fensterkuvertY, zusatzinfosY);
 
-			Y += AbstandVorÜberschrift;
+			Y += (float)AbstandVorÜberschrift;
 			Y = DrawTextLine(Überschrift, StandardFont, Margins.Left, 105);
 			string seitenBez = ((FirmenStammdaten)fd).Konfigurationen.Formulartext(132, Sprache).Wert.Trim() + " 1 " + ((FirmenStammdaten)fd).Konfigurationen.Formulartext(133, Sprache).Wert.Trim() + " " + PageCount;
 			float heightSeitenBez = TextHeight(seitenBez, StandardFont);
@@ -324,17 +324,17 @@ namespace DAL.Auftrag.Reports
 					if(Auftragsrabatte.ContainsKey(USTPositionen[i]))
 					{
 						double rabatt = (double)Auftragsrabatte[USTPositionen[i]];
-						double Auftragswert = ((Standard_IXDANIA.USTPosition)USTPositionen[i]).Netto + rabatt;
+						double Auftragswert = ((USTPosition)USTPositionen[i]).Netto + rabatt;
 
 						USTzeile[0] = Auftragswert < 0 ?MLReport.BetragString(System.Math.Abs(Auftragswert)) + "-":
 							MLReport.BetragString(System.Math.Abs(Auftragswert)) + " ";
 						USTzeile[1] = MLReport.BetragString(System.Math.Abs(rabatt));
 						USTzeile[2] = (rabatt < 0)?"-":"";
 					}
-					USTzeile[3] = MLReport.BetragString(System.Math.Abs(((Standard_IXDANIA.USTPosition)USTPositionen[i]).Netto));
+					USTzeile[3] = MLReport.BetragString(System.Math.Abs(((USTPosition)USTPositionen[i]).Netto));
 					USTzeile[4] = (USTPositionen[i].Netto < 0)?"-":"";
-					USTzeile[5] = MLReport.BetragString(((Standard_IXDANIA.USTPosition)USTPositionen[i]).Umsatzsteuer);
-					USTzeile[6] = MLReport.BetragString(System.Math.Abs(((Standard_IXDANIA.USTPosition)USTPositionen[i]).Umsatzsteuerbetrag));
+					USTzeile[5] = MLReport.BetragString(((USTPosition)USTPositionen[i]).Umsatzsteuer);
+					USTzeile[6] = MLReport.BetragString(System.Math.Abs(((USTPosition)USTPositionen[i]).Umsatzsteuerbetrag));
 					USTzeile[7] = (USTPositionen[i].Umsatzsteuerbetrag < 0)?"-":"";
 					Y = DrawItemsLine(items, USTzeile, StandardFont, Y);
 				}

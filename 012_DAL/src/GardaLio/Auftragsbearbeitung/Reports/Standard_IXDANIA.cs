@@ -286,6 +286,7 @@ namespace DAL.Auftrag.Reports
 
 		// Tabellenspalten tKonditionenrabatt
 		protected int colKondRabatt = 0;	// Konditionenrabatt
+		protected int colPosPreis = 0;		// Positionspreis
 
 		// Tabellenspalten Verpackungsmengen
 		protected int colVPMenge = 0;		// Menge

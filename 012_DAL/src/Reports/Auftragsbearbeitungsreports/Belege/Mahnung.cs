@@ -7,8 +7,6 @@ using System.Drawing.Drawing2D;
 using DAL.Common;
 using DAL.Common.Controls;
 using DALDatatypes = DAL.Datatypes;
-using DAL.DBAL;
-using SQL = DAL.DBAL.SQL;
 using DAL.Stammdaten;
 using DAL.Auftrag;
 using DAL.Artikel;
@@ -97,7 +95,7 @@ namespace DAL.Auftragsbearbeitung.Reports
 			this.oplist = new OffenePostenItem[ OP.Count];
 			for (int i=0; i < OP.Count; i++)
 			{
-				this.oplist[i] = (OffenePostenItem)OP[i];
+				this.oplist[i] = (OffenePostenItem)(DAL.Rechnungsjournal.OffenePosten)OP[i];
 				this.Währung = Währung;
 			}
 			foreach (OffenePostenItem op in this.oplist)

@@ -5,8 +5,6 @@ using DAL.Common.Reports;
 using DALReports = DAL.Common.Reports;
 using DALControls = DAL.Common.Controls;
 using DAL.Datatypes;
-using DAL.DBAL;
-using DALSQL = DAL.DBAL.SQL;
 using DAL.Concurrency;
 using DAL.DataAccess;
 using DAL.Artikel;
@@ -22,7 +20,7 @@ namespace DAL.Statistik.Reports
 	/// </summary>
 	public class Lagerliste: DALReports.StatistikReport
 	{
-		private LagerlisteRestrictions Kriterien = null;
+		private LagerlisteRestrictions Kriterien;
 
 		private System.Collections.ArrayList data = null;
 

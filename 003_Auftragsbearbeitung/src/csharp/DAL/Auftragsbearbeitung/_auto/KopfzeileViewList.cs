@@ -17,13 +17,13 @@ namespace DAL.Auftrag
         Rechnungsnummer,
 		Bezeichnung,
         Lieferscheinnummer,
-        Auftragsbestätigungsnummer
+        Auftragsbestätigungsnummer, Nummer = Verwaltungsnummer
 	}
 
 	public enum PositionszeilenTyp
 	{
         Artikelposition,
         Textbausteinposition,
-        Textposition
+        Textposition, Artikel = Artikelposition, Artikelzeile = Artikelposition, Material = Artikelposition, LOS = Artikelposition, VOS = Artikelposition, Textbaustein = Textbausteinposition, Textzeile = Textposition, Text = Textposition, Titel = Textposition, IND = Textposition
   	}
 }

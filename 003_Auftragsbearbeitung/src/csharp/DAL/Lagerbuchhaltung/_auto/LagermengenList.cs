@@ -23,6 +23,6 @@ namespace DAL.Lagerbuchhaltung
     {
         Artikelnummer,
         Datum,              
-        DatumDesc
+        DatumDesc, Satzart = Datum
     }
 }

@@ -7,7 +7,7 @@ namespace DAL.Rechnungsjournal
 	{
         Rechnungsnummer,            // Rechnungsnummer
         Rechnungsdatum,				// Rechnungsdatum
-        Kundennummer
+        Kundennummer, KundennummerAsc = Kundennummer
 	}
 
 	public enum OffenePostenViewListSortColumns

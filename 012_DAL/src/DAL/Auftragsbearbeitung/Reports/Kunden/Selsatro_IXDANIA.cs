@@ -216,7 +216,7 @@ namespace DAL.Auftrag.Reports
 			Font olfont = StandardFont;
 
 			#region Abweichend von DAL.Auftrag.Reports.Standard_IXDANIA
-			Font myFont = new System.Drawing.Font("Courier New",olfont.Size);
+			Font myFont = new System.Drawing.Font("Courier New",olfont.Size, olfont.Unit);
 			StandardFont = myFont;
 			#endregion
 
@@ -636,7 +636,7 @@ namespace DAL.Auftrag.Reports
 			#endregion
 
 			Font Alter_StandardFont = StandardFont;
-			StandardFont = new Font("Times New Roman", Alter_StandardFont.Size);
+			StandardFont = new Font("Times New Roman", Alter_StandardFont.Size, Alter_StandardFont.Unit);
 			
 			int i;
 			Spalte[] Spalten = new Spalte[1];
@@ -896,7 +896,7 @@ namespace DAL.Auftrag.Reports
 
 			if (Werbetext != "")
 			{
-				Y = DrawTextBlock(Werbetext, new System.Drawing.Font("Times New Roman",StandardFont.Size),Y, ref Sonstiges);
+				Y = DrawTextBlock(Werbetext, new System.Drawing.Font("Times New Roman",StandardFont.Size, StandardFont.Unit),Y, ref Sonstiges);
 				Y += 5;
 			}
 

@@ -170,7 +170,7 @@ namespace DAL.Auftrag.Reports
 				if(!Pos.Empty)
 				{
 					object[] Items = new object[11];
-					if(Pos.Typ != PositionszeilenTyp.Text) 
+					if(Pos.Typ != PositionszeilenTyp.Textposition) 
 					{
 						Items[0] = MLReport.MengenString(Pos.Bestellmenge, Pos.Nachkommastellen);
 						Items[1] = Pos.Mengeneinheit;

@@ -239,7 +239,7 @@ namespace DAL.Statistik.Reports
                     double vmenge = Convert.ToDouble(r["Verrechnungsmenge"]);
                     if (vmenge == 0)
                         vmenge = 1;
-                    double lwert = Position.Positionswert(Convert.ToDouble(r["Preis"]), lmenge,
+                    double lwert = Auftrag.Position.Positionswert(Convert.ToDouble(r["Preis"]), lmenge,
                         vmenge, Convert.ToDouble(r["Konditionenrabatt"]), Convert.ToDouble(r["Sonderrabatt"]), Convert.ToDouble(r["Biersteuer"]));
                     double ewert = lmenge * Convert.ToDouble(r["Einstandspreis"]) / vmenge;
                     if (Double.IsNaN(ewert))

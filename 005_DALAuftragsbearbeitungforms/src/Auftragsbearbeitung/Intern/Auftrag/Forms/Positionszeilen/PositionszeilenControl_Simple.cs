@@ -67,10 +67,10 @@ namespace DAL.Auftrag.Forms
             LabelKundeninfo.Text = KundenInfotext;
 
             KopfzeileItem aktuelleKopfzeileItem = (KopfzeileItem)aktuelleKopfzeile;
-            LabelAuftragswertWährung.Text = aktuelleKopfzeile.NettoAuftragswert().ToString("###,###,##0.00") +
+            LabelAuftragswertWährung.Text = aktuelleKopfzeile.NettoAuftragswert(Berechnungsgrundlage.Bestellmenge).ToString("###,###,##0.00") +
                 " " + aktuelleKopfzeileItem.Währung.Bezeichnung;
-            LabelUSTBetragWährung.Text = aktuelleKopfzeile.USTBetrag().ToString("###,###,##0.00") + " " + aktuelleKopfzeileItem.Währung.Bezeichnung;
-            lblAuftragswertbrutto.Text = aktuelleKopfzeile.BruttoAuftragswert().ToString("###,###,##0.00") + 
+            LabelUSTBetragWährung.Text = aktuelleKopfzeile.USTBetrag(Berechnungsgrundlage.Bestellmenge).ToString("###,###,##0.00") + " " + aktuelleKopfzeileItem.Währung.Bezeichnung;
+            lblAuftragswertbrutto.Text = aktuelleKopfzeile.BruttoAuftragswert(Berechnungsgrundlage.Bestellmenge).ToString("###,###,##0.00") + 
                 " " + aktuelleKopfzeileItem.Währung.Bezeichnung;
             ResumeLayout();
         }

@@ -12,6 +12,7 @@ using DBAL.SQL.Client;
 
 using DAL;
 using DAL.Common;
+using DAL.Common.DBAL;
 using DAL.Common.Forms;
 using DAL.Firmendaten;
 using DAL.Stammdaten;
@@ -312,7 +313,7 @@ namespace DAL.Auftrag
                 if (pzi.Artikel.ArtikelnummerDB != "")
                 {
                     fibupos buchung = new fibupos();
-                    buchung.BruttoBetrag = pzi.PositionswertNetto(Berechnungsgrundlage.Netto);
+                    buchung.BruttoBetrag = pzi.PositionswertNetto(Berechnungsgrundlage.Liefermenge);
                     if (Auftragsart == 21 || Auftragsart == 22 || Auftragsart == 11 || Auftragsart == 12 || Auftragsart == 16)
                     {
                         if (buchung.BruttoBetrag >= 0)
@@ -1114,11 +1115,10 @@ namespace DAL.Auftrag
                 RZLDatei = Path.Combine(RZLpfad, RZLDatei);
 
                 StreamWriter sw = new StreamWriter(RZLDatei, false, Encoding.GetEncoding(437));
-                fibusatz bse = null;
                 for (int i = 1; i <= BSC; i ++)
                 {
                     key = i.ToString().PadLeft(10, '0');
-                    bse = (fibusatz)Buchungen[key];
+                    fibusatz bse = (fibusatz)Buchungen[key];
                     sw.WriteLine(bse.CreateRZLBuchungsatz());
                 }
                 sw.Write((char) 26);

@@ -499,7 +499,7 @@ namespace DAL.Auftrag.Forms
             this.TextBoxKopfzeileBis.Location = new System.Drawing.Point(393, 128);
             this.TextBoxKopfzeileBis.MaxLength = 8;
             this.TextBoxKopfzeileBis.Name = "TextBoxKopfzeileBis";
-            this.TextBoxKopfzeileBis.SearchColumn = DAL.Auftrag.Forms.KopfzeileViewListSortColumns.Verwaltungsnummer;
+            this.TextBoxKopfzeileBis.SearchColumn = DAL.Auftrag.KopfzeileViewListSortColumns.Verwaltungsnummer;
             this.TextBoxKopfzeileBis.Size = new System.Drawing.Size(150, 20);
             this.TextBoxKopfzeileBis.TabIndex = 11;
             this.TextBoxKopfzeileBis.Text = "0";
@@ -513,7 +513,7 @@ namespace DAL.Auftrag.Forms
             this.TextBoxKopfzeileVon.Location = new System.Drawing.Point(135, 128);
             this.TextBoxKopfzeileVon.MaxLength = 8;
             this.TextBoxKopfzeileVon.Name = "TextBoxKopfzeileVon";
-            this.TextBoxKopfzeileVon.SearchColumn = DAL.Auftrag.Forms.KopfzeileViewListSortColumns.Verwaltungsnummer;
+            this.TextBoxKopfzeileVon.SearchColumn = DAL.Auftrag.KopfzeileViewListSortColumns.Verwaltungsnummer;
             this.TextBoxKopfzeileVon.Size = new System.Drawing.Size(150, 20);
             this.TextBoxKopfzeileVon.TabIndex = 10;
             this.TextBoxKopfzeileVon.Text = "0";
