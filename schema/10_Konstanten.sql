@@ -62,6 +62,12 @@ INSERT INTO [F1_Konstanten] ([ID], [Kennung], [Bezeichnung], [Wert], [Nummer], [
 	('00000000-0000-0000-0005-000000000001', 'LAGERBEW', 'Lager 1', '', 1, 0),
 	('00000000-0000-0000-0006-000000000001', 'WAEHRUNG', 'EUR', 'EUR 1', 1, 0);
 
+-- Je eine Auftragsart, Bestellart und Preisliste: die Auftragsmasken wählen beim Öffnen die erste
+INSERT INTO [F1_Konstanten] ([ID], [Kennung], [Bezeichnung], [Wert], [Nummer], [Steuerkonstante]) VALUES
+	('00000000-0000-0000-0007-000000000001', 'AUFTRAGSART', 'Rechnung', 'Rechnung', 1, 0),
+	('00000000-0000-0000-0007-000000000002', 'BESTELLART', 'Bestellung', 'Bestellung', 1, 0),
+	('00000000-0000-0000-0007-000000000003', 'PREISLISTE', 'Standard', 'EUR', 1, 0);
+
 -- Textbausteine: Kennung (z.B. 'POS', 'ANGE', 'MAHN'), Nummer, Bezeichnung, Text und die Konstanten,
 -- die eine Position aus dem Textbaustein übernimmt (IDs aus F1_Konstanten, Guid.Empty: keine).
 CREATE TABLE [F1_Textbausteine] (

@@ -31,9 +31,6 @@ namespace GalleLin.Tests.Auftragsbearbeitung
 		public static void Anlegen(TestFirma Firma)
 		{
 			string Konstante = "INSERT INTO $KONSTANTEN$ (ID, Kennung, Nummer, Bezeichnung, Wert) VALUES ";
-			Firma.Ausführen(Konstante + "(" + K(1) + ", 'AUFTRAGSART', 1, 'Rechnung', 'Rechnung')");
-			Firma.Ausführen(Konstante + "(" + K(2) + ", 'BESTELLART', 1, 'Bestellung', 'Bestellung')");
-			Firma.Ausführen(Konstante + "(" + K(3) + ", 'PREISLISTE', 1, 'Standard', 'EUR')");
 			Firma.Ausführen(Konstante + "(" + K(4) + ", 'USTGRUPPE', 1, 'Inland', '1')");
 			Firma.Ausführen(Konstante + "(" + K(5) + ", 'UMSATZSTEUER', 1, 'Normal', '20 0')");
 			Firma.Ausführen(Konstante + "(" + K(6) + ", 'MENGENEINHEIT', 1, 'Stk', 'Stk')");
@@ -47,9 +44,9 @@ namespace GalleLin.Tests.Auftragsbearbeitung
 			Firma.Ausführen(Adresse + "('" + MaierID + "', 10002, 'MAIER', 'K', 'Maier', 'Eva', 'Ring 2', '80333', 'München')");
 			Firma.Ausführen(Adresse + "('11111111-0000-0000-0000-000000000002', 70001, 'HOLZ', 'L', 'Holz AG', '', 'Weg 3', '10115', 'Berlin')");
 			Firma.Ausführen(Adresse + "('11111111-0000-0000-0000-000000000003', 50001, 'VOGEL', 'V', 'Vogel', 'Otto', 'Weg 4', '10115', 'Berlin')");
-			Firma.Ausführen("INSERT INTO $KUNDENZUSATZDATEN$ (ID, KundenID, Preisliste, Umsatzsteuergruppe, Erlöskontogruppe, Rechnungsart, Vertreter1, Zahlungsbedingung, VerrechnungskontoFIBU) VALUES (UUID(), '" + MüllerID + "', " + K(3) + ", " + K(4) + ", " + K(8) + ", '00000000-0000-0000-0003-000000000001', '11111111-0000-0000-0000-000000000003', " + K(10) + ", 200001)");
-			Firma.Ausführen("INSERT INTO $KUNDENZUSATZDATEN$ (ID, KundenID, Preisliste, Umsatzsteuergruppe, Erlöskontogruppe, Rechnungsart) VALUES (UUID(), '" + MaierID + "', " + K(3) + ", " + K(4) + ", " + K(8) + ", '00000000-0000-0000-0003-000000000002')");
-			Firma.Ausführen("INSERT INTO $LIEFERANTENZUSATZDATEN$ (ID, LieferantenID, Preisliste, Umsatzsteuergruppe) VALUES (UUID(), '11111111-0000-0000-0000-000000000002', " + K(3) + ", " + K(4) + ")");
+			Firma.Ausführen("INSERT INTO $KUNDENZUSATZDATEN$ (ID, KundenID, Preisliste, Umsatzsteuergruppe, Erlöskontogruppe, Rechnungsart, Vertreter1, Zahlungsbedingung, VerrechnungskontoFIBU) VALUES (UUID(), '" + MüllerID + "', '00000000-0000-0000-0007-000000000003', " + K(4) + ", " + K(8) + ", '00000000-0000-0000-0003-000000000001', '11111111-0000-0000-0000-000000000003', " + K(10) + ", 200001)");
+			Firma.Ausführen("INSERT INTO $KUNDENZUSATZDATEN$ (ID, KundenID, Preisliste, Umsatzsteuergruppe, Erlöskontogruppe, Rechnungsart) VALUES (UUID(), '" + MaierID + "', '00000000-0000-0000-0007-000000000003', " + K(4) + ", " + K(8) + ", '00000000-0000-0000-0003-000000000002')");
+			Firma.Ausführen("INSERT INTO $LIEFERANTENZUSATZDATEN$ (ID, LieferantenID, Preisliste, Umsatzsteuergruppe) VALUES (UUID(), '11111111-0000-0000-0000-000000000002', '00000000-0000-0000-0007-000000000003', " + K(4) + ")");
 
 			string Artikel = "INSERT INTO $ARTIKEL$ (ID, Artikelnummer, MatchCode, Bezeichnung, Warengruppe, Lager, Lagerartikel, VerrechnungsmengeEinheit, Verkaufspreis, Einkaufspreis, Umsatzsteuerschlüssel, Erlöskonto, Währung) VALUES ";
 			Firma.Ausführen(Artikel + "('" + Schraube + "', '" + DAL.Artikel.ArtikelnummerConverter.ToDBValue("4711") + "', 'SCHRAUBE', 'Schraube M6', " + K(7) + ", '00000000-0000-0000-0005-000000000001', 1, " + K(6) + ", 10, 4, " + K(5) + ", " + K(9) + ", '00000000-0000-0000-0006-000000000001')");

@@ -478,23 +478,23 @@ namespace DAL.Auftrag.Forms
 				LabelAktuelleBelegnummer.Text = "0";
 				LabelBelegcount.Text = ProgressBarBelege.Value.ToString() + " von " + ProgressBarBelege.Maximum.ToString();
 
-				Drucker AblageDrucker = Drucker.None;
+				Drucker AblageDrucker = Drucker.Undefiniert;
 				switch( Belegart )
 				{
 					case Belegart.Angebot :
-						AblageDrucker = Drucker.Angebot;
+						AblageDrucker = Drucker.Angebotdrucker;
 						break;
 					case Belegart.Auftragsbestaetigung :
-						AblageDrucker = Drucker.Auftragsbestaetigung;
+						AblageDrucker = Drucker.Auftragsbestätigungdrucker;
 						break;
 					case Belegart.Rechnung :
-						AblageDrucker = Drucker.Rechnung;
+						AblageDrucker = Drucker.Rechnungdrucker;
 						break;
 					case Belegart.Mahnung :
-						AblageDrucker = Drucker.Mahnung;
+						AblageDrucker = Drucker.Standard;
 						break;
 					case Belegart.Sammelrechnung :
-						AblageDrucker = Drucker.Sammelrechnung;
+						AblageDrucker = Drucker.Rechnungdrucker;
 						break;
 				}
 

@@ -475,7 +475,7 @@ namespace DAL.Auftrag.Forms
 
 						System.Data.DataSet ds = Kopfzeile.Beleg(_AuftragControl._FirmenDaten.Database.ServerConnection, _AuftragControl._FirmenDaten.Tabellennamen, newID, Belegart.Angebot);
 
-						MLReport IXDANIA = DAL.Auftrag.Reports.IXDANIA.Create(_AuftragControl._FirmenDaten, ds, Belegart.Angebot, Drucker.Laser,
+						MLReport IXDANIA = DAL.Auftrag.Reports.IXDANIA.Create(_AuftragControl._FirmenDaten, ds, Belegart.Angebot, Drucker.Laserdrucker,
 							_AuftragControl._FirmenDaten.Projektschalter(ProjektschalterID.ANGEBOT_EXCEL_DRUCKEN),
 							this.YesNoFirmenLogo.Value);
 						// 2.2.8 exakte Anzahl der Ausdrucke verwenden!

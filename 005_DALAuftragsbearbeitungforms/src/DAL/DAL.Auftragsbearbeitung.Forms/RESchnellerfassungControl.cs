@@ -750,7 +750,7 @@ namespace DAL.Auftrag.Forms
 				{
 					Guid ID = _AktuelleKopfzeile.EinzelRechnungErstellen((DateTime)kopfzeile.Rechnungsdatum);
 					DataSet report = Kopfzeile.Beleg(_FirmenDaten.Database.ServerConnection, _FirmenDaten.Tabellennamen, ID, Belegart.Rechnung);
-					MLReport doc = Auftrag.Reports.IXDANIA.Create(_FirmenDaten, report, Belegart.Rechnung, Drucker.PrinterSettings, _FirmenDaten.Projektschalter(PS.ProKunde));
+					MLReport doc = Auftrag.Reports.IXDANIA.Create(_FirmenDaten, report, Belegart.Rechnung, Drucker.Rechnungdrucker, _FirmenDaten.Projektschalter(PS.ProKunde));
 					BelegKonfigurationItemView konfiguration = _FirmenDaten.Konfigurationen.Rechnung(((KopfzeileItem) _AktuelleKopfzeile).Auftragsart);
 					Print(doc, ((KopfzeileItem) _AktuelleKopfzeile).Anzahl_Rechnungen, konfiguration[BelegKonfigId.DruckErfolgte]);
 				}

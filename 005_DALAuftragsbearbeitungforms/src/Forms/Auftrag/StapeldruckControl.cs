@@ -524,7 +524,7 @@ namespace DAL.Auftrag.Forms
                         DataSet dsRE = new DataSet();
                         if (selected_idx == 1) dsRE = Kopfzeile.SammelBeleg(((FirmenStammdaten)_FirmenDaten).Database.ServerConnection, ((FirmenStammdaten)_FirmenDaten).Tabellennamen, REID, DAL.Konfiguration.Belegart.Rechnung);
                         else dsRE = Kopfzeile.Beleg(((FirmenStammdaten)_FirmenDaten).Database.ServerConnection, ((FirmenStammdaten)_FirmenDaten).Tabellennamen, REID, DAL.Konfiguration.Belegart.Rechnung);
-                        DAL.Common.Reports.Drucker drucker = DAL.Common.Reports.Drucker.RechnungPDF;
+                        DAL.Common.Reports.Drucker drucker = DAL.Common.Reports.Drucker.Rechnungdrucker;
                         MLReport rp = IXDANIA.Create(_FirmenDaten, dsRE, DAL.Konfiguration.Belegart.Rechnung, drucker, ((FirmenStammdaten)_FirmenDaten).Projektschalter(DAL.Konstante.ProjektschalterID._99));
                         if (istLagerrechnung)
                             DAL.Common.Forms.MLReportPreview.Show(rp);

@@ -318,7 +318,7 @@ namespace DAL.Auftrag.Forms
 					// Bestellung wird gedruckt
 					Guid bestellungGUID = aktuelleKopfzeile.BestellungErstellen();
 					DataSet beleg = Kopfzeile.Beleg(fs.Database.ServerConnection, fs.Tabellennamen, bestellungGUID, DAL.Konfiguration.Belegart.Bestellung);
-					DAL.Common.Reports.MLReport mlReport = DAL.Auftrag.Reports.IXDANIA.Create(_AuftragControl._FirmenDaten, (DataSet) beleg, DAL.Konfiguration.Belegart.Bestellung, DAL.Common.Reports.Drucker.ReportErstellenOhneDruck, fs.Projektschalter(DAL.Konstante.ProjektschalterID.AnhangStandard), YesNoFirmenLogo.Value);
+					DAL.Common.Reports.MLReport mlReport = DAL.Auftrag.Reports.IXDANIA.Create(_AuftragControl._FirmenDaten, (DataSet) beleg, DAL.Konfiguration.Belegart.Bestellung, DAL.Common.Reports.Drucker.Bestellungdrucker, fs.Projektschalter(DAL.Konstante.ProjektschalterID.AnhangStandard), YesNoFirmenLogo.Value);
 					Print(mlReport, 1, true);
 				}
 

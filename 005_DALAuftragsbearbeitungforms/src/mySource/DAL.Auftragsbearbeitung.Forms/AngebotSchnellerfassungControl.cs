@@ -735,7 +735,7 @@ namespace DAL.Auftrag.Forms
 				{
 					Guid guid = _AktuelleKopfzeile.AngebotErstellen(aKopfzeile.ANPreisJN, aKopfzeile.ANSummeJN);
 					DataSet ds = Kopfzeile.Beleg(_FirmenDaten.Database.ServerConnection, _FirmenDaten.Tabellennamen, guid, Belegart.Angebot);
-					MLReport aReport = IXDANIA.Create(_FirmenDaten,ds, Belegart.Angebot, Drucker.Rateless, _FirmenDaten.Projektschalter(ProjektschalterID.Benutzeranpassungen_individuell),false);
+					MLReport aReport = IXDANIA.Create(_FirmenDaten,ds, Belegart.Angebot, Drucker.Angebotdrucker, _FirmenDaten.Projektschalter(ProjektschalterID.Benutzeranpassungen_individuell),false);
 					this.Print(aReport, ((KopfzeileItem)_AktuelleKopfzeile).Anzahl_Angebote, true);
 					return;
 				}

@@ -82,7 +82,7 @@ namespace DAL.Auftrag.Reports
 
             float Y = Margins.Top;
             //evtl. Überschrift auf der zweiten Seite
-            if (Pagenumber > 1)
+            if (Pagenumber > 0)
                 Y = DrawReportHeader(Y);
 
             Y = DrawPageHeader(Y, false);

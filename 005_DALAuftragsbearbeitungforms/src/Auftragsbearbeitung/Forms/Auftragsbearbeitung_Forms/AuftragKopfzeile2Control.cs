@@ -301,7 +301,7 @@ namespace DAL.Auftrag.Forms
 						_AuftragControl._FirmenDaten, 
 						beleg, 
 						Belegart.Auftragsbestätigung,
-						Drucker.Auftragsbestätigung, _AuftragControl._FirmenDaten.Projektschalter(ProjektschalterID.ExceptionLogging),
+						Drucker.Auftragsbestätigungdrucker, _AuftragControl._FirmenDaten.Projektschalter(ProjektschalterID.ExceptionLogging),
 						YesNoFirmenLogo.Value);
 
                     Print(rptreport,
@@ -327,10 +327,9 @@ namespace DAL.Auftrag.Forms
 						_AuftragControl._FirmenDaten, 
 						beleg, 
 						Belegart.Lieferschein,
-						Drucker.Lieferschein, _AuftragControl._FirmenDaten.Projektschalter(ProjektschalterID.ExceptionLogging),
+						Drucker.Lieferscheindrucker, _AuftragControl._FirmenDaten.Projektschalter(ProjektschalterID.ExceptionLogging),
 						YesNoFirmenLogo.Value);
 
-                    Auftrag.Reports.IXDANIA report = (Auftrag.Reports.IXDANIA)rptreport.Report; 
                     BelegKonfigurationItemView konfiguration = _AuftragControl._FirmenDaten.Konfigurationen.Lieferschein(auftrag.Auftragsart);
                     int anzahlLS = ((KopfzeileItem)auftrag).Anzahl_Lieferscheine;
                         if (!konfiguration[BelegKonfigId.NachDruckenAlsGegenscheinDrucken] || anzahlLS == 1)
@@ -338,7 +337,7 @@ namespace DAL.Auftrag.Forms
                         else
                         {
                             Print(rptreport, anzahlLS - 1, true, isgegenschein);
-                            ((IXDANIA)report).Überschrift = rptreport.Überschrift = _AuftragControl._FirmenDaten.MultiLanguageStrings.Translate((KonstanteItemView)report._FirmenStammdaten.Konstanten.BELEG_PDF_GEGENSCHEIN);
+                            rptreport.Überschrift = _AuftragControl._FirmenDaten.MultiLanguageStrings.Translate((KonstanteItemView)_AuftragControl._FirmenDaten.Konstanten.BELEG_PDF_GEGENSCHEIN);
                             Print(rptreport, 1, true, isgegenschein);
                         }
                           
@@ -403,7 +402,7 @@ namespace DAL.Auftrag.Forms
                             _AuftragControl._FirmenDaten, 
                             beleg, 
                             Belegart.Sammelrechnung,
-                            Drucker.Rechnung, _AuftragControl._FirmenDaten.Projektschalter(ProjektschalterID.ExceptionLogging),
+                            Drucker.Rechnungdrucker, _AuftragControl._FirmenDaten.Projektschalter(ProjektschalterID.ExceptionLogging),
                             YesNoFirmenLogo.Value);
                                 BelegKonfigurationItemView konfiguration = _AuftragControl._FirmenDaten.Konfigurationen.Rechnung(((KopfzeileItem)_AuftragControl._AktuelleKopfzeile).Auftragsart);
                                 Print(rptreport, ((KopfzeileItem)_AuftragControl._AktuelleKopfzeile).Anzahl_Rechnungen, konfiguration[BelegKonfigId.Original], isgegenschein);
@@ -420,7 +419,7 @@ namespace DAL.Auftrag.Forms
                             _AuftragControl._FirmenDaten, 
                             beleg, 
                             Belegart.Rechnung,
-                            Drucker.Rechnung, _AuftragControl._FirmenDaten.Projektschalter(ProjektschalterID.ExceptionLogging),
+                            Drucker.Rechnungdrucker, _AuftragControl._FirmenDaten.Projektschalter(ProjektschalterID.ExceptionLogging),
                             YesNoFirmenLogo.Value);
                             BelegKonfigurationItemView konfiguration = _AuftragControl._FirmenDaten.Konfigurationen.Rechnung(((KopfzeileItem)_AuftragControl._AktuelleKopfzeile).Auftragsart);
                             Print(rptreport, ((KopfzeileItem)_AuftragControl._AktuelleKopfzeile).Anzahl_Rechnungen, konfiguration[BelegKonfigId.Original], isgegenschein);

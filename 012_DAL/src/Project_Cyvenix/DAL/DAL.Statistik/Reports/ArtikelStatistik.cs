@@ -726,6 +726,7 @@ namespace DAL.Statistik.Reports
             GruppeMonatWert = 0;
             GruppeJahrMenge = 0;
             GruppeJahrWert = 0;
+            GruppeJahrRohaufschlag = 0;
             GruppeVorjahrVergleichMenge = 0;
             GruppeVorjahrVergleichWert = 0;
             GesamtMonatMenge = 0;
