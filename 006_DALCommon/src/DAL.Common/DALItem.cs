@@ -40,7 +40,7 @@ namespace DAL.Common
 
 		public override DALItemState ItemState
 		{
-			get { return _DALItem == null ? DALItemState.Unchanged : _DALItem.ItemState; }
+			get { return _DALItem == null ? DALItemState.Disposed : _DALItem.ItemState; }
 		}
 
 		public virtual void Clear()

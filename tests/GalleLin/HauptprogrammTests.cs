@@ -1,0 +1,141 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using DAL.Auftrag;
+using DAL.Auftrag.Forms;
+using DAL.Common;
+using DAL.Common.Forms;
+using GalleLin.Tests.Auftragsbearbeitung;
+using Xunit;
+
+namespace GalleLin.Tests.Hauptprogramm
+{
+	/// <summary>
+	/// Die Aufgaben der Auftragsbearbeitung, wie das Hauptfenster von GalleLin ihre Bildschirme zeigt
+	/// (GalleLinMainWindow.InitializeCommonApplicationControls), bedient wie ein Benutzer:
+	/// Eingaben in die Felder, Return, die Menüpunkte der Kontextmenüs (F2 Neu, F6 Speichern, F11 Weiter).
+	/// </summary>
+	public class HauptprogrammTests : IDisposable
+	{
+		private readonly TestFirma _Firma = new TestFirma("gallelin_test_hauptprogramm");
+		private Form _Fenster = null;
+
+		public HauptprogrammTests()
+		{
+			Auftragsdaten.Anlegen(_Firma);
+			// Versandart, Lieferbedingung und Umsatzsteuerbefreiungstext der Kunden und des Lieferanten, eine Bankverbindung
+			string Konstante = "INSERT INTO $KONSTANTEN$ (ID, Kennung, Nummer, Bezeichnung, Wert) VALUES ";
+			_Firma.Ausführen(Konstante + "('00000000-0000-0000-00bb-000000000001', 'VERSANDART', 1, 'Post', '')");
+			_Firma.Ausführen(Konstante + "('00000000-0000-0000-00bb-000000000002', 'LIEFERBEDINGUNG', 1, 'ab Werk', '')");
+			_Firma.Ausführen(Konstante + "('00000000-0000-0000-00bb-000000000003', 'USTBEFREIUNG', 1, 'steuerpflichtig', '')");
+			_Firma.Ausführen(Konstante + "('00000000-0000-0000-00bb-000000000004', 'BANKVERBINDUNG', 1, 'Sparkasse', 'IBAN AT00 0000')");
+			_Firma.Ausführen("UPDATE $KUNDENZUSATZDATEN$ SET Versandart = '00000000-0000-0000-00bb-000000000001', Lieferbedingung = '00000000-0000-0000-00bb-000000000002', Umsatzsteuerbefreiungstext = '00000000-0000-0000-00bb-000000000003'");
+			_Firma.Ausführen("UPDATE $LIEFERANTENZUSATZDATEN$ SET Versandart = '00000000-0000-0000-00bb-000000000001', Lieferbedingung = '00000000-0000-0000-00bb-000000000002'");
+		}
+
+		public void Dispose()
+		{
+			if(_Fenster != null)
+				_Fenster.Dispose();
+			_Firma.Dispose();
+		}
+
+		#region Bedienung
+		private void Zeigen(Control Bildschirm)
+		{
+			_Fenster = new Form();
+			_Fenster.Size = new System.Drawing.Size(1024, 768);
+			Bildschirm.Dock = DockStyle.Fill;
+			_Fenster.Controls.Add(Bildschirm);
+			_Fenster.Show();
+			Application.DoEvents();
+		}
+
+		private static Control Feld(Control Bildschirm, string Name)
+		{
+			return Bildschirm.Controls.Find(Name, true)[0];
+		}
+
+		// Text eingeben und Return drücken
+		private static void Eingeben(Control Bildschirm, string Name, string Text)
+		{
+			Control c = Feld(Bildschirm, Name);
+			c.Focus();
+			c.Text = Text;
+			c.GetType().GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { Keys.Return });
+			Application.DoEvents();
+		}
+
+		// Eintrag einer Auswahlliste wählen
+		private static void Wählen(Control Bildschirm, string Name, string Eintrag)
+		{
+			ComboBox c = (ComboBox)Feld(Bildschirm, Name);
+			c.Focus();
+			c.SelectedIndex = c.FindStringExact(Eintrag);
+			Application.DoEvents();
+		}
+
+		// Menüpunkt des Kontextmenüs mit der Taste wählen
+		private static void Menü(Control Bildschirm, Shortcut Taste)
+		{
+			foreach(MenuItem mi in Bildschirm.ContextMenu.MenuItems)
+				if(mi.Shortcut == Taste)
+				{
+					mi.PerformClick();
+					Application.DoEvents();
+					return;
+				}
+			throw new Exception("Kein Menüpunkt " + Taste + " in " + Bildschirm.Name);
+		}
+
+		// Im Kopf der Auftragsmaske die Adresse wählen, neu anlegen (F2) und speichern (F6),
+		// dann die Position 10 erfassen: 4711 3 Stück (noch ohne zweite Position: unter Mono gehen ihre Eingaben auch in die erste);
+		// weiter (F11) zum zweiten Kopf und speichern (F6) ohne Sofortdruck
+		private void MitPositionErfassen(AuftragControl ac, int Adresse)
+		{
+			Zeigen(ac);
+			Control Kopf = ac.CurrentMaskeControl;
+			Eingeben(Kopf, "TextBoxKundennummer", Adresse.ToString());
+			Menü(Kopf, Shortcut.F2);
+			Menü(Kopf, Shortcut.F6);
+
+			Control Positionen = ac.CurrentMaskeControl;
+			Assert.NotSame(Kopf, Positionen);
+			Eingeben(Positionen, "TextBoxArtikelnummer", "4711");
+			Eingeben(Positionen, "TextBoxBestellmenge", "3");
+			Menü(Positionen, Shortcut.F6);
+
+			Menü(Positionen, Shortcut.F11);
+
+			Control Kopf2 = ac.CurrentMaskeControl;
+			((Teslab.AuswahlControl.AuswahlControl)Feld(Kopf2, "YesNoSofortdruck")).Value = false;
+			Wählen(Kopf2, "ComboBoxBankverbindungstext", "Sparkasse");
+			Menü(Kopf2, Shortcut.F6);
+		}
+
+		private void PrüfenPosition(Kopfzeile kz, int Adresse)
+		{
+			KopfzeileItem Kopf = (KopfzeileItem)kz;
+			Assert.Equal(Adresse, Kopf.Kunde.Nummer);
+			Assert.Single(kz.PositionszeileList);
+			PositionszeileItem p10 = (PositionszeileItem)kz.PositionszeileList[0];
+			Assert.Equal(10, p10.Positionsnummer);
+			Assert.Equal("4711", p10.Artikel.ArtikelnummerView);
+			Assert.Equal(3, p10.Bestellmenge);
+			Assert.Equal(10, p10.Preis);
+			Assert.Equal(30, Kopf.Auftragswert);
+		}
+		#endregion
+
+		[Fact]
+		public void AuftragMitPositionSpeichern()
+		{
+			AuftragControl ac = new AuftragControl(_Firma.FirmenDaten, Kopfzeilenart.Auftrag);
+			MitPositionErfassen(ac, Auftragsdaten.Müller);
+
+			AuftragKopfzeile kz = new AuftragKopfzeile(_Firma.FirmenDaten, false);
+			kz.Refresh(int.MaxValue, DAL.Common.DBAL.FetchDirection.Backward, _Firma.FirmenDaten.Konstanten);
+			PrüfenPosition(kz, Auftragsdaten.Müller);
+		}
+	}
+}
