@@ -29,8 +29,9 @@ namespace GalleLin.Tests.Hauptprogramm
 			_Firma.Ausführen(Konstante + "('00000000-0000-0000-00bb-000000000002', 'LIEFERBEDINGUNG', 1, 'ab Werk', '')");
 			_Firma.Ausführen(Konstante + "('00000000-0000-0000-00bb-000000000003', 'USTBEFREIUNG', 1, 'steuerpflichtig', '')");
 			_Firma.Ausführen(Konstante + "('00000000-0000-0000-00bb-000000000004', 'BANKVERBINDUNG', 1, 'Sparkasse', 'IBAN AT00 0000')");
+			_Firma.Ausführen(Konstante + "('00000000-0000-0000-00bb-000000000005', 'WARENEINKKTOGRP', 1, 'Inland', '1')");
 			_Firma.Ausführen("UPDATE $KUNDENZUSATZDATEN$ SET Versandart = '00000000-0000-0000-00bb-000000000001', Lieferbedingung = '00000000-0000-0000-00bb-000000000002', Umsatzsteuerbefreiungstext = '00000000-0000-0000-00bb-000000000003'");
-			_Firma.Ausführen("UPDATE $LIEFERANTENZUSATZDATEN$ SET Versandart = '00000000-0000-0000-00bb-000000000001', Lieferbedingung = '00000000-0000-0000-00bb-000000000002'");
+			_Firma.Ausführen("UPDATE $LIEFERANTENZUSATZDATEN$ SET Versandart = '00000000-0000-0000-00bb-000000000001', Lieferbedingung = '00000000-0000-0000-00bb-000000000002', Zahlungsbedingung = '00000000-0000-0000-00aa-000000000010', Wareneinkaufskontogruppe = '00000000-0000-0000-00bb-000000000005'");
 		}
 
 		public void Dispose()
@@ -88,21 +89,26 @@ namespace GalleLin.Tests.Hauptprogramm
 			throw new Exception("Kein Menüpunkt " + Taste + " in " + Bildschirm.Name);
 		}
 
-		// Im Kopf der Auftragsmaske die Adresse wählen, neu anlegen (F2) und speichern (F6),
-		// dann die Position 10 erfassen: 4711 3 Stück (noch ohne zweite Position: unter Mono gehen ihre Eingaben auch in die erste);
+		// Im Kopf der Auftragsmaske die Adresse wählen, neu anlegen (F2), den Umsatzsteuerbefreiungstext wählen
+		// (eine Bestellung bringt keinen mit) und speichern (F6),
+		// dann die Positionen 10: 4711 3 Stück und 20: 815 4 Stück erfassen, jede mit F6 gespeichert;
 		// weiter (F11) zum zweiten Kopf und speichern (F6) ohne Sofortdruck
-		private void MitPositionErfassen(AuftragControl ac, int Adresse)
+		private void MitPositionenErfassen(AuftragControl ac, int Adresse)
 		{
 			Zeigen(ac);
 			Control Kopf = ac.CurrentMaskeControl;
 			Eingeben(Kopf, "TextBoxKundennummer", Adresse.ToString());
 			Menü(Kopf, Shortcut.F2);
+			Wählen(Kopf, "ComboBoxUmsatzsteuerbefreiungstext", "steuerpflichtig");
 			Menü(Kopf, Shortcut.F6);
 
 			Control Positionen = ac.CurrentMaskeControl;
 			Assert.NotSame(Kopf, Positionen);
 			Eingeben(Positionen, "TextBoxArtikelnummer", "4711");
 			Eingeben(Positionen, "TextBoxBestellmenge", "3");
+			Menü(Positionen, Shortcut.F6);
+			Eingeben(Positionen, "TextBoxArtikelnummer", "815");
+			Eingeben(Positionen, "TextBoxBestellmenge", "4");
 			Menü(Positionen, Shortcut.F6);
 
 			Menü(Positionen, Shortcut.F11);
@@ -113,29 +119,58 @@ namespace GalleLin.Tests.Hauptprogramm
 			Menü(Kopf2, Shortcut.F6);
 		}
 
-		private void PrüfenPosition(Kopfzeile kz, int Adresse)
+		// Die zwei Positionen mit den Preisen der Artikel 4711 und 815
+		private void PrüfenPositionen(Kopfzeile kz, int Adresse, double Preis4711, double Preis815)
 		{
 			KopfzeileItem Kopf = (KopfzeileItem)kz;
 			Assert.Equal(Adresse, Kopf.Kunde.Nummer);
-			Assert.Single(kz.PositionszeileList);
+			Assert.Equal(2, kz.PositionszeileList.Count);
 			PositionszeileItem p10 = (PositionszeileItem)kz.PositionszeileList[0];
 			Assert.Equal(10, p10.Positionsnummer);
 			Assert.Equal("4711", p10.Artikel.ArtikelnummerView);
 			Assert.Equal(3, p10.Bestellmenge);
-			Assert.Equal(10, p10.Preis);
-			Assert.Equal(30, Kopf.Auftragswert);
+			Assert.Equal(Preis4711, p10.Preis);
+			PositionszeileItem p20 = (PositionszeileItem)kz.PositionszeileList[1];
+			Assert.Equal(20, p20.Positionsnummer);
+			Assert.Equal("815", p20.Artikel.ArtikelnummerView);
+			Assert.Equal(4, p20.Bestellmenge);
+			Assert.Equal(Preis815, p20.Preis);
+			Assert.Equal(3 * Preis4711 + 4 * Preis815, Kopf.Auftragswert);
 		}
 		#endregion
 
 		[Fact]
-		public void AuftragMitPositionSpeichern()
+		public void AuftragMitPositionenSpeichern()
 		{
 			AuftragControl ac = new AuftragControl(_Firma.FirmenDaten, Kopfzeilenart.Auftrag);
-			MitPositionErfassen(ac, Auftragsdaten.Müller);
+			MitPositionenErfassen(ac, Auftragsdaten.Müller);
 
 			AuftragKopfzeile kz = new AuftragKopfzeile(_Firma.FirmenDaten, false);
 			kz.Refresh(int.MaxValue, DAL.Common.DBAL.FetchDirection.Backward, _Firma.FirmenDaten.Konstanten);
-			PrüfenPosition(kz, Auftragsdaten.Müller);
+			PrüfenPositionen(kz, Auftragsdaten.Müller, 10, 2.5);
+		}
+
+		[Fact]
+		public void AngebotMitPositionenSpeichern()
+		{
+			AuftragControl ac = new AuftragControl(_Firma.FirmenDaten, Kopfzeilenart.Angebot);
+			MitPositionenErfassen(ac, Auftragsdaten.Müller);
+
+			// ein Angebot nennt die Verkaufspreise
+			AngebotKopfzeile kz = new AngebotKopfzeile(_Firma.FirmenDaten, false);
+			kz.Refresh(int.MaxValue, DAL.Common.DBAL.FetchDirection.Backward, _Firma.FirmenDaten.Konstanten);
+			PrüfenPositionen(kz, Auftragsdaten.Müller, 10, 2.5);
+		}
+
+		[Fact]
+		public void BestellungMitPositionenSpeichern()
+		{
+			AuftragControl ac = new AuftragControl(_Firma.FirmenDaten, Kopfzeilenart.Bestellung);
+			MitPositionenErfassen(ac, Auftragsdaten.Lieferant);
+
+			BestellKopfzeile kz = new BestellKopfzeile(_Firma.FirmenDaten);
+			kz.Refresh(int.MaxValue, DAL.Common.DBAL.FetchDirection.Backward, _Firma.FirmenDaten.Konstanten);
+			PrüfenPositionen(kz, Auftragsdaten.Lieferant, 4, 1);
 		}
 	}
 }

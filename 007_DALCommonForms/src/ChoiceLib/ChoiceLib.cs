@@ -279,6 +279,8 @@ namespace DAL.Common.Forms
 			foreach (Control c in ctrl.Controls)
 				ClearDataBindings(c);
 
+            foreach (Binding b in ctrl.DataBindings)
+                b.DataSourceUpdateMode = DataSourceUpdateMode.Never;
             ctrl.DataBindings.Clear();
 		}
 

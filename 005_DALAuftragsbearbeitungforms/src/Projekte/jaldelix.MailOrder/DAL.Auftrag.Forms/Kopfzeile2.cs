@@ -969,7 +969,7 @@ public class Kopfzeile2Control : DAL.Common.Forms.ControlBaseFirmenDaten {
 		ComboBoxLager.SelectedKonstante = _AuftragControl._AktuelleKopfzeile.Lager;
 
 		if(_AuftragControl._AktuelleKopfzeile.Kopfzeilenart != Kopfzeilenart.Angebot) {
-			if(ComboBoxBankverbindungstext.SelectedIndex == -1)	{
+			if(ComboBoxBankverbindungstext.SelectedIndex == -1 && _AuftragControl._AktuellerKunde.Kundenzusatzdaten != null)	{
 				ComboBoxBankverbindungstext.SelectedKonstante = _AuftragControl._AktuellerKunde.Kundenzusatzdaten.Bankverbindungstext;
 			}
 		}
