@@ -1,10 +1,12 @@
 using System;
+using System.Collections;
 using System.Reflection;
 using System.Windows.Forms;
 using DAL.Auftrag;
 using DAL.Auftrag.Forms;
 using DAL.Common;
 using DAL.Common.Forms;
+using DAL.Rechnungsjournal;
 using GalleLin.Tests.Auftragsbearbeitung;
 using Xunit;
 
@@ -137,6 +139,51 @@ namespace GalleLin.Tests.Hauptprogramm
 			Assert.Equal(Preis815, p20.Preis);
 			Assert.Equal(3 * Preis4711 + 4 * Preis815, Kopf.Auftragswert);
 		}
+
+		// Die modalen Fenster (Meldungen, Druckvorschau), die sich während einer Bedienung öffnen: der Timer
+		// merkt sich ihre Titel und schließt sie
+		private readonly ArrayList _Dialoge = new ArrayList();
+
+		private void DialogeSchließen(object sender, EventArgs e)
+		{
+			foreach(Form f in Application.OpenForms)
+				if(f != _Fenster && f.Visible && f.Modal)
+				{
+					_Dialoge.Add(f.GetType().Name + ": " + f.Text);
+					f.Close();
+					return;
+				}
+		}
+
+		// Menüpunkt wählen, während ein Timer die modalen Fenster schließt
+		private void MenüMitDialogen(Control Bildschirm, Shortcut Taste)
+		{
+			Timer t = new Timer();
+			t.Interval = 200;
+			t.Tick += new EventHandler(DialogeSchließen);
+			t.Start();
+			try
+			{
+				Menü(Bildschirm, Taste);
+			}
+			finally
+			{
+				t.Stop();
+				t.Dispose();
+			}
+		}
+
+		// Ein Auftrag für Müller mit den Positionen 4711 und 815, erfasst in der Auftragsmaske
+		private KopfzeileItemView AuftragErfassen()
+		{
+			AuftragControl ac = new AuftragControl(_Firma.FirmenDaten, Kopfzeilenart.Auftrag);
+			MitPositionenErfassen(ac, Auftragsdaten.Müller);
+			_Fenster.Dispose();
+			_Fenster = null;
+			KopfzeileViewList Aufträge = _Firma.FirmenDaten.AuftragViewList(false);
+			Assert.Equal(1, Aufträge.Count);
+			return (KopfzeileItemView)Aufträge[0];
+		}
 		#endregion
 
 		[Fact]
@@ -171,6 +218,72 @@ namespace GalleLin.Tests.Hauptprogramm
 			BestellKopfzeile kz = new BestellKopfzeile(_Firma.FirmenDaten);
 			kz.Refresh(int.MaxValue, DAL.Common.DBAL.FetchDirection.Backward, _Firma.FirmenDaten.Konstanten);
 			PrüfenPositionen(kz, Auftragsdaten.Lieferant, 4, 1);
+		}
+
+		[Fact]
+		public void AuftragKopieren()
+		{
+			KopfzeileItemView Auftrag = AuftragErfassen();
+
+			KopfzeileKopierenControl kk = new KopfzeileKopierenControl(_Firma.FirmenDaten, Kopfzeilenart.Auftrag);
+			Zeigen(kk);
+			Eingeben(kk, "TextBoxKundennummerVon", Auftragsdaten.Müller.ToString());
+			Eingeben(kk, "TextBoxKopfzeile", Auftrag.Verwaltungsnummer.ToString());
+			Eingeben(kk, "TextBoxKundennummerNach", Auftragsdaten.Müller.ToString());
+			MenüMitDialogen(kk, Shortcut.AltF2);
+			Assert.Empty(_Dialoge);
+
+			KopfzeileViewList Aufträge = _Firma.FirmenDaten.AuftragViewList(false);
+			Assert.Equal(2, Aufträge.Count);
+			int Neu = int.Parse(Feld(kk, "LabelNeueNummer").Text);
+			Assert.NotEqual(Auftrag.Verwaltungsnummer, Neu);
+			AuftragKopfzeile Kopie = new AuftragKopfzeile(_Firma.FirmenDaten, false);
+			Kopie.Refresh(Neu, DAL.Common.DBAL.FetchDirection.Equal, _Firma.FirmenDaten.Konstanten);
+			Assert.Equal(Neu, ((KopfzeileItem)Kopie).Verwaltungsnummer);
+			PrüfenPositionen(Kopie, Auftragsdaten.Müller, 10, 2.5);
+		}
+
+		[Fact]
+		public void AuftragArchivieren()
+		{
+			KopfzeileItemView Auftrag = AuftragErfassen();
+
+			KopfzeileArchivierenControl ka = new KopfzeileArchivierenControl(_Firma.FirmenDaten, Kopfzeilenart.Auftrag);
+			Zeigen(ka);
+			MenüMitDialogen(ka, Shortcut.AltF2);
+			Assert.StartsWith("MessageBoxForm", (string)Assert.Single(_Dialoge));
+
+			Assert.Equal(0, _Firma.FirmenDaten.AuftragViewList(false).Count);
+			KopfzeileViewList Archiv = _Firma.FirmenDaten.AuftragViewList(true);
+			Assert.Equal(1, Archiv.Count);
+			Assert.Equal(Auftrag.Verwaltungsnummer, ((KopfzeileItemView)Archiv[0]).Verwaltungsnummer);
+			AuftragKopfzeile kz = new AuftragKopfzeile(_Firma.FirmenDaten, true);
+			kz.Refresh(Auftrag, _Firma.FirmenDaten.Konstanten);
+			PrüfenPositionen(kz, Auftragsdaten.Müller, 10, 2.5);
+		}
+
+		[Fact]
+		public void AuftragSchnellAlsRechnungErfassen()
+		{
+			KopfzeileItemView Auftrag = AuftragErfassen();
+
+			// die Schnellerfassung zeigt den letzten Auftrag; Sofortdruck, nur am Bildschirm, speichern (F6)
+			RESchnellerfassungControl re = new RESchnellerfassungControl(_Firma.FirmenDaten);
+			Zeigen(re);
+			Assert.Equal(Auftragsdaten.Müller.ToString(), Feld(re, "TextBoxKundennummer").Text);
+			((Teslab.YesNoControl.YesNoControl)Feld(re, "YesNoSofortdruck")).Value = true;
+			Wählen(re, "ComboBoxDrucker", "Nur am Bildschirm anzeigen");
+			MenüMitDialogen(re, Shortcut.F6);
+			Assert.StartsWith("MLReportPreview", (string)Assert.Single(_Dialoge));
+
+			AuftragKopfzeile kz = new AuftragKopfzeile(_Firma.FirmenDaten, false);
+			kz.Refresh(Auftrag, _Firma.FirmenDaten.Konstanten);
+			Assert.Equal(1, ((KopfzeileItem)kz).Rechnungsnummer);
+			RechnungsjournalViewList Journal = _Firma.FirmenDaten.RechnungsjournalViewList();
+			Assert.Equal(1, Journal.Count);
+			RechnungsjournalItemView j = (RechnungsjournalItemView)Journal[0];
+			Assert.Equal(1, j.Rechnungsnummer);
+			Assert.Equal(Auftragsdaten.Müller, j.Kundennummer);
 		}
 	}
 }
