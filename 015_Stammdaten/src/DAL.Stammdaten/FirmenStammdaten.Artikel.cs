@@ -30,8 +30,7 @@ namespace DAL.Stammdaten
 			if(da == null)
 			{
 				da = new ArtikelViewDataAdapter(Database.ServerConnection, Tabellennamen);
-				da.CheckTableVersion = new CheckTableVersionHandler(CheckTableVersion);
-				_DataAdapters[Tabellennamen.Artikel] = da;
+				Registrieren(Tabellennamen.Artikel, da);
 			}
 			return new ArtikelViewList(da, NurEinzelstückverwaltung, NurAktive);
 		}

@@ -21,8 +21,7 @@ namespace DAL.Stammdaten
 				if(_Konfigurationen == null)
 				{
 					KonfigurationViewDataAdapter da = new KonfigurationViewDataAdapter(Database.ServerConnection, Tabellennamen);
-					da.CheckTableVersion = new CheckTableVersionHandler(CheckTableVersion);
-					_DataAdapters[Tabellennamen.Programmeinstellungen] = da;
+					Registrieren(Tabellennamen.Programmeinstellungen, da);
 					_Konfigurationen = new Konfigurationen(da);
 				}
 				return _Konfigurationen;

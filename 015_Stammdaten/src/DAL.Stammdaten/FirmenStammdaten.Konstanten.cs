@@ -25,8 +25,7 @@ namespace DAL.Stammdaten
 				if(_Konstanten == null)
 				{
 					KonstanteViewDataAdapter da = new KonstanteViewDataAdapter(Database.ServerConnection, Tabellennamen);
-					da.CheckTableVersion = new CheckTableVersionHandler(CheckTableVersion);
-					_DataAdapters[Tabellennamen.Konstanten] = da;
+					Registrieren(Tabellennamen.Konstanten, da);
 					_Konstanten = new Konstanten(da);
 				}
 				return _Konstanten;
@@ -69,8 +68,7 @@ namespace DAL.Stammdaten
 				if(da == null)
 				{
 					da = new TextbausteinViewDataAdapter(Database.ServerConnection, Tabellennamen);
-					da.CheckTableVersion = new CheckTableVersionHandler(CheckTableVersion);
-					_DataAdapters[Tabellennamen.Textbausteine] = da;
+					Registrieren(Tabellennamen.Textbausteine, da);
 				}
 				return new TextbausteinViewList(da);
 			}

@@ -22,8 +22,7 @@ namespace DAL.Stammdaten
 				if(da == null)
 				{
 					da = new KontaktViewDataAdapter(Database.ServerConnection, Tabellennamen);
-					da.CheckTableVersion = new CheckTableVersionHandler(CheckTableVersion);
-					_DataAdapters[Tabellennamen.Adressen] = da;
+					Registrieren(Tabellennamen.Adressen, da);
 				}
 				return da;
 			}

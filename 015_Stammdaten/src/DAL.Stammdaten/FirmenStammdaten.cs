@@ -40,6 +40,13 @@ namespace DAL.Stammdaten
 			return (DALItemViewDataAdapter)_DataAdapters[Tabellenname];
 		}
 
+		// Eine Sicht der Firma wird gehalten und bei Änderungen ihrer Tabelle neu gelesen
+		protected void Registrieren(string Tabellenname, DALItemViewDataAdapter da)
+		{
+			da.CheckTableVersion = new CheckTableVersionHandler(CheckTableVersion);
+			_DataAdapters[Tabellenname] = da;
+		}
+
 		// Eine Tabelle wurde geändert: die gehaltene Sicht darauf wird beim nächsten Zugriff neu gelesen
 		protected void CheckTableVersion(string Tabellenname)
 		{
