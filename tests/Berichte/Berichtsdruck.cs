@@ -36,12 +36,7 @@ namespace GalleLin.Tests.Berichte
 		{
 			string Datei = Path.Combine(Path.GetTempPath(), "gallelin_bericht.ps");
 			File.Delete(Datei);
-			// libgdiplus setzt Texte auf der PostScript-Fläche nur bei 72 dpi an die richtige Stelle
-			PrinterResolution dpi72 = new PrinterResolution();
-			dpi72.Kind = PrinterResolutionKind.Custom;
-			dpi72.X = 72;
-			dpi72.Y = 72;
-			Report.DefaultPageSettings.PrinterResolution = dpi72;
+			// gedruckt in der Auflösung des Druckers, wie das Programm druckt
 			PrinterSettings ps = new PrinterSettings();
 			ps.PrintToFile = true;
 			ps.PrintFileName = Datei;

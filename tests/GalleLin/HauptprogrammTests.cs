@@ -25,15 +25,12 @@ namespace GalleLin.Tests.Hauptprogramm
 		public HauptprogrammTests()
 		{
 			Auftragsdaten.Anlegen(_Firma);
-			// Versandart, Lieferbedingung und Umsatzsteuerbefreiungstext der Kunden und des Lieferanten, eine Bankverbindung
+			// eine Bankverbindung, die Zahlungsbedingung und Wareneinkaufskontogruppe des Lieferanten;
+			// Versandart, Lieferbedingung und Umsatzsteuerbefreiungstext hat die Firma keine (die Auswahllisten bleiben leer)
 			string Konstante = "INSERT INTO $KONSTANTEN$ (ID, Kennung, Nummer, Bezeichnung, Wert) VALUES ";
-			_Firma.Ausführen(Konstante + "('00000000-0000-0000-00bb-000000000001', 'VERSANDART', 1, 'Post', '')");
-			_Firma.Ausführen(Konstante + "('00000000-0000-0000-00bb-000000000002', 'LIEFERBEDINGUNG', 1, 'ab Werk', '')");
-			_Firma.Ausführen(Konstante + "('00000000-0000-0000-00bb-000000000003', 'USTBEFREIUNG', 1, 'steuerpflichtig', '')");
 			_Firma.Ausführen(Konstante + "('00000000-0000-0000-00bb-000000000004', 'BANKVERBINDUNG', 1, 'Sparkasse', 'IBAN AT00 0000')");
 			_Firma.Ausführen(Konstante + "('00000000-0000-0000-00bb-000000000005', 'WARENEINKKTOGRP', 1, 'Inland', '1')");
-			_Firma.Ausführen("UPDATE $KUNDENZUSATZDATEN$ SET Versandart = '00000000-0000-0000-00bb-000000000001', Lieferbedingung = '00000000-0000-0000-00bb-000000000002', Umsatzsteuerbefreiungstext = '00000000-0000-0000-00bb-000000000003'");
-			_Firma.Ausführen("UPDATE $LIEFERANTENZUSATZDATEN$ SET Versandart = '00000000-0000-0000-00bb-000000000001', Lieferbedingung = '00000000-0000-0000-00bb-000000000002', Zahlungsbedingung = '00000000-0000-0000-00aa-000000000010', Wareneinkaufskontogruppe = '00000000-0000-0000-00bb-000000000005'");
+			_Firma.Ausführen("UPDATE $LIEFERANTENZUSATZDATEN$ SET Zahlungsbedingung = '00000000-0000-0000-00aa-000000000010', Wareneinkaufskontogruppe = '00000000-0000-0000-00bb-000000000005'");
 		}
 
 		public void Dispose()
@@ -91,8 +88,7 @@ namespace GalleLin.Tests.Hauptprogramm
 			throw new Exception("Kein Menüpunkt " + Taste + " in " + Bildschirm.Name);
 		}
 
-		// Im Kopf der Auftragsmaske die Adresse wählen, neu anlegen (F2), den Umsatzsteuerbefreiungstext wählen
-		// (eine Bestellung bringt keinen mit) und speichern (F6),
+		// Im Kopf der Auftragsmaske die Adresse wählen, neu anlegen (F2) und speichern (F6),
 		// dann die Positionen 10: 4711 3 Stück und 20: 815 4 Stück erfassen, jede mit F6 gespeichert;
 		// weiter (F11) zum zweiten Kopf und speichern (F6) ohne Sofortdruck
 		private void MitPositionenErfassen(AuftragControl ac, int Adresse)
@@ -101,7 +97,6 @@ namespace GalleLin.Tests.Hauptprogramm
 			Control Kopf = ac.CurrentMaskeControl;
 			Eingeben(Kopf, "TextBoxKundennummer", Adresse.ToString());
 			Menü(Kopf, Shortcut.F2);
-			Wählen(Kopf, "ComboBoxUmsatzsteuerbefreiungstext", "steuerpflichtig");
 			Menü(Kopf, Shortcut.F6);
 
 			Control Positionen = ac.CurrentMaskeControl;

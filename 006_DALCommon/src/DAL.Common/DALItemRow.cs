@@ -85,6 +85,12 @@ namespace DAL.Common
 					_Sichten[Column] = Sicht;
 					value = Sicht.ID;
 				}
+				else if(value == null && _Sichten[Column] is DALItemView)
+				{
+					// keine Sicht: die leere Sicht ihrer Art, die Spalte zeigt auf keine (Guid.Empty)
+					_Sichten[Column] = ((DALItemView)_Sichten[Column]).LeereSicht;
+					value = Guid.Empty;
+				}
 				else
 					_Sichten.Remove(Column);
 				object Alt = _Row[Column];

@@ -29,6 +29,12 @@ namespace DAL.Common
 		{
 		}
 
+		// Die Sicht ihrer Art, die auf keinen Datensatz zeigt (null, wo die Art keine hat)
+		public virtual DALItemView LeereSicht
+		{
+			get { return null; }
+		}
+
 		public override bool Equals(object obj)
 		{
 			DALItemView v = obj as DALItemView;

@@ -1,4 +1,6 @@
 using System;
+using System.ComponentModel;
+using System.Windows.Forms;
 using DAL.Common.Forms;
 
 namespace DAL.Konstante.Forms
@@ -9,6 +11,18 @@ namespace DAL.Konstante.Forms
 	/// </summary>
 	public class ComboBoxKonstante : ComboBoxDALItemView
 	{
+		public ComboBoxKonstante()
+		{
+			DataBindings.CollectionChanged += new CollectionChangeEventHandler(DataBindings_CollectionChanged);
+		}
+
+		// Ohne Auswahl bekommt die gebundene Eigenschaft null wie unter .NET (Mono gäbe DBNull)
+		private void DataBindings_CollectionChanged(object sender, CollectionChangeEventArgs e)
+		{
+			if(e.Action == CollectionChangeAction.Add)
+				((Binding)e.Element).DataSourceNullValue = null;
+		}
+
 		public KonstanteViewList Konstanten
 		{
 			get { return DALItemViewList as KonstanteViewList; }

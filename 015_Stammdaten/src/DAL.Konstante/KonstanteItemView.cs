@@ -18,6 +18,11 @@ namespace DAL.Konstante
 		// Keine Konstante: eine Spalte, die auf keine (oder eine unbekannte) Konstante zeigt
 		public static readonly KonstanteItemView Leer = new KonstanteItemView("", "", 0);
 
+		public override DALItemView LeereSicht
+		{
+			get { return Leer; }
+		}
+
 		public KonstanteItemView(DataRow dr) : base(dr)
 		{
 			Kennung = (string)dr["Kennung"];

@@ -219,7 +219,11 @@ namespace DAL.Common.Reports
             // Millimeter über die Welttransformation: Mono (libgdiplus) setzt Texte bei PageUnit Millimeter falsch
             g.PageUnit = GraphicsUnit.Pixel;
             g.ResetTransform();
-            g.ScaleTransform(g.DpiX / 25.4f, g.DpiY / 25.4f);
+            // Mono zeichnet auf den Drucker in Punkten (1/72 Zoll), meldet als DpiX aber die Druckerauflösung
+            float dpiX = g.DpiX, dpiY = g.DpiY;
+            if (Type.GetType("Mono.Runtime") != null && !PrintController.IsPreview)
+                dpiX = dpiY = 72;
+            g.ScaleTransform(dpiX / 25.4f, dpiY / 25.4f);
 
             PointF ptLocation = new PointF((float)((float)e.MarginBounds.Left / 100 * 25.4), (float)((float)e.MarginBounds.Top / 100 * 25.4));
             SizeF size = new SizeF((float)((float)e.MarginBounds.Width / 100 * 25.4), (float)((float)e.MarginBounds.Height / 100 * 25.4));
