@@ -9,6 +9,7 @@ using DAL.Auftrag.Forms;
 using DAL.Auftragsbearbeitung;
 using DAL.Lagerbuchhaltung.Forms;
 using DAL.Rechnungsjournal.Forms;
+using DAL.Verwaltung.Forms;
 
 namespace GalleLin
 {
@@ -44,7 +45,10 @@ namespace GalleLin
 		Provisionen,
 		Lagerbewegungen,
 		RechnungsjournalÜbersicht,
-		OffenePostenÜbersicht
+		OffenePostenÜbersicht,
+		CheckDatabase,
+		PreisListenAenderung,
+		ExcelVerarbeitung
 	}
 
 	/// <summary>
@@ -102,6 +106,9 @@ namespace GalleLin
 			_AktuelleControls[GalleLinControl.Lagerbewegungen] = new LagerbewegungenÜbersichtControl(fd);
 			_AktuelleControls[GalleLinControl.RechnungsjournalÜbersicht] = new RechnungsjournalÜbersichtControl(fd);
 			_AktuelleControls[GalleLinControl.OffenePostenÜbersicht] = new OffenePostenÜbersichtControl(fd);
+			_AktuelleControls[GalleLinControl.CheckDatabase] = new CheckDatabaseControl(fd);
+			_AktuelleControls[GalleLinControl.PreisListenAenderung] = new PreisListenAenderung(fd);
+			_AktuelleControls[GalleLinControl.ExcelVerarbeitung] = new ValdarelExcelVerarbeitung(fd);
 			_AktuelleControls.CurrentActiveControlKey = GalleLinControl.Auftrag;
 
 			foreach (DAL.Common.Forms.ControlBase c in _AktuelleControls.AllControls)

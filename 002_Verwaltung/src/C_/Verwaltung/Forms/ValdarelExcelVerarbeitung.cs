@@ -189,7 +189,7 @@ namespace DAL.Verwaltung.Forms
             this.LabelArtikelTotal.Text = artnum.ToString();
             this.labelStaffelPreisTotal.Text = staffelpreisnum.ToString();
             Application.DoEvents();
-            Artikel artikel = new Artikel((FirmenStammdaten)this._FirmenDaten);
+            Artikel.Artikel artikel = new Artikel.Artikel((FirmenStammdaten)this._FirmenDaten);
 
             KonstanteItemView preisliste = null;
             foreach(KonstanteItemView preislistenItem in ((FirmenStammdaten)this._FirmenDaten).Konstanten.Preisliste)

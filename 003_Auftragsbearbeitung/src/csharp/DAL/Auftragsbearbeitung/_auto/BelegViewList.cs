@@ -13,6 +13,6 @@ namespace DAL.Auftrag
 	public enum Berechnungsgrundlage
 	{
 		Bestellmenge,
-		Liefermenge, Auftragswährung = Bestellmenge, SummePositionen = Bestellmenge, von_Positionen = Bestellmenge, Brutto = Bestellmenge, Gesamt = Bestellmenge
+		Liefermenge, Auftragswährung = Bestellmenge, SummePositionen = Bestellmenge, von_Positionen = Bestellmenge, Brutto = Bestellmenge, Gesamt = Bestellmenge, Einkaufspreis = Bestellmenge
 	}
 }
