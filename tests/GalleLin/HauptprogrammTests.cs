@@ -9,6 +9,7 @@ using DAL.Common.Forms;
 using DAL.Rechnungsjournal;
 using GalleLin.Tests.Auftragsbearbeitung;
 using Xunit;
+using static GalleLin.Tests.Bedienung;
 
 namespace GalleLin.Tests.Hauptprogramm
 {
@@ -44,60 +45,13 @@ namespace GalleLin.Tests.Hauptprogramm
 		}
 
 		#region Bedienung
-		private void Zeigen(Control Bildschirm)
-		{
-			_Fenster = new Form();
-			_Fenster.Size = new System.Drawing.Size(1024, 768);
-			Bildschirm.Dock = DockStyle.Fill;
-			_Fenster.Controls.Add(Bildschirm);
-			_Fenster.Show();
-			Application.DoEvents();
-		}
-
-		private static Control Feld(Control Bildschirm, string Name)
-		{
-			return Bildschirm.Controls.Find(Name, true)[0];
-		}
-
-		// Text eingeben und Return drücken
-		private static void Eingeben(Control Bildschirm, string Name, string Text)
-		{
-			Control c = Feld(Bildschirm, Name);
-			c.Focus();
-			c.Text = Text;
-			c.GetType().GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { Keys.Return });
-			Application.DoEvents();
-		}
-
-		// Eintrag einer Auswahlliste wählen
-		private static void Wählen(Control Bildschirm, string Name, string Eintrag)
-		{
-			ComboBox c = (ComboBox)Feld(Bildschirm, Name);
-			c.Focus();
-			c.SelectedIndex = c.FindStringExact(Eintrag);
-			Application.DoEvents();
-		}
-
-		// Menüpunkt des Kontextmenüs mit der Taste wählen
-		private static void Menü(Control Bildschirm, Shortcut Taste)
-		{
-			foreach(MenuItem mi in Bildschirm.ContextMenu.MenuItems)
-				if(mi.Shortcut == Taste)
-				{
-					mi.PerformClick();
-					Application.DoEvents();
-					return;
-				}
-			throw new Exception("Kein Menüpunkt " + Taste + " in " + Bildschirm.Name);
-		}
-
 		// Im Kopf der Auftragsmaske die Adresse wählen, neu anlegen (F2), den Umsatzsteuerbefreiungstext wählen
 		// (eine Bestellung bringt keinen mit) und speichern (F6),
 		// dann die Positionen 10: 4711 3 Stück und 20: 815 4 Stück erfassen, jede mit F6 gespeichert;
 		// weiter (F11) zum zweiten Kopf und speichern (F6) ohne Sofortdruck
 		private void MitPositionenErfassen(AuftragControl ac, int Adresse)
 		{
-			Zeigen(ac);
+			_Fenster = Zeigen(ac);
 			Control Kopf = ac.CurrentMaskeControl;
 			Eingeben(Kopf, "TextBoxKundennummer", Adresse.ToString());
 			Menü(Kopf, Shortcut.F2);
@@ -138,39 +92,6 @@ namespace GalleLin.Tests.Hauptprogramm
 			Assert.Equal(4, p20.Bestellmenge);
 			Assert.Equal(Preis815, p20.Preis);
 			Assert.Equal(3 * Preis4711 + 4 * Preis815, Kopf.Auftragswert);
-		}
-
-		// Die modalen Fenster (Meldungen, Druckvorschau), die sich während einer Bedienung öffnen: der Timer
-		// merkt sich ihre Titel und schließt sie
-		private readonly ArrayList _Dialoge = new ArrayList();
-
-		private void DialogeSchließen(object sender, EventArgs e)
-		{
-			foreach(Form f in Application.OpenForms)
-				if(f != _Fenster && f.Visible && f.Modal)
-				{
-					_Dialoge.Add(f.GetType().Name + ": " + f.Text);
-					f.Close();
-					return;
-				}
-		}
-
-		// Menüpunkt wählen, während ein Timer die modalen Fenster schließt
-		private void MenüMitDialogen(Control Bildschirm, Shortcut Taste)
-		{
-			Timer t = new Timer();
-			t.Interval = 200;
-			t.Tick += new EventHandler(DialogeSchließen);
-			t.Start();
-			try
-			{
-				Menü(Bildschirm, Taste);
-			}
-			finally
-			{
-				t.Stop();
-				t.Dispose();
-			}
 		}
 
 		// Ein Auftrag für Müller mit den Positionen 4711 und 815, erfasst in der Auftragsmaske
@@ -226,12 +147,11 @@ namespace GalleLin.Tests.Hauptprogramm
 			KopfzeileItemView Auftrag = AuftragErfassen();
 
 			KopfzeileKopierenControl kk = new KopfzeileKopierenControl(_Firma.FirmenDaten, Kopfzeilenart.Auftrag);
-			Zeigen(kk);
+			_Fenster = Zeigen(kk);
 			Eingeben(kk, "TextBoxKundennummerVon", Auftragsdaten.Müller.ToString());
 			Eingeben(kk, "TextBoxKopfzeile", Auftrag.Verwaltungsnummer.ToString());
 			Eingeben(kk, "TextBoxKundennummerNach", Auftragsdaten.Müller.ToString());
-			MenüMitDialogen(kk, Shortcut.AltF2);
-			Assert.Empty(_Dialoge);
+			Assert.Empty(MenüMitDialogen(kk, Shortcut.AltF2));
 
 			KopfzeileViewList Aufträge = _Firma.FirmenDaten.AuftragViewList(false);
 			Assert.Equal(2, Aufträge.Count);
@@ -249,9 +169,8 @@ namespace GalleLin.Tests.Hauptprogramm
 			KopfzeileItemView Auftrag = AuftragErfassen();
 
 			KopfzeileArchivierenControl ka = new KopfzeileArchivierenControl(_Firma.FirmenDaten, Kopfzeilenart.Auftrag);
-			Zeigen(ka);
-			MenüMitDialogen(ka, Shortcut.AltF2);
-			Assert.StartsWith("MessageBoxForm", (string)Assert.Single(_Dialoge));
+			_Fenster = Zeigen(ka);
+			Assert.StartsWith("MessageBoxForm", (string)Assert.Single(MenüMitDialogen(ka, Shortcut.AltF2)));
 
 			Assert.Equal(0, _Firma.FirmenDaten.AuftragViewList(false).Count);
 			KopfzeileViewList Archiv = _Firma.FirmenDaten.AuftragViewList(true);
@@ -269,12 +188,11 @@ namespace GalleLin.Tests.Hauptprogramm
 
 			// die Schnellerfassung zeigt den letzten Auftrag; Sofortdruck, nur am Bildschirm, speichern (F6)
 			RESchnellerfassungControl re = new RESchnellerfassungControl(_Firma.FirmenDaten);
-			Zeigen(re);
+			_Fenster = Zeigen(re);
 			Assert.Equal(Auftragsdaten.Müller.ToString(), Feld(re, "TextBoxKundennummer").Text);
 			((Teslab.YesNoControl.YesNoControl)Feld(re, "YesNoSofortdruck")).Value = true;
 			Wählen(re, "ComboBoxDrucker", "Nur am Bildschirm anzeigen");
-			MenüMitDialogen(re, Shortcut.F6);
-			Assert.StartsWith("MLReportPreview", (string)Assert.Single(_Dialoge));
+			Assert.StartsWith("MLReportPreview", (string)Assert.Single(MenüMitDialogen(re, Shortcut.F6)));
 
 			AuftragKopfzeile kz = new AuftragKopfzeile(_Firma.FirmenDaten, false);
 			kz.Refresh(Auftrag, _Firma.FirmenDaten.Konstanten);
