@@ -52,7 +52,7 @@ namespace GalleLin.Tests
 			Neu(Datenbank, Befehle).Dispose();
 
 			ServerConnection Server = new ServerConnection();
-			Server.Info = new ServerConnectionInfo(TestDatenbank.Server, new LoginInfo("root", ""));
+			Server.Info = new ServerConnectionInfo(TestDatenbank.Server, new UserInfo("root", ""));
 			Server.Info.Database = Datenbank;
 			Server.Open();
 			return Server;

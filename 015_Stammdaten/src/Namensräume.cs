@@ -231,3 +231,7 @@ namespace Tesla.DBAL
 namespace Teslab.Controls
 {
 }
+
+namespace DAL.Master
+{
+}

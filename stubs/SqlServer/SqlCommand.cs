@@ -70,8 +70,11 @@ namespace DBAL.SQL.Client
 			cmd.CommandTimeout = CommandTimeout;
 			foreach (SqlParameter p in _Parameters)
 			{
+				// Ausgabeparameter (SET @Name = ... im Text) bleiben Sitzungsvariablen; CopyOutput liest sie danach
+				if (p.Direction == ParameterDirection.Output)
+					continue;
 				MySqlParameter mp = new MySqlParameter(p.ParameterName, p.Value == null ? DBNull.Value : p.Value);
-				mp.Direction = p.Direction == ParameterDirection.Output ? ParameterDirection.InputOutput : p.Direction;
+				mp.Direction = p.Direction;
 				cmd.Parameters.Add(mp);
 			}
 			_Running = cmd;
@@ -80,11 +83,15 @@ namespace DBAL.SQL.Client
 
 		private void CopyOutput(MySqlCommand cmd)
 		{
-			for (int i = 0; i < _Parameters.Count; i++)
+			foreach (SqlParameter p in _Parameters)
 			{
-				SqlParameter p = (SqlParameter)_Parameters[i];
-				if (p.Direction != ParameterDirection.Input)
-					p.Value = cmd.Parameters[i].Value;
+				if (p.Direction != ParameterDirection.Output)
+					continue;
+				using (MySqlCommand get = new MySqlCommand("SELECT " + p.ParameterName, cmd.Connection))
+				{
+					get.Transaction = cmd.Transaction;
+					p.Value = get.ExecuteScalar();
+				}
 			}
 		}
 

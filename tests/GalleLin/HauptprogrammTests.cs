@@ -46,17 +46,12 @@ namespace GalleLin.Tests.Hauptprogramm
 		#region Bedienung
 		private void Zeigen(Control Bildschirm)
 		{
-			_Fenster = new Form();
-			_Fenster.Size = new System.Drawing.Size(1024, 768);
-			Bildschirm.Dock = DockStyle.Fill;
-			_Fenster.Controls.Add(Bildschirm);
-			_Fenster.Show();
-			Application.DoEvents();
+			_Fenster = Bedienung.Zeigen(Bildschirm);
 		}
 
 		private static Control Feld(Control Bildschirm, string Name)
 		{
-			return Bildschirm.Controls.Find(Name, true)[0];
+			return Bedienung.Feld(Bildschirm, Name);
 		}
 
 		// Text eingeben und Return drücken

@@ -125,7 +125,7 @@ namespace ApplicationBase
 			string Benutzername = ConfigurationSettings.AppSettings["Benutzername"];
 			string Passwort     = ConfigurationSettings.AppSettings["Passwort"];
 
-			_Server.Info = new ServerConnectionInfo(Servername,new LoginInfo(Benutzername, Passwort));
+			_Server.Info = new ServerConnectionInfo(Servername,new UserInfo(Benutzername, Passwort));
 
 			int t = 0;
 			bool LoginError = false;

@@ -166,7 +166,7 @@ namespace DBAL.Forms
 		private void ButtonOK_Click(object sender, System.EventArgs e)
 		{
 			ServerConnectionInfo Eingabe = new ServerConnectionInfo(TextBoxServer.Text,
-				new LoginInfo(TextBoxBenutzername.Text, TextBoxPasswort.Text));
+				new UserInfo(TextBoxBenutzername.Text, TextBoxPasswort.Text));
 			Eingabe.Database = _Info.Database;
 
 			_Info = Eingabe;

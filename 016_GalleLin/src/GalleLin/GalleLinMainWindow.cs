@@ -9,6 +9,7 @@ using DAL.Auftrag.Forms;
 using DAL.Auftragsbearbeitung;
 using DAL.Lagerbuchhaltung.Forms;
 using DAL.Rechnungsjournal.Forms;
+using DAL.ImportExport.Forms;
 
 namespace GalleLin
 {
@@ -44,7 +45,9 @@ namespace GalleLin
 		Provisionen,
 		Lagerbewegungen,
 		RechnungsjournalÜbersicht,
-		OffenePostenÜbersicht
+		OffenePostenÜbersicht,
+		Export,
+		Import
 	}
 
 	/// <summary>
@@ -102,6 +105,8 @@ namespace GalleLin
 			_AktuelleControls[GalleLinControl.Lagerbewegungen] = new LagerbewegungenÜbersichtControl(fd);
 			_AktuelleControls[GalleLinControl.RechnungsjournalÜbersicht] = new RechnungsjournalÜbersichtControl(fd);
 			_AktuelleControls[GalleLinControl.OffenePostenÜbersicht] = new OffenePostenÜbersichtControl(fd);
+			_AktuelleControls[GalleLinControl.Export] = new ExportControl(fd);
+			_AktuelleControls[GalleLinControl.Import] = new ImportControl(fd);
 			_AktuelleControls.CurrentActiveControlKey = GalleLinControl.Auftrag;
 
 			foreach (DAL.Common.Forms.ControlBase c in _AktuelleControls.AllControls)

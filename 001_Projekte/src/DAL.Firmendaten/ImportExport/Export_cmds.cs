@@ -71,7 +71,7 @@ namespace DAL.ImportExport
 			_ExportLine.WriteString(35);							//(KONST_PFORM 3)C(35)
 			_ExportLine.WriteString(35);							//(KONST_PFORM 4)C(35)
 			_ExportLine.WriteString(35);							//(KONST_PFORM 5)C(35)
-			_ExportLine.WriteString(80);							//(KONST_ANREDE)C(80)
+			_ExportLine.WriteString(50);							//(KONST_ANREDE)C(80)
 			_ExportLine.WriteString(50);							//(KONST_EMAIL)C(50)
 			_ExportLine.WriteString(40);							//(KONST_INTERNET)C(40)
 			_ExportLine.WriteString(20);							//(KONST_TELEFON_FUNK)C(20)

@@ -27,7 +27,7 @@ namespace DAL.ImportExport
 
             ServerConnectionInfo sci = this._FirmenDaten.Database.ServerConnection.Info;
             string connectionString = "user id=" + ((UserInfo)sci.LoginInfo).LoginName + ";password=" + sci.LoginInfo.Password +
-                ";server=" + sci.Server + ";Connect Timeout=300";
+                ";server=" + sci.Server + ";database=" + sci.Database + ";Connect Timeout=300";
 
             ServerConnection connection = new ServerConnection(new DBAL.SQL.Client.SqlConnection(connectionString));
             connection.Open();

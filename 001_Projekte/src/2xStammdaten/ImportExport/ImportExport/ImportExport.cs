@@ -33,6 +33,7 @@ namespace DAL.ImportExport
 		Artikelbatchnummer,
 		Artikelstaffelpreise,
 		Artikelfremdsprache,
+		KONSTANTEN=Konstante, ADRESSEN=Kontakt, KUNDENDATEN=Kundendaten, LIEFERANTENDATEN=Lieferantendaten, RECHNUNGSANSCHRIFT=Rechnungsanschrift, KUNDENINFO=Kundeninfo, TEXTBAUSTEINE=Textbaustein, ARTIKEL=Artikel, INTERNETARTIKEL=Internetartikel, ARTIKELZUSATZDATEN=Artikelzusatzdaten, EINKAUFSPREISE=Einkaufspreis, PREISLISTEN=Preisliste, EINKAUFSKONDITIONEN=Einkaufskondition, VERKAUFSKONDITIONEN=Verkaufskondition, VERTRETERPROVISIONEN=Vertreterprovision, AKTIVITÄTEN=Aktivität, ARTIKELBATCHNUMMER=Artikelbatchnummer, STAFFELPREISE=Artikelstaffelpreise, ARTIKELFREMDSPRACHE=Artikelfremdsprache
 	}
 
 
