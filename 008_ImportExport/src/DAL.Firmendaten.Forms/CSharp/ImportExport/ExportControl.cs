@@ -21,6 +21,8 @@ namespace DAL.ImportExport.Forms
 		{
 			Name = "ExportControl";
 			LinkLabel.Text = "Exportieren";
+			// Monos LinkLabel zeichnet rechtsbündig (TopRight) keinen Text
+			LinkLabel.TextAlign = System.Drawing.ContentAlignment.TopLeft;
 			_ImportExport = new Export("", fd);
 			_ImportExport.ImportExportItemCount = new ImportExportItemCountHandler(SetItemCount);
 			_ImportExport.ImportExportStatus = new ImportExportStatusHandler(UpdateView);

@@ -23,6 +23,8 @@ namespace DAL.ImportExport.Forms
 		{
 			Name = "ImportControl";
 			LinkLabel.Text = "Importieren";
+			// Monos LinkLabel zeichnet rechtsbündig (TopRight) keinen Text
+			LinkLabel.TextAlign = System.Drawing.ContentAlignment.TopLeft;
 			_ImportExport = new Import("", fd);
 			_ImportExport.ImportExportItemCount = new ImportExportItemCountHandler(SetItemCount);
 			_ImportExport.ImportExportStatus = new ImportExportStatusHandler(UpdateView);

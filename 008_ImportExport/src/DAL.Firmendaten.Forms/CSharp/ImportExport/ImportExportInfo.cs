@@ -120,7 +120,13 @@ namespace DAL.ImportExport.Forms
 			set
 			{
 				_ItemTyp = value;
-				CheckBoxItemTyp.Text = value.ToString();
+				// der erste Name des Wertes (ImportExportItemTyp kennt manche Werte unter zwei Namen)
+				foreach(System.Reflection.FieldInfo fi in typeof(ImportExportItemTyp).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
+					if((ImportExportItemTyp)fi.GetValue(null) == value)
+					{
+						CheckBoxItemTyp.Text = fi.Name;
+						break;
+					}
 			}
 		}
 
