@@ -34,7 +34,7 @@ namespace GalleLin.Tests.Berichte
 
 		public static string Text(MLReport Report)
 		{
-			string Datei = Path.Combine(Path.GetTempPath(), "gallelin_bericht.ps");
+			string Datei = Path.Combine(Path.GetTempPath(), "gallelin_bericht_" + Process.GetCurrentProcess().Id + ".ps");
 			File.Delete(Datei);
 			// gedruckt in der Auflösung des Druckers, wie das Programm druckt
 			PrinterSettings ps = new PrinterSettings();

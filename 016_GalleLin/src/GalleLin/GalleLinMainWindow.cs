@@ -10,6 +10,7 @@ using DAL.Auftragsbearbeitung;
 using DAL.Lagerbuchhaltung.Forms;
 using DAL.Rechnungsjournal.Forms;
 using DAL.Verwaltung.Forms;
+using DAL.ImportExport.Forms;
 
 namespace GalleLin
 {
@@ -48,7 +49,9 @@ namespace GalleLin
 		OffenePostenÜbersicht,
 		CheckDatabase,
 		PreisListenAenderung,
-		ExcelVerarbeitung
+		ExcelVerarbeitung,
+		Export,
+		Import
 	}
 
 	/// <summary>
@@ -109,6 +112,8 @@ namespace GalleLin
 			_AktuelleControls[GalleLinControl.CheckDatabase] = new CheckDatabaseControl(fd);
 			_AktuelleControls[GalleLinControl.PreisListenAenderung] = new PreisListenAenderung(fd);
 			_AktuelleControls[GalleLinControl.ExcelVerarbeitung] = new ValdarelExcelVerarbeitung(fd);
+			_AktuelleControls[GalleLinControl.Export] = new ExportControl(fd);
+			_AktuelleControls[GalleLinControl.Import] = new ImportControl(fd);
 			_AktuelleControls.CurrentActiveControlKey = GalleLinControl.Auftrag;
 
 			foreach (DAL.Common.Forms.ControlBase c in _AktuelleControls.AllControls)
