@@ -49,13 +49,14 @@ CREATE TABLE [F1_Artikel] (
 );
 CREATE INDEX [IX_F1_Artikel_Artikelnummer] ON [F1_Artikel] ([Artikelnummer]);
 
--- Zusatzdaten eines Artikels (höchstens eine Zeile je Artikel)
+-- Zusatzdaten eines Artikels (höchstens eine Zeile je Artikel); EAN_Nummer liest der Export der Artikelstatistik (Reports.CocaCola)
 CREATE TABLE [F1_Artikel_Zusatzdaten] (
 	[ID] CHAR(36) NOT NULL PRIMARY KEY,
 	[ArtikelID] CHAR(36) NOT NULL,
 	[Nettopreis] DOUBLE NOT NULL DEFAULT 0,
 	[Gewicht] DOUBLE NOT NULL DEFAULT 0,
-	[Gewichteinheit] CHAR(36) NOT NULL DEFAULT '00000000-0000-0000-0000-000000000000'
+	[Gewichteinheit] CHAR(36) NOT NULL DEFAULT '00000000-0000-0000-0000-000000000000',
+	[EAN_Nummer] NVARCHAR(15) NOT NULL DEFAULT ''
 );
 CREATE INDEX [IX_F1_Artikel_Zusatzdaten_ArtikelID] ON [F1_Artikel_Zusatzdaten] ([ArtikelID]);
 

@@ -231,3 +231,19 @@ namespace Tesla.DBAL
 namespace Teslab.Controls
 {
 }
+
+namespace Galtaza.AutoScalePanel.Controls
+{
+}
+
+namespace Galtaza.FormTools
+{
+}
+
+namespace Galtaza.MessageBox
+{
+}
+
+namespace Galtaza.SystemTools
+{
+}

@@ -356,7 +356,7 @@ namespace DAL.Statistik.Forms
                         stat.Warengruppe = positionszeileItem.Warengruppe.Nummer;
 
                         //Nettowert Artikel
-                        stat.Positionswert = positionszeileItem.Positionswert(Berechnungsgrundlage.gesamt);
+                        stat.Positionswert = positionszeileItem.Positionswert(Berechnungsgrundlage.Gesamt);
 
                         //MWST-Betrag
                         stat.MwstBetrag = positionszeileItem.MWST_BETR;

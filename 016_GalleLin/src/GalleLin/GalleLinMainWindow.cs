@@ -9,6 +9,7 @@ using DAL.Auftrag.Forms;
 using DAL.Auftragsbearbeitung;
 using DAL.Lagerbuchhaltung.Forms;
 using DAL.Rechnungsjournal.Forms;
+using DAL.Statistik.Forms;
 
 namespace GalleLin
 {
@@ -44,7 +45,12 @@ namespace GalleLin
 		Provisionen,
 		Lagerbewegungen,
 		RechnungsjournalÜbersicht,
-		OffenePostenÜbersicht
+		OffenePostenÜbersicht,
+		Kundenstatistik,
+		Artikelstatistik,
+		CocaColaStatistik,
+		Lagerliste,
+		CSVExport
 	}
 
 	/// <summary>
@@ -102,6 +108,11 @@ namespace GalleLin
 			_AktuelleControls[GalleLinControl.Lagerbewegungen] = new LagerbewegungenÜbersichtControl(fd);
 			_AktuelleControls[GalleLinControl.RechnungsjournalÜbersicht] = new RechnungsjournalÜbersichtControl(fd);
 			_AktuelleControls[GalleLinControl.OffenePostenÜbersicht] = new OffenePostenÜbersichtControl(fd);
+			_AktuelleControls[GalleLinControl.Kundenstatistik] = new Kundenstatistik(fd);
+			_AktuelleControls[GalleLinControl.Artikelstatistik] = new Artikelstatistik(fd);
+			_AktuelleControls[GalleLinControl.CocaColaStatistik] = new CocaColaStatistik(fd);
+			_AktuelleControls[GalleLinControl.Lagerliste] = new LagerlisteControl(fd);
+			_AktuelleControls[GalleLinControl.CSVExport] = new CSVExportControl(fd);
 			_AktuelleControls.CurrentActiveControlKey = GalleLinControl.Auftrag;
 
 			foreach (DAL.Common.Forms.ControlBase c in _AktuelleControls.AllControls)
