@@ -109,7 +109,7 @@ namespace GalleLin.Tests.Statistik
 			Assert.Equal(3, z.Length);
 			Assert.StartsWith("Outletnummer;Outletname;PLZ;Ort;Adresse;Channel;Artikel Nummer;", z[0]);
 			string MonatJahr = ";" + DateTime.Today.Month + ";" + DateTime.Today.Year;
-			Assert.Equal("10001;Hans Müller;80331;München;Hauptstr. 1;Gastronomie;" + ArtikelnummerConverter.ToDBValue("4711") + ";Schraube M6;9001234567890;3;1,5;Liter;Kiste" + MonatJahr, z[1]);
+			Assert.Equal("10001;Hans Müller;80331;München;Hauptstr. 1;Gastronomie;4711;Schraube M6;9001234567890;3;1,5;Liter;Kiste" + MonatJahr, z[1]);
 			Assert.StartsWith("10002;Eva Maier;80333;", z[2]);
 		}
 

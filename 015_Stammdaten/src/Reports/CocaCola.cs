@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using DAL.Artikel;
 using DAL.Firmendaten;
 using DAL.Stammdaten;
 using DAL.Statistik.DBAL;
@@ -41,7 +42,7 @@ namespace Reports
 	}
 
 	/// <summary>
-	/// Eine Zeile des Exports: ein Artikel bei einem Kunden (Outlet) mit der Menge im Zeitraum (laufenderMonatMenge),
+	/// Eine Zeile des Exports: ein Artikel (Artikelnummer wie angezeigt) bei einem Kunden (Outlet) mit der Menge im Zeitraum (laufenderMonatMenge),
 	/// dazu Anschrift und Branche des Kunden, EAN, Inhalt (LiterMenge) und Einheit des Artikels und seine Packungsart.
 	/// </summary>
 	public class CocaColaStatistikData : ArtikelStatistikreportData
@@ -104,6 +105,7 @@ namespace Reports
 		{
 			data = new ArrayList();
 			CocaColaStatistikData zeile = null;
+			string prevArtikelnummer = "";
 
 			CocaColaSQLCommand cmd = new CocaColaSQLCommand(((FirmenStammdaten)fd).Database.ServerConnection, ((FirmenStammdaten)fd).Tabellennamen, Kriterien);
 			IDataReader r = cmd.ExecuteReader();
@@ -111,7 +113,7 @@ namespace Reports
 			{
 				int Kundennummer = Convert.ToInt32(r["Kundennummer"]);
 				string Artikelnummer = Convert.ToString(r["Artikelnummer"]);
-				if (zeile == null || zeile.Kundennummer != Kundennummer || zeile.Artikelnummer != Artikelnummer)
+				if (zeile == null || zeile.Kundennummer != Kundennummer || prevArtikelnummer != Artikelnummer)
 				{
 					Hinzufügen(zeile);
 					zeile = new CocaColaStatistikData();
@@ -122,7 +124,8 @@ namespace Reports
 					zeile.Adresse = Convert.ToString(r["Strasse"]);
 					zeile.Branchenummer = Convert.ToInt32(r["Branchennummer"]);
 					zeile.Branchebezeichnung = Convert.ToString(r["Branchenbezeichnung"]);
-					zeile.Artikelnummer = Artikelnummer;
+					zeile.Artikelnummer = ArtikelnummerConverter.ToView(Artikelnummer);
+					prevArtikelnummer = Artikelnummer;
 					zeile.Artikelbezeichnung = Convert.ToString(r["Artikelbezeichnung"]);
 					zeile.EAN = Convert.ToString(r["EAN"]);
 					zeile.LiterMenge = Convert.ToDouble(r["Verpackungsmenge"]);
