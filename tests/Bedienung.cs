@@ -2,13 +2,16 @@ using System;
 using System.Collections;
 using System.Reflection;
 using System.Windows.Forms;
+using DAL.Common.Forms;
+using DAL.Common.Reports;
+using Xunit;
 
 namespace GalleLin.Tests
 {
 	/// <summary>
 	/// Bildschirme bedienen wie ein Benutzer: zeigen wie das Hauptfenster sie zeigt, Eingaben in die Felder
 	/// mit Return, Einträge wählen, Menüpunkte der Kontextmenüs und Knöpfe, während ein Timer die modalen
-	/// Fenster (Meldungen, Druckvorschau) schließt und ihre Titel festhält.
+	/// Fenster (Meldungen, Druckvorschau, Dateiauswahl) schließt und ihre Titel festhält.
 	/// </summary>
 	public static class Bedienung
 	{
@@ -70,7 +73,18 @@ namespace GalleLin.Tests
 		// ... und in Meldungen mit diesem Knopf (z.B. Yes) antwortet
 		public static ArrayList MenüMitDialogen(Control Bildschirm, Shortcut Taste, DialogResult Antwort)
 		{
-			DialogSchließer d = new DialogSchließer(Antwort);
+			return MenüMitDialogen(Bildschirm, Taste, Antwort, null);
+		}
+
+		// ... und in einer Dateiauswahl diese Datei wählt
+		public static ArrayList MenüMitDialogen(Control Bildschirm, Shortcut Taste, string Datei)
+		{
+			return MenüMitDialogen(Bildschirm, Taste, DialogResult.None, Datei);
+		}
+
+		private static ArrayList MenüMitDialogen(Control Bildschirm, Shortcut Taste, DialogResult Antwort, string Datei)
+		{
+			DialogSchließer d = new DialogSchließer(Antwort, Datei);
 			try
 			{
 				Menü(Bildschirm, Taste);
@@ -85,7 +99,12 @@ namespace GalleLin.Tests
 		// Knopf drücken, während ein Timer die modalen Fenster schließt; gibt ihre Titel zurück
 		public static ArrayList KlickenMitDialogen(Control Bildschirm, string Name)
 		{
-			DialogSchließer d = new DialogSchließer(DialogResult.None);
+			return KlickenMitDialogen(Bildschirm, Name, null);
+		}
+
+		public static ArrayList KlickenMitDialogen(Control Bildschirm, string Name, string Datei)
+		{
+			DialogSchließer d = new DialogSchließer(DialogResult.None, Datei);
 			try
 			{
 				((Button)Feld(Bildschirm, Name)).PerformClick();
@@ -98,15 +117,27 @@ namespace GalleLin.Tests
 			return d.Dialoge;
 		}
 
+		// Der Report der letzten Druckvorschau, die sich geöffnet hat
+		private static MLReport _Vorschau = null;
+
+		// Die eine Druckvorschau unter den Dialogen: ihr Report
+		public static MLReport Vorschau(ArrayList Dialoge)
+		{
+			Assert.StartsWith("MLReportPreview", (string)Assert.Single(Dialoge));
+			return _Vorschau;
+		}
+
 		private class DialogSchließer
 		{
 			public readonly ArrayList Dialoge = new ArrayList();
 			private readonly DialogResult _Antwort;
+			private readonly string _Datei;
 			private readonly Timer _Timer = new Timer();
 
-			public DialogSchließer(DialogResult Antwort)
+			public DialogSchließer(DialogResult Antwort, string Datei)
 			{
 				_Antwort = Antwort;
+				_Datei = Datei;
 				_Timer.Interval = 200;
 				_Timer.Tick += new EventHandler(Schließen);
 				_Timer.Start();
@@ -124,7 +155,17 @@ namespace GalleLin.Tests
 					if(f.Visible && f.Modal)
 					{
 						Dialoge.Add(f.GetType().Name + ": " + f.Text);
-						if(_Antwort != DialogResult.None)
+						if(f is MLReportPreview)
+							_Vorschau = (MLReport)((MLReportPreview)f).ppv.Document;
+						FieldInfo Besitzer = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance);
+						if(_Datei != null && Besitzer != null && Besitzer.GetValue(f) is FileDialog)
+						{
+							// Mono's Dateiauswahl: den Namen eintragen und Speichern/Öffnen drücken
+							FileDialog fd = (FileDialog)Besitzer.GetValue(f);
+							((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fd)).Text = _Datei;
+							((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fd)).PerformClick();
+						}
+						else if(_Antwort != DialogResult.None)
 							f.DialogResult = _Antwort;
 						else
 							f.Close();

@@ -235,3 +235,19 @@ namespace Teslab.Controls
 namespace DAL.Master
 {
 }
+
+namespace Galtaza.AutoScalePanel.Controls
+{
+}
+
+namespace Galtaza.FormTools
+{
+}
+
+namespace Galtaza.MessageBox
+{
+}
+
+namespace Galtaza.SystemTools
+{
+}

@@ -11,6 +11,7 @@ using DAL.Lagerbuchhaltung.Forms;
 using DAL.Rechnungsjournal.Forms;
 using DAL.Verwaltung.Forms;
 using DAL.ImportExport.Forms;
+using DAL.Statistik.Forms;
 
 namespace GalleLin
 {
@@ -51,7 +52,12 @@ namespace GalleLin
 		PreisListenAenderung,
 		ExcelVerarbeitung,
 		Export,
-		Import
+		Import,
+		Kundenstatistik,
+		Artikelstatistik,
+		CocaColaStatistik,
+		Lagerliste,
+		CSVExport
 	}
 
 	/// <summary>
@@ -114,6 +120,11 @@ namespace GalleLin
 			_AktuelleControls[GalleLinControl.ExcelVerarbeitung] = new ValdarelExcelVerarbeitung(fd);
 			_AktuelleControls[GalleLinControl.Export] = new ExportControl(fd);
 			_AktuelleControls[GalleLinControl.Import] = new ImportControl(fd);
+			_AktuelleControls[GalleLinControl.Kundenstatistik] = new Kundenstatistik(fd);
+			_AktuelleControls[GalleLinControl.Artikelstatistik] = new Artikelstatistik(fd);
+			_AktuelleControls[GalleLinControl.CocaColaStatistik] = new CocaColaStatistik(fd);
+			_AktuelleControls[GalleLinControl.Lagerliste] = new LagerlisteControl(fd);
+			_AktuelleControls[GalleLinControl.CSVExport] = new CSVExportControl(fd);
 			_AktuelleControls.CurrentActiveControlKey = GalleLinControl.Auftrag;
 
 			foreach (DAL.Common.Forms.ControlBase c in _AktuelleControls.AllControls)
