@@ -231,3 +231,11 @@ namespace Tesla.DBAL
 namespace Teslab.Controls
 {
 }
+
+namespace DAL.Firmendaten.Forms
+{
+}
+
+namespace DAL.Common.Entscheidung
+{
+}
