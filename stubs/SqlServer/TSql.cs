@@ -8,6 +8,7 @@ namespace DBAL.SQL.Client
 	public static class TSql
 	{
 		private static readonly Regex Top = new Regex(@"\bSELECT\s+(DISTINCT\s+)?TOP\s+(\d+)\s+", RegexOptions.IgnoreCase);
+		private static readonly Regex DeutschesDatum = new Regex(@"'(\d{1,2})\.(\d{1,2})\.(\d{4})(?: (\d{1,2}):(\d{2})(?::(\d{2}))?)?'");
 		private static readonly Regex Alias = new Regex(@"^\s*\[?([^\W\d]\w*)\]?\s*=(?!=)(.*)$", RegexOptions.Singleline);
 
 		public static string Rewrite(string sql)
@@ -23,11 +24,20 @@ namespace DBAL.SQL.Client
 			sql = Regex.Replace(sql, @"\bINFORMATION_SCHEMA\.TABLES\s+WHERE\b", "INFORMATION_SCHEMA.TABLES WHERE TABLE_SCHEMA = DATABASE() AND", RegexOptions.IgnoreCase);
 			// '{GUID}' -> 'GUID'
 			sql = Regex.Replace(sql, @"'\{([0-9A-Fa-f-]{36})\}'", "'$1'");
+			// 'dd.MM.yyyy HH:mm:ss' (Datum als deutscher Text, z.B. DateTime.ToString()) -> 'yyyy-MM-dd HH:mm:ss':
+			// SQL Server mit deutscher Anmeldesprache (DATEFORMAT dmy) nimmt den Text in einer datetime-Spalte so an
+			sql = DeutschesDatum.Replace(sql, new MatchEvaluator(IsoDatum));
 			// Befehle, die nur durch einen Zeilenumbruch getrennt sind: UPDATE/DELETE am Zeilenanfang beginnt einen neuen
 			sql = Regex.Replace(sql, @"(?<=[^\s;])[ \t]*\r?\n(?=[ \t]*(UPDATE|DELETE)\s)", ";\n", RegexOptions.IgnoreCase);
 			sql = SelectAliases(sql);
 			sql = UnionOrderBy(sql);
 			return TopToLimit(sql);
+		}
+
+		private static string IsoDatum(Match m)
+		{
+			return "'" + m.Groups[3].Value + "-" + m.Groups[2].Value.PadLeft(2, '0') + "-" + m.Groups[1].Value.PadLeft(2, '0')
+				+ " " + (m.Groups[4].Success ? m.Groups[4].Value.PadLeft(2, '0') + ":" + m.Groups[5].Value + ":" + (m.Groups[6].Success ? m.Groups[6].Value : "00") : "00:00:00") + "'";
 		}
 
 		// SELECT ... UNION [ALL] SELECT ... ORDER BY t.Spalte: SQL Server sucht t.Spalte in der Auswahl der ersten

@@ -9,6 +9,7 @@ using DAL.Auftrag.Forms;
 using DAL.Auftragsbearbeitung;
 using DAL.Lagerbuchhaltung.Forms;
 using DAL.Rechnungsjournal.Forms;
+using DAL.Inventur.Forms;
 
 namespace GalleLin
 {
@@ -44,7 +45,15 @@ namespace GalleLin
 		Provisionen,
 		Lagerbewegungen,
 		RechnungsjournalÜbersicht,
-		OffenePostenÜbersicht
+		OffenePostenÜbersicht,
+		Inventur,
+		InventurAbwertung,
+		Artikelbestand,
+		InventurLöschen,
+		Inventurliste,
+		Artikelbestandliste,
+		NegativBestandNull,
+		InventurÜbersicht
 	}
 
 	/// <summary>
@@ -102,6 +111,14 @@ namespace GalleLin
 			_AktuelleControls[GalleLinControl.Lagerbewegungen] = new LagerbewegungenÜbersichtControl(fd);
 			_AktuelleControls[GalleLinControl.RechnungsjournalÜbersicht] = new RechnungsjournalÜbersichtControl(fd);
 			_AktuelleControls[GalleLinControl.OffenePostenÜbersicht] = new OffenePostenÜbersichtControl(fd);
+			_AktuelleControls[GalleLinControl.Inventur] = new InventurControl(fd);
+			_AktuelleControls[GalleLinControl.InventurAbwertung] = new InventurAbwertungControl(fd);
+			_AktuelleControls[GalleLinControl.Artikelbestand] = new ArtikelbestandControl(fd);
+			_AktuelleControls[GalleLinControl.InventurLöschen] = new InventurLöschenControl(fd);
+			_AktuelleControls[GalleLinControl.Inventurliste] = new InventurlisteControl(fd);
+			_AktuelleControls[GalleLinControl.Artikelbestandliste] = new ArtikelbestandlisteControl(fd);
+			_AktuelleControls[GalleLinControl.NegativBestandNull] = new NegativBestandNullControl(fd);
+			_AktuelleControls[GalleLinControl.InventurÜbersicht] = new InventurÜbersichtControl(fd);
 			_AktuelleControls.CurrentActiveControlKey = GalleLinControl.Auftrag;
 
 			foreach (DAL.Common.Forms.ControlBase c in _AktuelleControls.AllControls)
