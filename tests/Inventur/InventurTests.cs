@@ -22,6 +22,7 @@ namespace GalleLin.Tests.Inventur
 	public class InventurTests : IDisposable
 	{
 		private readonly TestFirma _Firma = new TestFirma("gallelin_test_inventur");
+		private readonly CultureInfo _Kultur = Thread.CurrentThread.CurrentCulture;
 		private Form _Fenster = null;
 
 		public InventurTests()
@@ -41,6 +42,7 @@ namespace GalleLin.Tests.Inventur
 			if(_Fenster != null)
 				_Fenster.Dispose();
 			_Firma.Dispose();
+			Thread.CurrentThread.CurrentCulture = _Kultur;
 		}
 
 		#region Hilfen
