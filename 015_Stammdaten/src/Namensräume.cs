@@ -251,3 +251,11 @@ namespace Galtaza.MessageBox
 namespace Galtaza.SystemTools
 {
 }
+
+namespace DAL.Firmendaten.Forms
+{
+}
+
+namespace DAL.Common.Entscheidung
+{
+}

@@ -12,6 +12,7 @@ using DAL.Rechnungsjournal.Forms;
 using DAL.Verwaltung.Forms;
 using DAL.ImportExport.Forms;
 using DAL.Statistik.Forms;
+using DAL.Inventur.Forms;
 
 namespace GalleLin
 {
@@ -57,7 +58,15 @@ namespace GalleLin
 		Artikelstatistik,
 		CocaColaStatistik,
 		Lagerliste,
-		CSVExport
+		CSVExport,
+		Inventur,
+		InventurAbwertung,
+		Artikelbestand,
+		InventurLöschen,
+		Inventurliste,
+		Artikelbestandliste,
+		NegativBestandNull,
+		InventurÜbersicht
 	}
 
 	/// <summary>
@@ -125,6 +134,14 @@ namespace GalleLin
 			_AktuelleControls[GalleLinControl.CocaColaStatistik] = new CocaColaStatistik(fd);
 			_AktuelleControls[GalleLinControl.Lagerliste] = new LagerlisteControl(fd);
 			_AktuelleControls[GalleLinControl.CSVExport] = new CSVExportControl(fd);
+			_AktuelleControls[GalleLinControl.Inventur] = new InventurControl(fd);
+			_AktuelleControls[GalleLinControl.InventurAbwertung] = new InventurAbwertungControl(fd);
+			_AktuelleControls[GalleLinControl.Artikelbestand] = new ArtikelbestandControl(fd);
+			_AktuelleControls[GalleLinControl.InventurLöschen] = new InventurLöschenControl(fd);
+			_AktuelleControls[GalleLinControl.Inventurliste] = new InventurlisteControl(fd);
+			_AktuelleControls[GalleLinControl.Artikelbestandliste] = new ArtikelbestandlisteControl(fd);
+			_AktuelleControls[GalleLinControl.NegativBestandNull] = new NegativBestandNullControl(fd);
+			_AktuelleControls[GalleLinControl.InventurÜbersicht] = new InventurÜbersichtControl(fd);
 			_AktuelleControls.CurrentActiveControlKey = GalleLinControl.Auftrag;
 
 			foreach (DAL.Common.Forms.ControlBase c in _AktuelleControls.AllControls)
