@@ -68,6 +68,14 @@ INSERT INTO [F1_Konstanten] ([ID], [Kennung], [Bezeichnung], [Wert], [Nummer], [
 	('00000000-0000-0000-0007-000000000002', 'BESTELLART', 'Bestellung', 'Bestellung', 1, 0),
 	('00000000-0000-0000-0007-000000000003', 'PREISLISTE', 'Standard', 'EUR', 1, 0);
 
+-- Je eine Warengruppe, Branche, Kundengruppe und ein Verkaufsgebiet: die Statistik-, Inventur- und
+-- Verwaltungsmasken wählen beim Öffnen die erste
+INSERT INTO [F1_Konstanten] ([ID], [Kennung], [Bezeichnung], [Wert], [Nummer], [Steuerkonstante]) VALUES
+	('00000000-0000-0000-0008-000000000001', 'WARENGRP', 'Allgemein', '', 1, 0),
+	('00000000-0000-0000-0008-000000000002', 'BRANCHE', 'Allgemein', '', 1, 0),
+	('00000000-0000-0000-0008-000000000003', 'KUNDENGRUPPE', 'Allgemein', '', 1, 0),
+	('00000000-0000-0000-0008-000000000004', 'VERKAUFSGEBIET', 'Allgemein', '', 1, 0);
+
 -- Textbausteine: Kennung (z.B. 'POS', 'ANGE', 'MAHN'), Nummer, Bezeichnung, Text und die Konstanten,
 -- die eine Position aus dem Textbaustein übernimmt (IDs aus F1_Konstanten, Guid.Empty: keine).
 CREATE TABLE [F1_Textbausteine] (

@@ -34,7 +34,7 @@ namespace GalleLin.Tests.Auftragsbearbeitung
 			Firma.Ausführen(Konstante + "(" + K(4) + ", 'USTGRUPPE', 1, 'Inland', '1')");
 			Firma.Ausführen(Konstante + "(" + K(5) + ", 'UMSATZSTEUER', 1, 'Normal', '20 0')");
 			Firma.Ausführen(Konstante + "(" + K(6) + ", 'MENGENEINHEIT', 1, 'Stk', 'Stk')");
-			Firma.Ausführen(Konstante + "(" + K(7) + ", 'WARENGRP', 1, 'Schrauben & Muttern', '')");
+			Firma.Ausführen("UPDATE $KONSTANTEN$ SET ID = " + K(7) + ", Bezeichnung = 'Schrauben & Muttern' WHERE Kennung = 'WARENGRP'");
 			Firma.Ausführen(Konstante + "(" + K(8) + ", 'ERLOESKTOGRP', 1, 'Inland', '1')");
 			Firma.Ausführen(Konstante + "(" + K(9) + ", 'ERLOESKONTO', 1, 'Erlöse', '4000 4100')");
 			Firma.Ausführen(Konstante + "(" + K(10) + ", 'ZAHLUNGSBED', 1, '30 Tage netto', '3000000030')");

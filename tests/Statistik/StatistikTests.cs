@@ -36,9 +36,9 @@ namespace GalleLin.Tests.Statistik
 			_fd = _Firma.FirmenDaten;
 			Auftragsdaten.Anlegen(_Firma);
 			string Konstante = "INSERT INTO $KONSTANTEN$ (ID, Kennung, Nummer, Bezeichnung, Wert) VALUES ";
-			_Firma.Ausführen(Konstante + "('00000000-0000-0000-00cc-000000000001', 'BRANCHE', 1, 'Gastronomie', '')");
-			_Firma.Ausführen(Konstante + "('00000000-0000-0000-00cc-000000000002', 'KUNDENGRUPPE', 1, 'Wirte', '')");
-			_Firma.Ausführen(Konstante + "('00000000-0000-0000-00cc-000000000003', 'VERKAUFSGEBIET', 1, 'Süd', '')");
+			_Firma.Ausführen("UPDATE $KONSTANTEN$ SET ID = '00000000-0000-0000-00cc-000000000001', Bezeichnung = 'Gastronomie' WHERE Kennung = 'BRANCHE'");
+			_Firma.Ausführen("UPDATE $KONSTANTEN$ SET ID = '00000000-0000-0000-00cc-000000000002', Bezeichnung = 'Wirte' WHERE Kennung = 'KUNDENGRUPPE'");
+			_Firma.Ausführen("UPDATE $KONSTANTEN$ SET ID = '00000000-0000-0000-00cc-000000000003', Bezeichnung = 'Süd' WHERE Kennung = 'VERKAUFSGEBIET'");
 			_Firma.Ausführen(Konstante + "('00000000-0000-0000-00cc-000000000004', 'MENGENEINHEIT', 2, 'Liter', 'l')");
 			_Firma.Ausführen(Konstante + "('00000000-0000-0000-00cc-000000000005', 'MENGENEINHEIT', 3, 'Kiste', 'Ki')");
 			_Firma.Ausführen("UPDATE $KUNDENZUSATZDATEN$ SET Branche = '00000000-0000-0000-00cc-000000000001', Kundengruppe = '00000000-0000-0000-00cc-000000000002', Verkaufsgebiet = '00000000-0000-0000-00cc-000000000003'");
