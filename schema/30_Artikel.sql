@@ -45,7 +45,23 @@ CREATE TABLE [F1_Artikel] (
 	[Erlöskonto] CHAR(36) NOT NULL DEFAULT '00000000-0000-0000-0000-000000000000',
 	[Wareneinkaufskonto] CHAR(36) NOT NULL DEFAULT '00000000-0000-0000-0000-000000000000',
 	[Bemerkung] LONGTEXT NOT NULL DEFAULT '',
-	[WichtigeBemerkung] TINYINT(1) NOT NULL DEFAULT 0
+	[WichtigeBemerkung] TINYINT(1) NOT NULL DEFAULT 0,
+	-- die Angaben, die nur Import und Export der Stammdaten lesen und schreiben (DAL.ImportExport);
+	-- Etikettenformular ist die ID einer Konstante 'ETIKETT'
+	[Siehenummer] NVARCHAR(15) NOT NULL DEFAULT '',
+	[Kassabezeichnung] NVARCHAR(20) NOT NULL DEFAULT '',
+	[Hersteller] TINYINT(1) NOT NULL DEFAULT 0,
+	[Teillieferung] TINYINT(1) NOT NULL DEFAULT 0,
+	[Rückstand] TINYINT(1) NOT NULL DEFAULT 0,
+	[Seriennummer] TINYINT(1) NOT NULL DEFAULT 0,
+	[Etikettendruck] TINYINT(1) NOT NULL DEFAULT 0,
+	[Etikettenformular] CHAR(36) NOT NULL DEFAULT '00000000-0000-0000-0000-000000000000',
+	[Garantierpreis] DOUBLE NOT NULL DEFAULT 0,
+	[Batchnummer] INT NOT NULL DEFAULT 0,
+	[ESTVERW] TINYINT(1) NOT NULL DEFAULT 0,
+	[CENR] TINYINT(1) NOT NULL DEFAULT 0,
+	[Katalog] NVARCHAR(20) NOT NULL DEFAULT '',
+	[Internetartikel] TINYINT(1) NOT NULL DEFAULT 0
 );
 CREATE INDEX [IX_F1_Artikel_Artikelnummer] ON [F1_Artikel] ([Artikelnummer]);
 
@@ -55,7 +71,22 @@ CREATE TABLE [F1_Artikel_Zusatzdaten] (
 	[ArtikelID] CHAR(36) NOT NULL,
 	[Nettopreis] DOUBLE NOT NULL DEFAULT 0,
 	[Gewicht] DOUBLE NOT NULL DEFAULT 0,
-	[Gewichteinheit] CHAR(36) NOT NULL DEFAULT '00000000-0000-0000-0000-000000000000'
+	[Gewichteinheit] CHAR(36) NOT NULL DEFAULT '00000000-0000-0000-0000-000000000000',
+	-- die weiteren Angaben, die Import und Export der Stammdaten lesen und schreiben (DAL.ImportExport)
+	[Mindestbestand] DOUBLE NOT NULL DEFAULT 0,
+	[Höchstbestand] DOUBLE NOT NULL DEFAULT 0,
+	[Bestellrhytmus] INT NOT NULL DEFAULT 0,
+	[EAN_Nummer] NVARCHAR(15) NOT NULL DEFAULT '',
+	[Tarifnummer] NVARCHAR(15) NOT NULL DEFAULT '',
+	[Kalkulatinszeit] DOUBLE NOT NULL DEFAULT 0,
+	[VAR_Kosten] DOUBLE NOT NULL DEFAULT 0,
+	[Vollkosten] DOUBLE NOT NULL DEFAULT 0,
+	[Materialzusammensetzung1] NVARCHAR(29) NOT NULL DEFAULT '',
+	[Materialzusammensetzung2] NVARCHAR(29) NOT NULL DEFAULT '',
+	[Gewichtmengeneinheit] CHAR(36) NOT NULL DEFAULT '00000000-0000-0000-0000-000000000000',
+	[Breite] DOUBLE NOT NULL DEFAULT 0,
+	[Ursprung] NVARCHAR(20) NOT NULL DEFAULT '',
+	[TextcaAndrucken] TINYINT(1) NOT NULL DEFAULT 0
 );
 CREATE INDEX [IX_F1_Artikel_Zusatzdaten_ArtikelID] ON [F1_Artikel_Zusatzdaten] ([ArtikelID]);
 
@@ -120,7 +151,13 @@ CREATE TABLE [F1_Artikel_Einkaufspreise] (
 	[Verrechnungsmenge] DOUBLE NOT NULL DEFAULT 1,
 	[VerrechnungsmengeEinheit] CHAR(36) NOT NULL DEFAULT '00000000-0000-0000-0000-000000000000',
 	[Einkaufsfaktor] DOUBLE NOT NULL DEFAULT 1,
-	[Datum] DATETIME NOT NULL
+	[Datum] DATETIME NOT NULL,
+	-- die weiteren Angaben, die Import und Export der Stammdaten lesen und schreiben (DAL.ImportExport)
+	[Produzent] NVARCHAR(30) NOT NULL DEFAULT '',
+	[VerrechnungsAMenge] DOUBLE NOT NULL DEFAULT 0,
+	[Verkaufsfaktor] DOUBLE NOT NULL DEFAULT 0,
+	[Einkaufspreisteile] DOUBLE NOT NULL DEFAULT 0,
+	[Einstandspreisteile] DOUBLE NOT NULL DEFAULT 0
 );
 CREATE INDEX [IX_F1_Artikel_Einkaufspreise_ArtikelID] ON [F1_Artikel_Einkaufspreise] ([ArtikelID]);
 

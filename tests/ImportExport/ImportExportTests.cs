@@ -139,6 +139,87 @@ namespace GalleLin.Tests.ImportExport
 			Assert.Equal(1, Zahl(_Firma, "SELECT COUNT(*) FROM $ADRESSEN$ WHERE Nummer = 0"));
 		}
 
+		#region Alle Arten
+		// Zu den Stammdaten der Auftragsbearbeitung je eine Zeile der übrigen Arten; 4711 ist auch Internetartikel
+		private void WeitereStammdaten()
+		{
+			string Leer = "'00000000-0000-0000-0000-000000000000'";
+			string Schraube = "'" + Auftragsdaten.Schraube + "'", Müller = "'" + Auftragsdaten.MüllerID + "'";
+			string Lieferant = "'11111111-0000-0000-0000-000000000002'", Vertreter = "'11111111-0000-0000-0000-000000000003'";
+			string Stk = "'00000000-0000-0000-00aa-000000000006'", Warengruppe = "'00000000-0000-0000-00aa-000000000007'";
+			string Preisliste = "'00000000-0000-0000-0007-000000000003'", Währung = "'00000000-0000-0000-0006-000000000001'";
+			_Firma.Ausführen("INSERT INTO $KONSTANTEN$ (ID, Kennung, Nummer, Bezeichnung) VALUES ('00000000-0000-0000-00bb-000000000001', 'SPRACHE', 1, 'Englisch'),"
+				+ " ('00000000-0000-0000-00bb-000000000002', 'AKTIVITAET', 1, 'Offen')");
+			_Firma.Ausführen("UPDATE $ARTIKEL$ SET Internetartikel = 1 WHERE ID = " + Schraube);
+			_Firma.Ausführen("INSERT INTO $RECHNUNGSANSCHRIFTEN$ (ID, KundenID, AnschriftID, Zuname, Strasse, PLZ, Ort) VALUES (UUID(), " + Müller + ", '" + Auftragsdaten.MaierID + "', 'Müller GmbH', 'Postfach 9', '80001', 'München')");
+			_Firma.Ausführen("INSERT INTO $KUNDENINFO$ (ID, KundenID, Rechnungsnummer, Rechnungsdatum, Bezeichnung, Menge, Währung, Einzelpreis, Positionswert, Positionsnummer) VALUES (UUID(), " + Müller + ", 1, '2026-11-02', 'Schraube M6', 3, 'EUR', 10, 30, 10)");
+			_Firma.Ausführen("INSERT INTO $ARTIKELZUSATZDATEN$ (ID, ArtikelID, Gewicht, Gewichteinheit) VALUES (UUID(), " + Schraube + ", 0.5, " + Stk + ")");
+			_Firma.Ausführen("INSERT INTO $EINKAUFSPREISE$ (ID, ArtikelID, LieferantID, Lieferant_Artikelnummer, Einkaufspreis, Währung, VerrechnungsmengeEinheit, Datum) VALUES (UUID(), " + Schraube + ", " + Lieferant + ", 'S-6', 4, " + Währung + ", " + Stk + ", NOW())");
+			_Firma.Ausführen("INSERT INTO $PREISLISTEN$ (ID, ArtikelID, Preisliste, GültikkeitAb, VerrechnungsmengeEinheit, Verkaufspreis) VALUES (UUID(), " + Schraube + ", " + Preisliste + ", '2026-01-01', " + Stk + ", 9.5)");
+			_Firma.Ausführen("INSERT INTO $EINKAUFSKONDITIONEN$ (ID, LieferantID, Warengruppe, ArtikelID, GültigVon, GültigBis, Rabatt_1) VALUES (UUID(), " + Lieferant + ", " + Warengruppe + ", " + Leer + ", '2026-01-01', '2099-12-31', 5)");
+			_Firma.Ausführen("INSERT INTO $VERKAUFSKONDITIONEN$ (ID, KundenID, Preisliste, ArtikelID, GültigVon, GültigBis, Rabatt_1) VALUES (UUID(), " + Müller + ", " + Preisliste + ", '" + Auftragsdaten.Mutter + "', '2026-01-01', '2099-12-31', 10)");
+			_Firma.Ausführen("INSERT INTO $VERTRETERPROVISIONEN$ (ID, VertreterID, KundenID, GültigVon, GültigBis, Provision_1) VALUES (UUID(), " + Vertreter + ", " + Müller + ", '2026-01-01', '2099-12-31', 3)");
+			_Firma.Ausführen("INSERT INTO $AKTIVITÄTEN$ (ID, ErfassungsDatum, Erfasser, Beschreibung, Termin, Verantwortlicher, Kontakt, Status, Bemerkung) VALUES (UUID(), '2026-11-02', " + Vertreter + ", 'Anruf', '2026-11-09', " + Vertreter + ", " + Müller + ", '00000000-0000-0000-00bb-000000000002', 'Angebot nachfassen')");
+			_Firma.Ausführen("INSERT INTO $ARTIKELBATCHNUMMER$ (ID, ArtikelID, Batchnummer, Artikelnummer, MatchCode, Bezeichnung, ErstelltAm) VALUES (UUID(), " + Schraube + ", 1, '" + DAL.Artikel.ArtikelnummerConverter.ToDBValue("4711") + "', 'SCHRAUBE', 'Charge 1', '2026-11-02')");
+			_Firma.Ausführen("INSERT INTO $ARTIKELSTAFFELPREIS$ (ID, ArtikelID, Ab_Menge1, Preis1) VALUES (UUID(), " + Schraube + ", 100, 9)");
+			_Firma.Ausführen("INSERT INTO $ARTIKELFREMDSPRACHE$ (ID, ArtikelID, Sprache, Bezeichnung, VerpackungsmengeEinheit) VALUES (UUID(), " + Schraube + ", '00000000-0000-0000-00bb-000000000001', 'Screw M6', 'pcs')");
+		}
+
+		[Fact]
+		public void AlleArtenExportierenUndInAndereDatenbankImportieren()
+		{
+			WeitereStammdaten();
+			ArrayList Typen = new ArrayList();
+			foreach(ImportExportItemTyp Typ in Enum.GetValues(typeof(ImportExportItemTyp)))
+				if(Typ != ImportExportItemTyp.Artikelpreisliste && !Typen.Contains(Typ))
+					Typen.Add(Typ);
+			Starten(new ExportControl(_Firma.FirmenDaten), (ImportExportItemTyp[])Typen.ToArray(typeof(ImportExportItemTyp)));
+			_Fenster.Dispose();
+
+			using(TestFirma Ziel = new TestFirma("gallelin_test_importexport_ziel"))
+			{
+				ImportControl ic = new ImportControl(Ziel.FirmenDaten);
+				((CheckBox)Bedienung.Feld(ic, "chkbDelete")).Checked = true;
+				Starten(ic, (ImportExportItemTyp[])Typen.ToArray(typeof(ImportExportItemTyp)));
+
+				string[] Tabellen = { "$KONSTANTEN$", "$ADRESSEN$", "$KUNDENZUSATZDATEN$", "$LIEFERANTENZUSATZDATEN$", "$RECHNUNGSANSCHRIFTEN$",
+					"$KUNDENINFO$", "$TEXTBAUSTEINE$", "$ARTIKEL$", "$ARTIKELZUSATZDATEN$", "$EINKAUFSPREISE$", "$PREISLISTEN$", "$EINKAUFSKONDITIONEN$",
+					"$VERKAUFSKONDITIONEN$", "$VERTRETERPROVISIONEN$", "$AKTIVITÄTEN$", "$ARTIKELBATCHNUMMER$", "$ARTIKELSTAFFELPREIS$", "$ARTIKELFREMDSPRACHE$" };
+				foreach(string Tabelle in Tabellen)
+					Assert.Equal(Tabelle + " " + Zahl(_Firma, "SELECT COUNT(*) FROM " + Tabelle), Tabelle + " " + Zahl(Ziel, "SELECT COUNT(*) FROM " + Tabelle));
+				// abgewiesen nur die Steuerkonstanten, die das Leeren der Datenbank lässt, und der Internetartikel 4711, den es als Artikel schon gibt
+				foreach(ImportExportItemTyp Typ in Typen)
+					Assert.EndsWith(Typ == ImportExportItemTyp.Konstante ? "/" + Zahl(_Firma, "SELECT COUNT(*) FROM $KONSTANTEN$ WHERE Steuerkonstante = 1")
+						: Typ == ImportExportItemTyp.Internetartikel ? "/1" : "/0", Anzahl(ic, Typ));
+
+				// die Verweise kommen über die Nummern der Adressen und Konstanten an
+				string[] Prüfungen = {
+					"SELECT COUNT(*) FROM $KUNDENZUSATZDATEN$ d JOIN $ADRESSEN$ a ON a.ID = d.KundenID AND a.Nummer = 10001 JOIN $ADRESSEN$ v ON v.ID = d.Vertreter1 AND v.Nummer = 50001"
+						+ " JOIN $KONSTANTEN$ p ON p.ID = d.Preisliste AND p.Kennung = 'PREISLISTE' JOIN $KONSTANTEN$ z ON z.ID = d.Zahlungsbedingung AND z.Kennung = 'ZAHLUNGSBED'"
+						+ " JOIN $KONSTANTEN$ u ON u.ID = d.Umsatzsteuergruppe AND u.Kennung = 'USTGRUPPE' JOIN $KONSTANTEN$ e ON e.ID = d.Erlöskontogruppe AND e.Kennung = 'ERLOESKTOGRP'"
+						+ " JOIN $KONSTANTEN$ r ON r.ID = d.Rechnungsart AND r.Kennung = 'RECHNUNGSART' WHERE d.VerrechnungskontoFIBU = 200001",
+					"SELECT COUNT(*) FROM $LIEFERANTENZUSATZDATEN$ d JOIN $KONSTANTEN$ u ON u.ID = d.Umsatzsteuergruppe AND u.Kennung = 'USTGRUPPE'",
+					"SELECT COUNT(*) FROM $ARTIKEL$ ar JOIN $KONSTANTEN$ w ON w.ID = ar.Warengruppe AND w.Kennung = 'WARENGRP' JOIN $KONSTANTEN$ l ON l.ID = ar.Lager AND l.Kennung = 'LAGERBEW'"
+						+ " JOIN $KONSTANTEN$ m ON m.ID = ar.VerrechnungsmengeEinheit AND m.Kennung = 'MENGENEINHEIT' JOIN $KONSTANTEN$ u ON u.ID = ar.Umsatzsteuerschlüssel AND u.Kennung = 'UMSATZSTEUER'"
+						+ " JOIN $KONSTANTEN$ e ON e.ID = ar.Erlöskonto AND e.Kennung = 'ERLOESKONTO' JOIN $KONSTANTEN$ c ON c.ID = ar.Währung AND c.Kennung = 'WAEHRUNG'"
+						+ " WHERE ar.Artikelnummer = '00000000000000004711' AND ar.Bezeichnung = 'Schraube M6' AND ar.Verkaufspreis = 10 AND ar.Internetartikel = 1",
+					"SELECT COUNT(*) FROM $TEXTBAUSTEINE$ t JOIN $KONSTANTEN$ u ON u.ID = t.Umsatzsteuerschlüssel AND u.Kennung = 'UMSATZSTEUER' JOIN $KONSTANTEN$ e ON e.ID = t.Erlöskonto AND e.Kennung = 'ERLOESKONTO' WHERE t.Text = 'Montage vor Ort'",
+					"SELECT COUNT(*) FROM $ARTIKELFREMDSPRACHE$ f JOIN $ARTIKEL$ ar ON ar.ID = f.ArtikelID JOIN $KONSTANTEN$ s ON s.ID = f.Sprache AND s.Kennung = 'SPRACHE' WHERE f.Bezeichnung = 'Screw M6'",
+					"SELECT COUNT(*) FROM $EINKAUFSPREISE$ e JOIN $ADRESSEN$ l ON l.ID = e.LieferantID AND l.Nummer = 70001 JOIN $KONSTANTEN$ m ON m.ID = e.VerrechnungsmengeEinheit AND m.Kennung = 'MENGENEINHEIT'",
+					"SELECT COUNT(*) FROM $VERKAUFSKONDITIONEN$ k JOIN $ARTIKEL$ ar ON ar.ID = k.ArtikelID AND ar.MatchCode = 'MUTTER' JOIN $KONSTANTEN$ p ON p.ID = k.Preisliste AND p.Kennung = 'PREISLISTE' WHERE k.Rabatt_1 = 10",
+					"SELECT COUNT(*) FROM $EINKAUFSKONDITIONEN$ k JOIN $KONSTANTEN$ w ON w.ID = k.Warengruppe AND w.Kennung = 'WARENGRP' WHERE k.ArtikelID = '00000000-0000-0000-0000-000000000000'",
+					"SELECT COUNT(*) FROM $RECHNUNGSANSCHRIFTEN$ r JOIN $ADRESSEN$ a ON a.ID = r.AnschriftID AND a.Nummer = 10002 WHERE r.Zuname = 'Müller GmbH'",
+					"SELECT COUNT(*) FROM $AKTIVITÄTEN$ akt JOIN $ADRESSEN$ k ON k.ID = akt.Kontakt AND k.Nummer = 10001 JOIN $KONSTANTEN$ s ON s.ID = akt.Status AND s.Kennung = 'AKTIVITAET' WHERE akt.Bemerkung = 'Angebot nachfassen'",
+					"SELECT COUNT(*) FROM $KUNDENINFO$ WHERE Währung = 'EUR' AND Bezeichnung = 'Schraube M6' AND Positionswert = 30" };
+				foreach(string Prüfung in Prüfungen)
+				{
+					Assert.Equal(1, Zahl(_Firma, Prüfung));
+					Assert.Equal(Prüfung + " 1", Prüfung + " " + Zahl(Ziel, Prüfung));
+				}
+			}
+		}
+		#endregion
+
 		#region Abgewiesene Zeilen
 		private readonly ArrayList _Status = new ArrayList();
 

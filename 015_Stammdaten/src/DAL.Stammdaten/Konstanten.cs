@@ -43,7 +43,10 @@ namespace DAL.Stammdaten
 		internal const string WARENGRUPPE = "WARENGRP";
 		internal const string ZAHLUNGSBED = "ZAHLUNGSBED";
 
-		// Die Kennung in der Tabelle zu einer Art, wie das Programm sie anfragt
+		// Die Kennung in der Tabelle zu einer Art, wie das Programm sie anfragt.
+		// Der Export der Stammdaten (DAL.ImportExport.Export) schreibt die Nummern der Konstanten unter Namen,
+		// die an jeder Stelle dieselbe Art meinen: die, die der Import (DAL.ImportExport.Import) dort liest
+		// (z.B. InterneNotiz die Preisliste, ArtikelObjekt die Warengruppe, Versandart die Sprache).
 		internal static string Kennung(KonstanteKennung Art)
 		{
 			switch(Art)
@@ -52,22 +55,44 @@ namespace DAL.Stammdaten
 				case KonstanteKennung.Prompte_Auftragsart:
 				case KonstanteKennung.Blanko_RechnungsanschriftItem:
 					return AUFTRAGSART;
-				case KonstanteKennung.Bankverbindungstext:		return BANKVERBINDUNG;
-				case KonstanteKennung.ERLOESKONTOGRUPPEN:		return ERLOESKTOGRP;
+				case KonstanteKennung.Bankverbindungstext:
+				case KonstanteKennung.Land:
+					return BANKVERBINDUNG;
+				case KonstanteKennung.ERLOESKONTOGRUPPEN:
+				case KonstanteKennung.Kostentraeger:
+					return ERLOESKTOGRP;
 				case KonstanteKennung.Kundengruppe:				return KUNDENGRUPPE;
-				case KonstanteKennung.Lager:					return LAGER;
+				case KonstanteKennung.Lager:
+				case KonstanteKennung.Artikel_Typ:
+					return LAGER;
 				case KonstanteKennung.Satzart:
 				case KonstanteKennung.LagerbewegungSatzart:
 					return SATZART;
-				case KonstanteKennung.Land:						return NATION;
 				case KonstanteKennung.Lieferantengruppe:		return LIEFERANTENGRP;
 				case KonstanteKennung.Mengeneinheit:
 				case KonstanteKennung.Prompte_Mengeneinheit:
 					return MENGENEINHEIT;
-				case KonstanteKennung.Preisliste:				return PREISLISTE;
-				case KonstanteKennung.Versandart:				return VERSANDART;
+				case KonstanteKennung.InterneNotiz:				return PREISLISTE;
+				case KonstanteKennung.BIC:						return VERSANDART;
+				case KonstanteKennung.Versandart:				return SPRACHE;
 				case KonstanteKennung.Waehrung:					return WAEHRUNG;
-				case KonstanteKennung.Warengruppen:				return WARENGRUPPE;
+				case KonstanteKennung.Warengruppen:
+				case KonstanteKennung.ArtikelObjekt:
+					return WARENGRUPPE;
+				case KonstanteKennung.Zahlungsart:				return BRANCHE;
+				case KonstanteKennung.FremdsystemNr:			return VERKAUFSGEBIET;
+				case KonstanteKennung.Liefersperre:				return LIEFERBEDINGUNG;
+				case KonstanteKennung.Preisgruppe:				return ZAHLUNGSBED;
+				case KonstanteKennung.Kostenstelle:				return RECHNUNGSART;
+				case KonstanteKennung.Zugangsdatum:				return USTGRUPPE;
+				case KonstanteKennung.Abgangsdatum:				return USTBEFREIUNG;
+				case KonstanteKennung.Preisliste:				return WARENEINKKTOGRP;
+				case KonstanteKennung.Preisberechnungsmethode:	return "UMSATZSTEUER";
+				case KonstanteKennung.Losegroesse:				return "ERLOESKONTO";
+				case KonstanteKennung.Auftragsnummernstamm:		return "ETIKETT";
+				case KonstanteKennung.Intrastatnummer:
+				case KonstanteKennung.preis_Preiscode_standard:
+					return "PREISCODE";
 				case KonstanteKennung.BUCHUNGSJAHR:
 				case KonstanteKennung.konst_REPORT_18:
 					return "BUCHUNGSJAHR";
@@ -77,25 +102,8 @@ namespace DAL.Stammdaten
 				case KonstanteKennung.FIBU:						return "FIBU";
 				case KonstanteKennung.konst_REPORT_17:			return "FIBUVERSION";
 				case KonstanteKennung.konst_REPORT_19:			return "FIBUMELDUNG";
-				case KonstanteKennung.Abgangsdatum:				return "ABGANGSDATUM";
-				case KonstanteKennung.ArtikelObjekt:			return "ARTIKELOBJEKT";
-				case KonstanteKennung.Artikel_Typ:				return "ARTIKELTYP";
-				case KonstanteKennung.Auftragsnummernstamm:		return "AUFTRAGSNRSTAMM";
-				case KonstanteKennung.BIC:						return "BIC";
-				case KonstanteKennung.FremdsystemNr:			return "FREMDSYSTEMNR";
-				case KonstanteKennung.InterneNotiz:				return "INTERNENOTIZ";
-				case KonstanteKennung.Intrastatnummer:			return "INTRASTAT";
-				case KonstanteKennung.Kostenstelle:				return "KOSTENSTELLE";
-				case KonstanteKennung.Kostentraeger:			return "KOSTENTRAEGER";
 				case KonstanteKennung.Letzteeingabeparameter:	return "LETZTEEINGABE";
-				case KonstanteKennung.Liefersperre:				return "LIEFERSPERRE";
-				case KonstanteKennung.Losegroesse:				return "LOSEGROESSE";
 				case KonstanteKennung.PCKasse:					return "PCKASSE";
-				case KonstanteKennung.Preisberechnungsmethode:	return "PREISBERECHNUNG";
-				case KonstanteKennung.preis_Preiscode_standard:	return "PREISCODE";
-				case KonstanteKennung.Preisgruppe:				return "PREISGRUPPE";
-				case KonstanteKennung.Zahlungsart:				return "ZAHLUNGSART";
-				case KonstanteKennung.Zugangsdatum:				return "ZUGANGSDATUM";
 				default:
 					return Art.ToString().ToUpper();
 			}

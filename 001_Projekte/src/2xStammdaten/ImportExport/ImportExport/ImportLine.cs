@@ -64,6 +64,7 @@ namespace DAL.ImportExport
 			Lengths[ImportExportItemTyp.Kundendaten]=KundendatenLengths;
 			Lengths[ImportExportItemTyp.Lieferantendaten]=LieferantendatenLengths;
 			Lengths[ImportExportItemTyp.Artikel]=ArtikelLengths;
+			Lengths[ImportExportItemTyp.Internetartikel]=ArtikelLengths;
 			Lengths[ImportExportItemTyp.Artikelzusatzdaten]=ArtikelZusatzdatenLengths;
 			Lengths[ImportExportItemTyp.Textbaustein]=TextBausteine;
 			Lengths[ImportExportItemTyp.Einkaufskondition]=EinkaufsKondition;

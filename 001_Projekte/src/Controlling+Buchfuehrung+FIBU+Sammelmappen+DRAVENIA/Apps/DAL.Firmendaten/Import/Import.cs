@@ -21,6 +21,7 @@ namespace DAL.ImportExport
 		public Import(string Path, FirmenDaten fd) : base(Path, fd)
 		{
 			ImportMethods[ImportExportItemTyp.Artikel] = new ImportMethod(Import_Artikel); 
+			ImportMethods[ImportExportItemTyp.Internetartikel] = new ImportMethod(Import_Artikel); 
 			ImportMethods[ImportExportItemTyp.Artikelzusatzdaten] = new ImportMethod(Import_ArtikelZusatzdaten); 
 			ImportMethods[ImportExportItemTyp.Einkaufskondition] = new ImportMethod(Import_Einkaufskondition); 
 			ImportMethods[ImportExportItemTyp.Einkaufspreis] = new ImportMethod(Import_ArtikelEinkaufspreis); 
@@ -246,7 +247,7 @@ namespace DAL.ImportExport
 			cmd["@VerrechnungskontoFIBU"] = CurrentImportLine.ReadInteger(6);
 			cmd["@Sprache"] = CurrentImportLine.ReadInteger(4);
 			cmd["@AnzahlBestellformulare"] = CurrentImportLine.ReadInteger(2);
-			cmd["@Umsatzsteuergruppe"] = CurrentImportLine.ReadString(1);
+			cmd["@Umsatzsteuergruppe"] = CurrentImportLine.ReadInteger(4);
 			cmd["@Kundennummer"] = CurrentImportLine.ReadString(10);
 			cmd["@Wareneinkaufskontogruppe"] = CurrentImportLine.ReadInteger(4);
 
