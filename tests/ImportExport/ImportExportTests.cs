@@ -256,6 +256,31 @@ namespace GalleLin.Tests.ImportExport
 			Assert.Contains(Adresszeile("10001", "Doppelt"), Protokoll);
 			Assert.Contains(Adresszeile("ABC", "Falsch"), Protokoll);
 		}
+
+		// Verweise kommen als Nummern: eine, zu der die Firma keine Adresse oder Konstante hat, weist die Zeile ab
+		[Fact]
+		public void KundendatenMitUnbekanntemKundenOderUnbekannterPreislisteWerdenAbgewiesen()
+		{
+			Export ex = new Export(Verzeichnis, _Firma.FirmenDaten);
+			ex.KontaktBis = 999999;
+			ex.ExportItems(ImportExportItemTyp.Kundendaten);
+			ex.Close();
+			string Müller = File.ReadAllLines((string)ex.Paths[ImportExportItemTyp.Kundendaten])[0];
+			Assert.Equal("   10001   1", Müller.Substring(0, 12));
+
+			Import im = new Import(Verzeichnis, _Firma.FirmenDaten);
+			im.KontaktBis = 999999;
+			im.ImportExportStatus = new ImportExportStatusHandler(Status);
+			im.ImportItems(ImportExportItemTyp.Kundendaten, "   10009" + Müller.Substring(8) + "\r\n" + "   10001   9" + Müller.Substring(12) + "\r\n" + Müller + "\r\n").Join();
+			im.Close();
+
+			Assert.Equal(new object[] { false, false, false }, _Status.ToArray());
+			string Meldungen = File.ReadAllText("c:\\log.log");
+			Assert.Contains("Ungültiger Kunde", Meldungen);
+			Assert.Contains("Ungültige Preisliste", Meldungen);
+			Assert.Contains("Kundenzusatzdaten existieren bereits", Meldungen);
+			Assert.Equal(2, Zahl(_Firma, "SELECT COUNT(*) FROM $KUNDENZUSATZDATEN$"));
+		}
 		#endregion
 	}
 }
