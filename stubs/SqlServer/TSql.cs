@@ -1,5 +1,7 @@
 // Part of the SQL Server client stand-in: rewrites the T-SQL forms that the project's
 // queries use into MariaDB's (sql_mode=MSSQL keeps [bracket] names as they are).
+using System;
+using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -21,6 +23,9 @@ namespace DBAL.SQL.Client
 			sql = Regex.Replace(sql, @"\bAS\s+N?VARCHAR\s*\(", "AS CHAR(", RegexOptions.IgnoreCase);
 			// INFORMATION_SCHEMA.TABLES zeigt wie bei SQL Server nur die aktuelle Datenbank
 			sql = Regex.Replace(sql, @"\bINFORMATION_SCHEMA\.TABLES\s+WHERE\b", "INFORMATION_SCHEMA.TABLES WHERE TABLE_SCHEMA = DATABASE() AND", RegexOptions.IgnoreCase);
+			// Datum in einer Zeichenkette in der Schreibweise der Kultur des Programms ('10.12.2026 00:00:00'), wie SQL Server
+			// es in der Sprache der Anmeldung liest -> 'yyyy-MM-dd HH:mm:ss'
+			sql = Regex.Replace(sql, @"'(\d{1,2}[./]\d{1,2}[./]\d{4}(?: \d{1,2}:\d{2}(?::\d{2})?)?)'", new MatchEvaluator(Datum));
 			// '{GUID}' -> 'GUID'
 			sql = Regex.Replace(sql, @"'\{([0-9A-Fa-f-]{36})\}'", "'$1'");
 			// Befehle, die nur durch einen Zeilenumbruch getrennt sind: UPDATE/DELETE am Zeilenanfang beginnt einen neuen
@@ -28,6 +33,14 @@ namespace DBAL.SQL.Client
 			sql = SelectAliases(sql);
 			sql = UnionOrderBy(sql);
 			return TopToLimit(sql);
+		}
+
+		private static string Datum(Match m)
+		{
+			DateTime d;
+			if (!DateTime.TryParse(m.Groups[1].Value, CultureInfo.CurrentCulture, DateTimeStyles.None, out d))
+				return m.Value;
+			return "'" + d.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "'";
 		}
 
 		// SELECT ... UNION [ALL] SELECT ... ORDER BY t.Spalte: SQL Server sucht t.Spalte in der Auswahl der ersten

@@ -9,6 +9,7 @@ using DAL.Common.Forms;
 using DAL.Rechnungsjournal;
 using GalleLin.Tests.Auftragsbearbeitung;
 using Xunit;
+using static GalleLin.Tests.Hauptprogramm.Bedienung;
 
 namespace GalleLin.Tests.Hauptprogramm
 {
@@ -20,10 +21,12 @@ namespace GalleLin.Tests.Hauptprogramm
 	public class HauptprogrammTests : IDisposable
 	{
 		private readonly TestFirma _Firma = new TestFirma("gallelin_test_hauptprogramm");
-		private Form _Fenster = null;
+		private readonly Bedienung _Bedienung = new Bedienung();
+		private readonly ArrayList _Dialoge;
 
 		public HauptprogrammTests()
 		{
+			_Dialoge = _Bedienung.Dialoge;
 			Auftragsdaten.Anlegen(_Firma);
 			// Versandart, Lieferbedingung und Umsatzsteuerbefreiungstext der Kunden und des Lieferanten, eine Bankverbindung
 			string Konstante = "INSERT INTO $KONSTANTEN$ (ID, Kennung, Nummer, Bezeichnung, Wert) VALUES ";
@@ -38,66 +41,18 @@ namespace GalleLin.Tests.Hauptprogramm
 
 		public void Dispose()
 		{
-			if(_Fenster != null)
-				_Fenster.Dispose();
+			_Bedienung.Dispose();
 			_Firma.Dispose();
 		}
 
 		#region Bedienung
-		private void Zeigen(Control Bildschirm)
-		{
-			_Fenster = new Form();
-			_Fenster.Size = new System.Drawing.Size(1024, 768);
-			Bildschirm.Dock = DockStyle.Fill;
-			_Fenster.Controls.Add(Bildschirm);
-			_Fenster.Show();
-			Application.DoEvents();
-		}
-
-		private static Control Feld(Control Bildschirm, string Name)
-		{
-			return Bildschirm.Controls.Find(Name, true)[0];
-		}
-
-		// Text eingeben und Return drücken
-		private static void Eingeben(Control Bildschirm, string Name, string Text)
-		{
-			Control c = Feld(Bildschirm, Name);
-			c.Focus();
-			c.Text = Text;
-			c.GetType().GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { Keys.Return });
-			Application.DoEvents();
-		}
-
-		// Eintrag einer Auswahlliste wählen
-		private static void Wählen(Control Bildschirm, string Name, string Eintrag)
-		{
-			ComboBox c = (ComboBox)Feld(Bildschirm, Name);
-			c.Focus();
-			c.SelectedIndex = c.FindStringExact(Eintrag);
-			Application.DoEvents();
-		}
-
-		// Menüpunkt des Kontextmenüs mit der Taste wählen
-		private static void Menü(Control Bildschirm, Shortcut Taste)
-		{
-			foreach(MenuItem mi in Bildschirm.ContextMenu.MenuItems)
-				if(mi.Shortcut == Taste)
-				{
-					mi.PerformClick();
-					Application.DoEvents();
-					return;
-				}
-			throw new Exception("Kein Menüpunkt " + Taste + " in " + Bildschirm.Name);
-		}
-
 		// Im Kopf der Auftragsmaske die Adresse wählen, neu anlegen (F2), den Umsatzsteuerbefreiungstext wählen
 		// (eine Bestellung bringt keinen mit) und speichern (F6),
 		// dann die Positionen 10: 4711 3 Stück und 20: 815 4 Stück erfassen, jede mit F6 gespeichert;
 		// weiter (F11) zum zweiten Kopf und speichern (F6) ohne Sofortdruck
 		private void MitPositionenErfassen(AuftragControl ac, int Adresse)
 		{
-			Zeigen(ac);
+			_Bedienung.Zeigen(ac);
 			Control Kopf = ac.CurrentMaskeControl;
 			Eingeben(Kopf, "TextBoxKundennummer", Adresse.ToString());
 			Menü(Kopf, Shortcut.F2);
@@ -140,46 +95,12 @@ namespace GalleLin.Tests.Hauptprogramm
 			Assert.Equal(3 * Preis4711 + 4 * Preis815, Kopf.Auftragswert);
 		}
 
-		// Die modalen Fenster (Meldungen, Druckvorschau), die sich während einer Bedienung öffnen: der Timer
-		// merkt sich ihre Titel und schließt sie
-		private readonly ArrayList _Dialoge = new ArrayList();
-
-		private void DialogeSchließen(object sender, EventArgs e)
-		{
-			foreach(Form f in Application.OpenForms)
-				if(f != _Fenster && f.Visible && f.Modal)
-				{
-					_Dialoge.Add(f.GetType().Name + ": " + f.Text);
-					f.Close();
-					return;
-				}
-		}
-
-		// Menüpunkt wählen, während ein Timer die modalen Fenster schließt
-		private void MenüMitDialogen(Control Bildschirm, Shortcut Taste)
-		{
-			Timer t = new Timer();
-			t.Interval = 200;
-			t.Tick += new EventHandler(DialogeSchließen);
-			t.Start();
-			try
-			{
-				Menü(Bildschirm, Taste);
-			}
-			finally
-			{
-				t.Stop();
-				t.Dispose();
-			}
-		}
-
 		// Ein Auftrag für Müller mit den Positionen 4711 und 815, erfasst in der Auftragsmaske
 		private KopfzeileItemView AuftragErfassen()
 		{
 			AuftragControl ac = new AuftragControl(_Firma.FirmenDaten, Kopfzeilenart.Auftrag);
 			MitPositionenErfassen(ac, Auftragsdaten.Müller);
-			_Fenster.Dispose();
-			_Fenster = null;
+			_Bedienung.Schließen();
 			KopfzeileViewList Aufträge = _Firma.FirmenDaten.AuftragViewList(false);
 			Assert.Equal(1, Aufträge.Count);
 			return (KopfzeileItemView)Aufträge[0];
@@ -226,11 +147,11 @@ namespace GalleLin.Tests.Hauptprogramm
 			KopfzeileItemView Auftrag = AuftragErfassen();
 
 			KopfzeileKopierenControl kk = new KopfzeileKopierenControl(_Firma.FirmenDaten, Kopfzeilenart.Auftrag);
-			Zeigen(kk);
+			_Bedienung.Zeigen(kk);
 			Eingeben(kk, "TextBoxKundennummerVon", Auftragsdaten.Müller.ToString());
 			Eingeben(kk, "TextBoxKopfzeile", Auftrag.Verwaltungsnummer.ToString());
 			Eingeben(kk, "TextBoxKundennummerNach", Auftragsdaten.Müller.ToString());
-			MenüMitDialogen(kk, Shortcut.AltF2);
+			_Bedienung.MenüMitDialogen(kk, Shortcut.AltF2);
 			Assert.Empty(_Dialoge);
 
 			KopfzeileViewList Aufträge = _Firma.FirmenDaten.AuftragViewList(false);
@@ -249,8 +170,8 @@ namespace GalleLin.Tests.Hauptprogramm
 			KopfzeileItemView Auftrag = AuftragErfassen();
 
 			KopfzeileArchivierenControl ka = new KopfzeileArchivierenControl(_Firma.FirmenDaten, Kopfzeilenart.Auftrag);
-			Zeigen(ka);
-			MenüMitDialogen(ka, Shortcut.AltF2);
+			_Bedienung.Zeigen(ka);
+			_Bedienung.MenüMitDialogen(ka, Shortcut.AltF2);
 			Assert.StartsWith("MessageBoxForm", (string)Assert.Single(_Dialoge));
 
 			Assert.Equal(0, _Firma.FirmenDaten.AuftragViewList(false).Count);
@@ -269,11 +190,11 @@ namespace GalleLin.Tests.Hauptprogramm
 
 			// die Schnellerfassung zeigt den letzten Auftrag; Sofortdruck, nur am Bildschirm, speichern (F6)
 			RESchnellerfassungControl re = new RESchnellerfassungControl(_Firma.FirmenDaten);
-			Zeigen(re);
+			_Bedienung.Zeigen(re);
 			Assert.Equal(Auftragsdaten.Müller.ToString(), Feld(re, "TextBoxKundennummer").Text);
 			((Teslab.YesNoControl.YesNoControl)Feld(re, "YesNoSofortdruck")).Value = true;
 			Wählen(re, "ComboBoxDrucker", "Nur am Bildschirm anzeigen");
-			MenüMitDialogen(re, Shortcut.F6);
+			_Bedienung.MenüMitDialogen(re, Shortcut.F6);
 			Assert.StartsWith("MLReportPreview", (string)Assert.Single(_Dialoge));
 
 			AuftragKopfzeile kz = new AuftragKopfzeile(_Firma.FirmenDaten, false);

@@ -290,9 +290,9 @@ namespace DAL.Auftragsbearbeitung
  LEFT OUTER JOIN $BELEGE_RE$ as be ON be.belegnummer = kk.beleg_nummer 
  WHERE kk.Beleg_datum >= '" + vonDatum + @" 00:00:00' and kk.Beleg_datum < '" + bisDatum + @" 00:00:00' 
  and kk.beleg_nummer in ( 
- select rechnungsnummer from $AUFTRÄGE$ where (rechnungsempfänger = '00000000-0000-0000-0000-000000000000' and kundenid = '" +a_kontakt.ID.ToString()+ @"') or (rechnungsempfänger in (select id from firma1_rechnungsanschriften where anschriftid = '"+a_kontakt.ID.ToString()+@"')) 
+ select rechnungsnummer from $AUFTRÄGE$ where (rechnungsempfänger = '00000000-0000-0000-0000-000000000000' and kundenid = '" +a_kontakt.ID.ToString()+ @"') or (rechnungsempfänger in (select id from $RECHNUNGSANSCHRIFTEN$ where anschriftid = '"+a_kontakt.ID.ToString()+@"')) 
  union all 
- select rechnungsnummer from $ARCHIVAUFTRÄGE$ where (rechnungsempfänger = '00000000-0000-0000-0000-000000000000' and kundenid = '" +a_kontakt.ID.ToString()+ @"') or (rechnungsempfänger in (select id from firma1_rechnungsanschriften where anschriftid = '"+a_kontakt.ID.ToString()+@"')) 
+ select rechnungsnummer from $ARCHIVAUFTRÄGE$ where (rechnungsempfänger = '00000000-0000-0000-0000-000000000000' and kundenid = '" +a_kontakt.ID.ToString()+ @"') or (rechnungsempfänger in (select id from $RECHNUNGSANSCHRIFTEN$ where anschriftid = '"+a_kontakt.ID.ToString()+@"')) 
  ) 
  ORDER BY kk.beleg_nummer";
 
