@@ -60,6 +60,16 @@ namespace GalleLin.Tests.Hauptprogramm
 			Application.DoEvents();
 		}
 
+		// Die Texte einer Zeile einer Liste, mit ';' getrennt
+		public static string Zeile(Control Bildschirm, string Name, int Index)
+		{
+			ListView lv = (ListView)Feld(Bildschirm, Name);
+			string Texte = "";
+			foreach(ListViewItem.ListViewSubItem t in lv.Items[Index].SubItems)
+				Texte += t.Text + ";";
+			return Texte;
+		}
+
 		// Eintrag einer Auswahlliste wählen
 		public static void Wählen(Control Bildschirm, string Name, string Eintrag)
 		{

@@ -1,0 +1,192 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using DAL.Auftrag;
+using DAL.Auftrag.Forms;
+using DAL.Auftragsbearbeitung;
+using DAL.Common;
+using DAL.Common.Forms;
+using DAL.Common.Reports;
+using DAL.Firmendaten;
+using DAL.Kontakt;
+using DAL.Rechnungsjournal;
+using DAL.Rechnungsjournal.Forms;
+using GalleLin.Tests.Auftragsbearbeitung;
+using GalleLin.Tests.Berichte;
+using Xunit;
+
+namespace GalleLin.Tests.Hauptprogramm
+{
+	/// <summary>
+	/// Die Buchhaltung (Menü "Buchhaltung" von GalleLin): Rechnungsjournal, Offene Posten, Fibu-Übergabe, Tagesabschluss,
+	/// Fakturierungsfreigabe, Stapeldruck und die Übersichten, jeder Bildschirm wie das Hauptfenster ihn anlegt,
+	/// bedient über seine Felder und Menüpunkte.
+	/// </summary>
+	public class BuchhaltungTests : IDisposable
+	{
+		private readonly TestFirma _Firma = new TestFirma("gallelin_test_buchhaltung");
+		private readonly FirmenDaten _fd;
+		private readonly Bedienung _Bedienung = new Bedienung();
+
+		public BuchhaltungTests()
+		{
+			_fd = _Firma.FirmenDaten;
+			Auftragsdaten.Anlegen(_Firma);
+		}
+
+		public void Dispose()
+		{
+			_Bedienung.Dispose();
+			_Firma.Dispose();
+		}
+
+		private AuftragKopfzeile Auftrag(int Kundennummer)
+		{
+			return (AuftragKopfzeile)Auftragsdaten.MitZweiPositionen(new AuftragKopfzeile(_fd, false), _fd, Kundennummer);
+		}
+
+		// Ein Auftrag für Müller, als Rechnung Nr. 1 (156,- brutto) ins Journal gebucht
+		private AuftragKopfzeile Rechnung()
+		{
+			AuftragKopfzeile a = Auftrag(Auftragsdaten.Müller);
+			string MatchCode;
+			int Nummer;
+			a.EinzelRechnungErstellen(DateTime.Today, out MatchCode, out Nummer);
+			return a;
+		}
+
+		private KopfzeileItem Neu(AuftragKopfzeile a)
+		{
+			AuftragKopfzeile kz = new AuftragKopfzeile(_fd, false);
+			kz.Refresh(((KopfzeileItem)a).Verwaltungsnummer, DAL.Common.DBAL.FetchDirection.Equal, _fd.Konstanten);
+			return (KopfzeileItem)kz;
+		}
+
+		[Fact]
+		public void Rechnungsjournal()
+		{
+			Rechnung();
+			RechnungsjournalControl c = new RechnungsjournalControl(_fd);
+			_Bedienung.Zeigen(c);
+			// die Suche des Feldes Rechnungsnummer zeigt das Journal zur Auswahl
+			_Bedienung.MenüMitDialogen(Bedienung.Feld(c, "TextBoxVonRechnungsnummer"), Shortcut.F10);
+			Assert.StartsWith("KopfzeileRechnungsJournalSelectDialog", (string)Assert.Single(_Bedienung.Dialoge));
+			_Bedienung.Dialoge.Clear();
+
+			_Bedienung.MenüMitDialogen(c, Shortcut.F9);
+			MLReport r = (MLReport)Assert.Single(_Bedienung.Berichte);
+			Assert.IsType<DAL.Rechnungsjournal.Reports.Rechnungsjournal>(r);
+			Assert.StartsWith("Rechnungsjournal vom", r.Überschrift);
+			string Text = Berichtsdruck.Text(r);
+			Assert.Contains("Müller", Text);
+			Assert.Contains("156", Text);
+		}
+
+		// Eine Zahlung auf die offene Rechnung: Teilzahlung am Posten und im Journal, der Rest bleibt offen
+		[Fact]
+		public void OffenePostenZahlungBuchen()
+		{
+			Rechnung();
+			OffenePostenControl c = new OffenePostenControl(_fd);
+			_Bedienung.Zeigen(c);
+			Bedienung.Eingeben(c, "TextBoxKontaktNummer", Auftragsdaten.Müller.ToString());
+			ListView Posten = (ListView)Bedienung.Feld(c, "ListViewOP");
+			Assert.Equal(1, Posten.Items.Count);
+			Posten.Items[0].Selected = true;
+			Application.DoEvents();
+			Assert.Equal("156.00", Bedienung.Feld(c, "lblOffenerRestbetragAnzeige").Text);
+			Bedienung.Feld(c, "txtZahlungsbetrag").Text = "100";
+			Bedienung.Menü(c, Shortcut.F6);
+
+			OffenePostenItemView op = (OffenePostenItemView)_fd.OffenePostenViewList(true, KontaktItemView.AlleAdressen)[0];
+			Assert.Equal(100, op.Zahlung);
+			Assert.Equal(56, op.Offen);
+			Assert.Equal(100, ((RechnungsjournalItemView)_fd.RechnungsjournalViewList()[0]).Zahlung);
+		}
+
+		// Die Übergabe an die Fibu (Orlando) schreibt die Buchungen der gedruckten Rechnungen des Buchungsjahres:
+		// Verrechnungskonto des Kunden an Erlöskonto, brutto und Umsatzsteuer der Artikelpositionen (ohne Textbausteine)
+		[Fact]
+		public void FibuÜbergabe()
+		{
+			string Pfad = Path.Combine(Path.GetTempPath(), "gallelin_fibu");
+			Directory.CreateDirectory(Pfad);
+			string Konstante = "INSERT INTO $KONSTANTEN$ (ID, Kennung, Nummer, Bezeichnung, Wert) VALUES ";
+			_Firma.Ausführen(Konstante + "(UUID(), 'FIBU', 1, 'Mandant', '7')");
+			_Firma.Ausführen(Konstante + "(UUID(), 'BUCHUNGSJAHR', 1, 'Buchungsjahr', '" + DateTime.Today.Year + "')");
+			_Firma.Ausführen(Konstante + "(UUID(), 'FIBUPFADE', 1, 'Orlando', '" + Pfad + "')");
+			Rechnung();
+			string Datei = Path.Combine(Pfad, "FK7-" + DateTime.Today.ToString("yy") + ".DAT");
+			File.Delete(Datei);
+
+			FibuControl c = new FibuControl(_fd);
+			_Bedienung.Zeigen(c);
+			_Starten = (Button)Bedienung.Feld(c, "btnStarten");
+			Assert.Equal("ORLANDO", Bedienung.Feld(c, "lblVersion").Text);
+			_Bedienung.MitDialogen(new EventHandler(Starten));
+			string Meldung = (string)Assert.Single(_Bedienung.Dialoge);
+			Assert.Contains("Buchungen erstellt", Meldung);
+			string Buchungen = File.ReadAllText(Datei);
+			Assert.StartsWith("200001   4000     1 ", Buchungen);
+			Assert.Contains("+0000000000036.00+0000000000006.0020.00", Buchungen);
+			Directory.Delete(Pfad, true);
+		}
+
+		private Button _Starten = null;
+		private void Starten(object sender, EventArgs e)
+		{
+			_Starten.PerformClick();
+		}
+
+		// Freigegeben wird ein erfasster Auftrag der gewählten Rechnungsart
+		[Fact]
+		public void FakturierungsfreigabeGibtAuftragFrei()
+		{
+			AuftragKopfzeile a = Auftrag(Auftragsdaten.Müller);
+			FakturierungsfreigabeControl c = new FakturierungsfreigabeControl(_fd);
+			_Bedienung.Zeigen(c);
+			Bedienung.Eingeben(c, "TextBoxKopfzeile", ((KopfzeileItem)a).Verwaltungsnummer.ToString());
+			_Bedienung.MenüMitDialogen(c, Shortcut.F6);
+			Assert.Empty(_Bedienung.Dialoge);
+			Assert.Equal(_fd.Programmsteuerkonstanten.Auftrag_für_Fakturierung_frei.ID, Neu(a).Status.ID);
+		}
+
+		// Der Stapeldruck macht aus den freigegebenen Aufträgen Rechnungen und druckt sie
+		[Fact]
+		public void StapeldruckRechnetFreigegebeneAufträgeAb()
+		{
+			AuftragKopfzeile a = Auftrag(Auftragsdaten.Müller);
+			_Firma.Ausführen("UPDATE $AUFTRÄGE$ SET Status = '" + _fd.Programmsteuerkonstanten.Auftrag_für_Fakturierung_frei.ID + "'");
+			StapeldruckControl c = new StapeldruckControl(_fd);
+			_Bedienung.Zeigen(c);
+			// die Vorschau des ControlPrint (das Menü des Bildschirms hat nur "Drucken")
+			_Bedienung.MitDialogen(new EventHandler(((ControlPrint)c).PrintPreview));
+			MLReport r = (MLReport)Assert.Single(_Bedienung.Berichte);
+			Assert.IsAssignableFrom<DAL.Auftrag.Reports.Standard_IXDANIA>(r);
+			string Text = Berichtsdruck.Text(r);
+			Assert.Contains("Rechnung", Text);
+			Assert.Contains("156", Text);
+			Assert.Equal(1, Neu(a).Rechnungsnummer);
+			Assert.Equal(1, _fd.RechnungsjournalViewList().Count);
+		}
+
+		// Die Übersichten zeigen die gebuchte Rechnung: Kundenkonto, Provision, Journal, offener Posten
+		[Fact]
+		public void ÜbersichtenZeigenDieRechnung()
+		{
+			Rechnung();
+			KundenkontenÜbersichtControl Konten = new KundenkontenÜbersichtControl(_fd);
+			_Bedienung.Zeigen(Konten);
+			Assert.Contains("156", Bedienung.Zeile(Konten, "KundenKontoItemListView", 0));
+			ProvisionenÜbersichtControl Provisionen = new ProvisionenÜbersichtControl(_fd);
+			_Bedienung.Zeigen(Provisionen);
+			Assert.Contains("50001", Bedienung.Zeile(Provisionen, "ProvisionenItemListView", 0));
+			RechnungsjournalÜbersichtControl Journal = new RechnungsjournalÜbersichtControl(_fd);
+			_Bedienung.Zeigen(Journal);
+			Assert.Contains("Müller", Bedienung.Zeile(Journal, "RechnungsjournalItemListView", 0));
+			OffenePostenÜbersichtControl Posten = new OffenePostenÜbersichtControl(_fd);
+			_Bedienung.Zeigen(Posten);
+			Assert.Contains("156", Bedienung.Zeile(Posten, "KundenKontoItemListView", 0));
+		}
+	}
+}
