@@ -22,6 +22,12 @@ namespace GalleLin.Tests.Hauptprogramm
 		/// <summary>Die Reports, die die Druckvorschau (MLReportPreview) dabei zeigte</summary>
 		public readonly ArrayList Berichte = new ArrayList();
 
+		/// <summary>Die modalen Fenster selbst (nach Close noch zu lesen)</summary>
+		public readonly ArrayList Fenster = new ArrayList();
+
+		/// <summary>Die Taste, mit der ein Auswahldialog verlassen wird (Return: den ersten Eintrag wählen); sonst Close</summary>
+		public Keys DialogTaste = Keys.None;
+
 		public void Zeigen(Control Bildschirm)
 		{
 			Schließen();
@@ -102,7 +108,11 @@ namespace GalleLin.Tests.Hauptprogramm
 					Dialoge.Add(f.GetType().Name + ": " + f.Text);
 					if(f is MLReportPreview)
 						Berichte.Add((MLReport)((MLReportPreview)f).ppv.Document);
-					f.Close();
+					Fenster.Add(f);
+					if(DialogTaste != Keys.None && f is DALItemViewSelectDialog)
+						f.GetType().GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { DialogTaste });
+					else
+						f.Close();
 					return;
 				}
 		}

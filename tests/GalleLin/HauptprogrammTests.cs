@@ -206,5 +206,30 @@ namespace GalleLin.Tests.Hauptprogramm
 			Assert.Equal(1, j.Rechnungsnummer);
 			Assert.Equal(Auftragsdaten.Müller, j.Kundennummer);
 		}
+
+		// Im Preisfeld der Position (F10) die aus Aufträgen gebuchten Lagerbewegungen des Artikels:
+		// der Warenabgang von 3 Stück 4711 eines verbuchten Auftrags
+		[Fact]
+		public void LagerbewegungenDesArtikelsZurPosition()
+		{
+			AuftragKopfzeile Verbucht = (AuftragKopfzeile)Auftragsdaten.MitZweiPositionen(new AuftragKopfzeile(_Firma.FirmenDaten, false), _Firma.FirmenDaten, Auftragsdaten.Maier);
+			new DAL.Lagerbuchhaltung.LagerbewegungVerbuchen(_Firma.FirmenDaten).AuftragVerbuchen(Verbucht, false);
+
+			AuftragControl ac = new AuftragControl(_Firma.FirmenDaten, Kopfzeilenart.Auftrag);
+			_Bedienung.Zeigen(ac);
+			Control Kopf = ac.CurrentMaskeControl;
+			Eingeben(Kopf, "TextBoxKundennummer", Auftragsdaten.Müller.ToString());
+			Menü(Kopf, Shortcut.F2);
+			Wählen(Kopf, "ComboBoxUmsatzsteuerbefreiungstext", "steuerpflichtig");
+			Menü(Kopf, Shortcut.F6);
+			Control Positionen = ac.CurrentMaskeControl;
+			Eingeben(Positionen, "TextBoxArtikelnummer", "4711");
+			_Bedienung.MenüMitDialogen(Feld(Positionen, "TextBoxPreisPro1"), Shortcut.F10);
+
+			Form Info = (Form)Assert.Single(_Bedienung.Fenster);
+			Assert.IsType<DAL.Artikel.Forms.ArtikelLagerbewegungInfo>(Info);
+			Assert.Equal(1, ((Teslab.OwnerDataListView.OwnerDataListView)Feld(Info, "LagerbewegungListe")).ItemCount);
+			Assert.Equal("Schraube M6", Feld(Info, "LabelBezeichnung").Text);
+		}
 	}
 }
