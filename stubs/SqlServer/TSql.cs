@@ -30,9 +30,22 @@ namespace DBAL.SQL.Client
 			sql = Regex.Replace(sql, @"'\{([0-9A-Fa-f-]{36})\}'", "'$1'");
 			// Befehle, die nur durch einen Zeilenumbruch getrennt sind: UPDATE/DELETE am Zeilenanfang beginnt einen neuen
 			sql = Regex.Replace(sql, @"(?<=[^\s;])[ \t]*\r?\n(?=[ \t]*(UPDATE|DELETE)\s)", ";\n", RegexOptions.IgnoreCase);
+			sql = UpdateSelect(sql);
 			sql = SelectAliases(sql);
 			sql = UnionOrderBy(sql);
 			return TopToLimit(sql);
+		}
+
+		// UPDATE ... SET ... SELECT ...: bei SQL Server beginnt das SELECT außerhalb von Klammern eine neue Anweisung
+		private static string UpdateSelect(string sql)
+		{
+			Match update = Regex.Match(sql, @"^\s*UPDATE\s", RegexOptions.IgnoreCase);
+			if (!update.Success)
+				return sql;
+			int select = TopLevel(sql, update.Length, "SELECT");
+			if (select < 0 || sql.Substring(0, select).TrimEnd().EndsWith(";"))
+				return sql;
+			return sql.Substring(0, select) + ";" + sql.Substring(select);
 		}
 
 		private static string Datum(Match m)

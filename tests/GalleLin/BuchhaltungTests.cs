@@ -129,6 +129,8 @@ namespace GalleLin.Tests.Hauptprogramm
 			string Buchungen = File.ReadAllText(Datei);
 			Assert.StartsWith("200001   4000     1 ", Buchungen);
 			Assert.Contains("+0000000000036.00+0000000000006.0020.00", Buchungen);
+			// die Rechnung und ihre Positionen sind als übergeben markiert
+			Assert.Equal(2, Convert.ToInt32(_Firma.Server.ExecuteScalar(_fd.Tabellennamen.ReplaceTablenames("SELECT COUNT(*) FROM $AUFTRAGSPOSITIONEN$ WHERE FIBUJN = 1"))));
 			Directory.Delete(Pfad, true);
 		}
 

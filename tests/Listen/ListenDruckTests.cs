@@ -103,7 +103,8 @@ namespace GalleLin.Tests.Listen
 			Rechnung();
 			WiederholungsdruckControl c = new WiederholungsdruckControl(_fd);
 			_Bedienung.Zeigen(c);
-			Bedienung.Wählen(c, "ComboBoxBelegart", "Rechnung");
+			// wie das Hauptfenster ihn aus dem Menü aufruft: mit der Belegart
+			c.HandleMenuItemClick(new WiederholungsdruckEventArg(DAL.Konfiguration.Belegart.Rechnung));
 			_Bedienung.MenüMitDialogen(c, Shortcut.F9);
 			Vorschau(typeof(DAL.Auftrag.Reports.Standard_IXDANIA), "Rechnung", "Müller", "156");
 		}

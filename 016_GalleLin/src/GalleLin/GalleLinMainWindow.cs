@@ -114,6 +114,9 @@ namespace GalleLin
 			{
 				if (ID == "MainWindow.Load")
 					SwitchTo(_AktuelleControls, GalleLinControl.Auftrag, null);
+				else if (ID == "Wiederholungsdruck")
+					// der Wiederholungsdruck liest die Belegart aus dem Menüaufruf (WiederholungsdruckControl.HandleMenuItemClick)
+					SwitchTo(_AktuelleControls, GalleLinControl.Wiederholungsdruck, new WiederholungsdruckEventArg(DAL.Konfiguration.Belegart.Rechnung));
 				else if (Enum.IsDefined(typeof(GalleLinControl), ID))
 					SwitchTo(_AktuelleControls, Enum.Parse(typeof(GalleLinControl), ID), e);
 				else
