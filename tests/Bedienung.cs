@@ -64,27 +64,42 @@ namespace GalleLin.Tests
 			throw new Exception("Kein Menüpunkt " + Taste + " in " + Bildschirm.Name);
 		}
 
+		// Die Texte einer Zeile einer Liste, mit ';' getrennt
+		public static string Zeile(Control Bildschirm, string Name, int Index)
+		{
+			ListView lv = (ListView)Feld(Bildschirm, Name);
+			string Texte = "";
+			foreach(ListViewItem.ListViewSubItem t in lv.Items[Index].SubItems)
+				Texte += t.Text + ";";
+			return Texte;
+		}
+
 		// Menüpunkt wählen, während ein Timer die modalen Fenster schließt; gibt ihre Titel zurück
 		public static ArrayList MenüMitDialogen(Control Bildschirm, Shortcut Taste)
 		{
-			return MenüMitDialogen(Bildschirm, Taste, DialogResult.None);
+			return MenüMitDialogen(Bildschirm, Taste, new DialogSchließer(DialogResult.None, null, Keys.None));
 		}
 
 		// ... und in Meldungen mit diesem Knopf (z.B. Yes) antwortet
 		public static ArrayList MenüMitDialogen(Control Bildschirm, Shortcut Taste, DialogResult Antwort)
 		{
-			return MenüMitDialogen(Bildschirm, Taste, Antwort, null);
+			return MenüMitDialogen(Bildschirm, Taste, new DialogSchließer(Antwort, null, Keys.None));
 		}
 
 		// ... und in einer Dateiauswahl diese Datei wählt
 		public static ArrayList MenüMitDialogen(Control Bildschirm, Shortcut Taste, string Datei)
 		{
-			return MenüMitDialogen(Bildschirm, Taste, DialogResult.None, Datei);
+			return MenüMitDialogen(Bildschirm, Taste, new DialogSchließer(DialogResult.None, Datei, Keys.None));
 		}
 
-		private static ArrayList MenüMitDialogen(Control Bildschirm, Shortcut Taste, DialogResult Antwort, string Datei)
+		// ... und einen Auswahldialog mit der Taste verlässt (Return: den ersten Eintrag wählen)
+		public static ArrayList MenüMitDialogen(Control Bildschirm, Shortcut Taste, Keys DialogTaste)
 		{
-			DialogSchließer d = new DialogSchließer(Antwort, Datei);
+			return MenüMitDialogen(Bildschirm, Taste, new DialogSchließer(DialogResult.None, null, DialogTaste));
+		}
+
+		private static ArrayList MenüMitDialogen(Control Bildschirm, Shortcut Taste, DialogSchließer d)
+		{
 			try
 			{
 				Menü(Bildschirm, Taste);
@@ -104,7 +119,7 @@ namespace GalleLin.Tests
 
 		public static ArrayList KlickenMitDialogen(Control Bildschirm, string Name, string Datei)
 		{
-			DialogSchließer d = new DialogSchließer(DialogResult.None, Datei);
+			DialogSchließer d = new DialogSchließer(DialogResult.None, Datei, Keys.None);
 			try
 			{
 				((Button)Feld(Bildschirm, Name)).PerformClick();
@@ -117,14 +132,53 @@ namespace GalleLin.Tests
 			return d.Dialoge;
 		}
 
-		// Der Report der letzten Druckvorschau, die sich geöffnet hat
-		private static MLReport _Vorschau = null;
+		// Eine Aktion des Bildschirms ausführen (z.B. ControlPrint.PrintPreview), während ein Timer die modalen Fenster schließt
+		public static ArrayList MitDialogen(EventHandler Aktion)
+		{
+			DialogSchließer d = new DialogSchließer(DialogResult.None, null, Keys.None);
+			try
+			{
+				Aktion(null, EventArgs.Empty);
+				Application.DoEvents();
+			}
+			finally
+			{
+				d.Beenden();
+			}
+			return d.Dialoge;
+		}
+
+		// Eintrag des Menübaums im Hauptfenster wählen, während ein Timer die modalen Fenster schließt; gibt ihre Titel zurück
+		public static ArrayList EintragMitDialogen(TreeView Menü, TreeNode Eintrag)
+		{
+			DialogSchließer d = new DialogSchließer(DialogResult.None, null, Keys.None);
+			try
+			{
+				Menü.SelectedNode = Eintrag;
+				Application.DoEvents();
+			}
+			finally
+			{
+				d.Beenden();
+			}
+			return d.Dialoge;
+		}
+
+		// Die modalen Fenster der letzten Bedienung mit Dialogen
+		private static ArrayList _Fenster = new ArrayList();
+
+		// Das eine modale Fenster der Bedienung, die diese Titel zurückgab
+		public static Form Dialog(ArrayList Dialoge)
+		{
+			Assert.Single(Dialoge);
+			return (Form)Assert.Single(_Fenster);
+		}
 
 		// Die eine Druckvorschau unter den Dialogen: ihr Report
 		public static MLReport Vorschau(ArrayList Dialoge)
 		{
 			Assert.StartsWith("MLReportPreview", (string)Assert.Single(Dialoge));
-			return _Vorschau;
+			return (MLReport)((MLReportPreview)Assert.Single(_Fenster)).ppv.Document;
 		}
 
 		private class DialogSchließer
@@ -132,12 +186,15 @@ namespace GalleLin.Tests
 			public readonly ArrayList Dialoge = new ArrayList();
 			private readonly DialogResult _Antwort;
 			private readonly string _Datei;
+			private readonly Keys _Taste;
 			private readonly Timer _Timer = new Timer();
 
-			public DialogSchließer(DialogResult Antwort, string Datei)
+			public DialogSchließer(DialogResult Antwort, string Datei, Keys Taste)
 			{
 				_Antwort = Antwort;
 				_Datei = Datei;
+				_Taste = Taste;
+				_Fenster = new ArrayList();
 				_Timer.Interval = 200;
 				_Timer.Tick += new EventHandler(Schließen);
 				_Timer.Start();
@@ -155,8 +212,7 @@ namespace GalleLin.Tests
 					if(f.Visible && f.Modal)
 					{
 						Dialoge.Add(f.GetType().Name + ": " + f.Text);
-						if(f is MLReportPreview)
-							_Vorschau = (MLReport)((MLReportPreview)f).ppv.Document;
+						_Fenster.Add(f);
 						FieldInfo Besitzer = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance);
 						if(_Datei != null && Besitzer != null && Besitzer.GetValue(f) is FileDialog)
 						{
@@ -165,6 +221,8 @@ namespace GalleLin.Tests
 							((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fd)).Text = _Datei;
 							((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fd)).PerformClick();
 						}
+						else if(_Taste != Keys.None && f is DALItemViewSelectDialog)
+							f.GetType().GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { _Taste });
 						else if(_Antwort != DialogResult.None)
 							f.DialogResult = _Antwort;
 						else

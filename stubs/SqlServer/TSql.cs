@@ -1,5 +1,7 @@
 // Part of the SQL Server client stand-in: rewrites the T-SQL forms that the project's
 // queries use into MariaDB's (sql_mode=MSSQL keeps [bracket] names as they are).
+using System;
+using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -8,7 +10,6 @@ namespace DBAL.SQL.Client
 	public static class TSql
 	{
 		private static readonly Regex Top = new Regex(@"\bSELECT\s+(DISTINCT\s+)?TOP\s+(\d+)\s+", RegexOptions.IgnoreCase);
-		private static readonly Regex DeutschesDatum = new Regex(@"'(\d{1,2})\.(\d{1,2})\.(\d{4})(?: (\d{1,2}):(\d{2})(?::(\d{2}))?)?'");
 		private static readonly Regex Alias = new Regex(@"^\s*\[?([^\W\d]\w*)\]?\s*=(?!=)(.*)$", RegexOptions.Singleline);
 
 		public static string Rewrite(string sql)
@@ -22,22 +23,38 @@ namespace DBAL.SQL.Client
 			sql = Regex.Replace(sql, @"\bAS\s+N?VARCHAR\s*\(", "AS CHAR(", RegexOptions.IgnoreCase);
 			// INFORMATION_SCHEMA.TABLES zeigt wie bei SQL Server nur die aktuelle Datenbank
 			sql = Regex.Replace(sql, @"\bINFORMATION_SCHEMA\.TABLES\s+WHERE\b", "INFORMATION_SCHEMA.TABLES WHERE TABLE_SCHEMA = DATABASE() AND", RegexOptions.IgnoreCase);
+			// Datum in einer Zeichenkette in der Schreibweise der Kultur des Programms ('10.12.2026 00:00:00'), wie SQL Server
+			// es in der Sprache der Anmeldung liest -> 'yyyy-MM-dd HH:mm:ss'
+			sql = Regex.Replace(sql, @"'(\d{1,2}[./]\d{1,2}[./]\d{4}(?: \d{1,2}:\d{2}(?::\d{2})?)?)'", new MatchEvaluator(Datum));
 			// '{GUID}' -> 'GUID'
 			sql = Regex.Replace(sql, @"'\{([0-9A-Fa-f-]{36})\}'", "'$1'");
-			// 'dd.MM.yyyy HH:mm:ss' (Datum als deutscher Text, z.B. DateTime.ToString()) -> 'yyyy-MM-dd HH:mm:ss':
-			// SQL Server mit deutscher Anmeldesprache (DATEFORMAT dmy) nimmt den Text in einer datetime-Spalte so an
-			sql = DeutschesDatum.Replace(sql, new MatchEvaluator(IsoDatum));
 			// Befehle, die nur durch einen Zeilenumbruch getrennt sind: UPDATE/DELETE am Zeilenanfang beginnt einen neuen
 			sql = Regex.Replace(sql, @"(?<=[^\s;])[ \t]*\r?\n(?=[ \t]*(UPDATE|DELETE)\s)", ";\n", RegexOptions.IgnoreCase);
+			sql = UpdateSelect(sql);
 			sql = SelectAliases(sql);
 			sql = UnionOrderBy(sql);
 			return TopToLimit(sql);
 		}
 
-		private static string IsoDatum(Match m)
+		// UPDATE ... SET ... SELECT ...: bei SQL Server beginnt das SELECT außerhalb von Klammern eine neue Anweisung
+		// (wenn das UPDATE nicht schon mit ';' endet)
+		private static string UpdateSelect(string sql)
 		{
-			return "'" + m.Groups[3].Value + "-" + m.Groups[2].Value.PadLeft(2, '0') + "-" + m.Groups[1].Value.PadLeft(2, '0')
-				+ " " + (m.Groups[4].Success ? m.Groups[4].Value.PadLeft(2, '0') + ":" + m.Groups[5].Value + ":" + (m.Groups[6].Success ? m.Groups[6].Value : "00") : "00:00:00") + "'";
+			Match update = Regex.Match(sql, @"^\s*UPDATE\s", RegexOptions.IgnoreCase);
+			if (!update.Success)
+				return sql;
+			int select = TopLevel(sql, update.Length, "SELECT");
+			if (select < 0 || sql.Substring(0, select).Contains(";"))
+				return sql;
+			return sql.Substring(0, select) + ";" + sql.Substring(select);
+		}
+
+		private static string Datum(Match m)
+		{
+			DateTime d;
+			if (!DateTime.TryParse(m.Groups[1].Value, CultureInfo.CurrentCulture, DateTimeStyles.None, out d))
+				return m.Value;
+			return "'" + d.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "'";
 		}
 
 		// SELECT ... UNION [ALL] SELECT ... ORDER BY t.Spalte: SQL Server sucht t.Spalte in der Auswahl der ersten

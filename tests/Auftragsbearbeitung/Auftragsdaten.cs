@@ -54,6 +54,22 @@ namespace GalleLin.Tests.Auftragsbearbeitung
 			Firma.Ausführen("INSERT INTO $TEXTBAUSTEINE$ (ID, Kennung, Nummer, Bezeichnung, Text, Umsatzsteuerschlüssel, Erlöskonto) VALUES ('" + Montage + "', 'POSTEXT', 1, 'Montage', 'Montage vor Ort', " + K(5) + ", " + K(9) + ")");
 		}
 
+		// Ein Auftrag mit den zwei Positionen für den Kunden
+		public static AuftragKopfzeile Auftrag(FirmenDaten fd, int Kundennummer)
+		{
+			return (AuftragKopfzeile)MitZweiPositionen(new AuftragKopfzeile(fd, false), fd, Kundennummer);
+		}
+
+		// Ein Auftrag für Müller, als Rechnung Nr. 1 (156,- brutto) ins Journal gebucht
+		public static AuftragKopfzeile Rechnung(FirmenDaten fd)
+		{
+			AuftragKopfzeile a = Auftrag(fd, Müller);
+			string MatchCode;
+			int Nummer;
+			a.EinzelRechnungErstellen(DateTime.Today, out MatchCode, out Nummer);
+			return a;
+		}
+
 		public static Kontakt Adresse(FirmenDaten fd, int Nummer)
 		{
 			Kontakt k = new Kontakt(fd);
