@@ -70,6 +70,20 @@ namespace GalleLin.Tests.Auftragsbearbeitung
 			return a;
 		}
 
+		// Die Aufträge des Kunden ins Archiv verschieben: archivieren (kopieren) und löschen
+		public static void InsArchivVerschieben(TestFirma Firma, int Kundennummer)
+		{
+			FirmenDaten fd = Firma.FirmenDaten;
+			foreach(KopfzeileItemView Auftrag in fd.AuftragViewList(false))
+				if(Auftrag.Kundennummer == Kundennummer)
+				{
+					Kopfzeile.Archivieren(Firma.Server, fd.Tabellennamen, Auftrag, DAL.Common.Kopfzeilenart.Auftrag);
+					AuftragKopfzeile a = new AuftragKopfzeile(fd, false);
+					a.Refresh(Auftrag, fd.Konstanten);
+					a.Delete();
+				}
+		}
+
 		public static Kontakt Adresse(FirmenDaten fd, int Nummer)
 		{
 			Kontakt k = new Kontakt(fd);

@@ -120,17 +120,20 @@ namespace GalleLin.Tests.Auftragsbearbeitung
 		}
 
 		[Fact]
-		public void ArchivierenVerschiebtKopfzeileMitPositionenUndHoltSieZurück()
+		public void ArchivierenKopiertKopfzeileMitPositionenUndHoltSieZurück()
 		{
 			NeuerAuftrag(Auftragsdaten.Müller);
 			Auftragsdaten.MitZweiPositionen(new AngebotKopfzeile(_fd, false), _fd, Auftragsdaten.Müller);
 			KopfzeileItemView Auftrag = (KopfzeileItemView)_fd.AuftragViewList(false)[0];
 			KopfzeileItemView Angebot = (KopfzeileItemView)_fd.AngebotViewList(KontaktItemView.KeineAdresse, false)[0];
 
+			// kopiert, unverändert; ein zweites Archivieren ersetzt die Kopie
+			Assert.Equal(1, Kopfzeile.Archivieren(_Firma.Server, _fd.Tabellennamen, Auftrag, Kopfzeilenart.Auftrag));
 			Assert.Equal(1, Kopfzeile.Archivieren(_Firma.Server, _fd.Tabellennamen, Auftrag, Kopfzeilenart.Auftrag));
 			Assert.Equal(1, Kopfzeile.Archivieren(_Firma.Server, _fd.Tabellennamen, Angebot, Kopfzeilenart.Angebot));
-			Assert.Equal(0, _fd.AuftragViewList(false).Count);
-			Assert.Equal(0, _fd.AngebotViewList(KontaktItemView.KeineAdresse, false).Count);
+			Assert.Equal(1, _fd.AuftragViewList(false).Count);
+			Assert.Equal(1, _fd.AuftragViewList(true).Count);
+			Assert.Equal(1, _fd.AngebotViewList(KontaktItemView.KeineAdresse, false).Count);
 			AuftragKopfzeile ArchivAuftrag = new AuftragKopfzeile(_fd, true);
 			ArchivAuftrag.Refresh(Auftrag, _fd.Konstanten);
 			Assert.Equal(2, ArchivAuftrag.PositionszeileList.Count);
@@ -138,10 +141,13 @@ namespace GalleLin.Tests.Auftragsbearbeitung
 			ArchivAngebot.Refresh(Angebot, _fd.Konstanten);
 			Assert.Equal(2, ArchivAngebot.PositionszeileList.Count);
 
-			Assert.Equal(1, Kopfzeile.Archivieren(_Firma.Server, _fd.Tabellennamen, Auftrag, Kopfzeilenart.Archivauftrag));
-			Assert.Equal(1, _fd.AuftragViewList(false).Count);
-			Assert.Equal(0, _fd.AuftragViewList(true).Count);
+			// der gelöschte Auftrag kommt aus dem Archiv zurück
 			AuftragKopfzeile a = new AuftragKopfzeile(_fd, false);
+			a.Refresh(Auftrag, _fd.Konstanten);
+			a.Delete();
+			Assert.Equal(0, _fd.AuftragViewList(false).Count);
+			Assert.Equal(1, Kopfzeile.Archivieren(_Firma.Server, _fd.Tabellennamen, Auftrag, Kopfzeilenart.Archivauftrag));
+			a = new AuftragKopfzeile(_fd, false);
 			a.Refresh(Auftrag, _fd.Konstanten);
 			Assert.Equal(2, a.PositionszeileList.Count);
 		}

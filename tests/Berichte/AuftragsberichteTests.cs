@@ -62,9 +62,7 @@ namespace GalleLin.Tests.Berichte
 			NeuerAuftrag(Auftragsdaten.Maier);
 			Auftragsdaten.MitZweiPositionen(new AngebotKopfzeile(_fd, false), _fd, Auftragsdaten.Maier);
 			// Müllers Auftrag geht ins Archiv: nur die Listen inkl. Archiv führen ihn noch
-			foreach(KopfzeileItemView Auftrag in _fd.AuftragViewList(false))
-				if(Auftrag.Kundennummer == Auftragsdaten.Müller)
-					Kopfzeile.Archivieren(_Firma.Server, _fd.Tabellennamen, Auftrag, Kopfzeilenart.Auftrag);
+			Auftragsdaten.InsArchivVerschieben(_Firma, Auftragsdaten.Müller);
 
 			Berichtsdruck.Prüfen(new AuftragslisteGesamt(_fd, 0, 99999999, 0, 99999999, 0, 99999, _Von, _Bis, false, false), 1, "Müller Hans", "Maier Eva", "260,00");
 			Berichtsdruck.Prüfen(new AuftragslisteGesamtTagessummen(_fd, 0, 99999999, 0, 99999999, 0, 99999, _Von, _Bis, false, false), 1, "Müller Hans", "260,00");

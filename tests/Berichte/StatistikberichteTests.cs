@@ -61,13 +61,6 @@ namespace GalleLin.Tests.Berichte
 		}
 
 		// Archiviert den Auftrag des Kunden, wie das Archivieren der Auftragsmaske
-		private void Archivieren(int Kundennummer)
-		{
-			foreach(KopfzeileItemView Auftrag in _fd.AuftragViewList(false))
-				if(Auftrag.Kundennummer == Kundennummer)
-					Kopfzeile.Archivieren(_Firma.Server, _fd.Tabellennamen, Auftrag, Kopfzeilenart.Auftrag);
-		}
-
 		private static DateTime Jahresanfang
 		{
 			get { return new DateTime(DateTime.Today.Year, 1, 1); }
@@ -128,7 +121,7 @@ namespace GalleLin.Tests.Berichte
 			Berichtsdruck.Prüfen(new DAL.Statistik.Reports.KundenStatistik(_fd, k), 3, "Otto Vogel", "Schrauben & Mutt", "30,00");
 
 			// ohne aktuelle Aufträge: nur die archivierten
-			Archivieren(Auftragsdaten.Maier);
+			Auftragsdaten.InsArchivVerschieben(_Firma, Auftragsdaten.Maier);
 			k.WarengruppeVerdichten = false;
 			k.KundennummerVerdichten = true;
 			k.Sortierkriterium = "Kunde";

@@ -152,6 +152,26 @@ namespace GalleLin.Tests.Hauptprogramm
 			Assert.Equal(1, _fd.RechnungsjournalViewList().Count);
 		}
 
+		// Der Tagesabschluss kopiert die berechneten Aufträge unverändert ins Archiv, bucht ihre Lagerbewegungen und
+		// stellt die Aufträge mit offenen Positionen als erfasst zurück
+		[Fact]
+		public void TagesabschlussArchiviertUndStelltZurück()
+		{
+			AuftragKopfzeile a = Auftragsdaten.Rechnung(_fd);
+			TagesabschlussControl c = new TagesabschlussControl(_fd);
+			Zeigen(c);
+			Assert.Empty(Bedienung.MenüMitDialogen(c, Shortcut.F6));
+			Assert.Equal("1 verarbeitet (1 zurückgestellt)", Bedienung.Feld(c, "LabelVerarbeiteteAufträge").Text);
+
+			AuftragKopfzeile Archiv = new AuftragKopfzeile(_fd, true);
+			Archiv.Refresh(((KopfzeileItem)a).Verwaltungsnummer, DAL.Common.DBAL.FetchDirection.Equal, _fd.Konstanten);
+			Assert.Equal(1, ((KopfzeileItem)Archiv).Rechnungsnummer);
+			KopfzeileItem Zurück = Neu(a);
+			Assert.Equal(0, Zurück.Rechnungsnummer);
+			Assert.Equal(_fd.Programmsteuerkonstanten.Auftrag_erfasst.ID, Zurück.Status.ID);
+			Assert.NotEqual(0, _fd.LagerbewegungViewList.Count);
+		}
+
 		// Die Übersichten zeigen die gebuchte Rechnung: Kundenkonto, Provision, Journal, offener Posten
 		[Fact]
 		public void ÜbersichtenZeigenDieRechnung()

@@ -167,7 +167,8 @@ namespace GalleLin.Tests.Hauptprogramm
 			_Fenster = Zeigen(ka);
 			Assert.StartsWith("MessageBoxForm", (string)Assert.Single(MenüMitDialogen(ka, Shortcut.AltF2)));
 
-			Assert.Equal(0, _Firma.FirmenDaten.AuftragViewList(false).Count);
+			// unverändert in das Archiv kopiert: der Auftrag bleibt
+			Assert.Equal(1, _Firma.FirmenDaten.AuftragViewList(false).Count);
 			KopfzeileViewList Archiv = _Firma.FirmenDaten.AuftragViewList(true);
 			Assert.Equal(1, Archiv.Count);
 			Assert.Equal(Auftrag.Verwaltungsnummer, ((KopfzeileItemView)Archiv[0]).Verwaltungsnummer);

@@ -39,6 +39,7 @@ FROM (
 	FROM $ARCHIVAUFTRÄGE$ AS a
 	JOIN $ARCHIVAUFTRAGSPOSITIONEN$ AS p ON p.Auftrag = a.ID
 	WHERE a.Rechnungsnummer <> 0 AND a.FibuJN = 0 AND a.Rechnungsdatum <= @DatumBis AND p.ArtikelID <> '00000000-0000-0000-0000-000000000000'
+		AND a.ID NOT IN (SELECT ID FROM $AUFTRÄGE$)
 			) AS u
 		) AS v
 	) AS w

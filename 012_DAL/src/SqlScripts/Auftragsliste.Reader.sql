@@ -43,4 +43,6 @@ WHERE ak.Verwaltungsnummer >= @VerwaltungsnummerVon AND ak.Verwaltungsnummer <= 
 	AND ak.PLZ >= @PLZVon AND ak.PLZ <= @PLZBis
 	AND ak.Auftragsdatum >= @AuftragsdatumVon AND ak.Auftragsdatum <= @AuftragsdatumBis
 	AND ak.Lieferdatum >= @LieferdatumVon AND ak.Lieferdatum <= @LieferdatumBis
+	-- die Kopie eines Auftrags, der noch in $AUFTRÄGE$ steht, zählt dort (wie Fibu.BuchungenErstellen)
+	AND ak.ID NOT IN (SELECT ID FROM $AUFTRÄGE$)
 ORDER BY $SORTIERDATUM$, $SORTIERSPALTE2$, Verwaltungsnummer, Positionsnummer

@@ -31,6 +31,8 @@ WHERE ak.Rechnungsnummer > 0 AND ak.Rechnungsdatum >= @DATUMVON AND ak.Rechnungs
 	AND ISNULL(kgrp.Nummer, 0) >= @KGRPVON AND ISNULL(kgrp.Nummer, 0) <= @KGRPBIS
 	AND ISNULL(branche.Nummer, 0) >= @BRANCHEVON AND ISNULL(branche.Nummer, 0) <= @BRANCHEBIS
 	AND ISNULL(verkgeb.Nummer, 0) >= @VERKGEBVON AND ISNULL(verkgeb.Nummer, 0) <= @VERKGEBBIS
+	-- die Kopie eines Auftrags, der noch in $AUFTRÄGE$ steht, zählt dort (wie Fibu.BuchungenErstellen)
+	AND ak.ID NOT IN (SELECT ID FROM $AUFTRÄGE$)
 UNION ALL
 SELECT ak.Rechnungsnummer, ak.Rechnungsdatum, YEAR(ak.Rechnungsdatum) AS Jahr, MONTH(ak.Rechnungsdatum) AS Monat,
 	ak.Auftragsrabatt, ak.Auftragswert, ISNULL(aart.Nummer, 0) AS Auftragsart,
