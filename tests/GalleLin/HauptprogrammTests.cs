@@ -136,6 +136,31 @@ namespace GalleLin.Tests.Hauptprogramm
 			PrüfenPositionen(kz, Auftragsdaten.Lieferant, 4, 1);
 		}
 
+		// Ein Materialschein speichert jede Position gleich; die zweite bekommt die nächste Nummer
+		[Fact]
+		public void MaterialscheinMitPositionenSpeichern()
+		{
+			AuftragControl ac = new AuftragControl(_Firma.FirmenDaten, Kopfzeilenart.Material);
+			_Fenster = Zeigen(ac);
+			Control Kopf = ac.CurrentMaskeControl;
+			Eingeben(Kopf, "TextBoxKundennummer", Auftragsdaten.Müller.ToString());
+			Menü(Kopf, Shortcut.F2);
+			Menü(Kopf, Shortcut.F6);
+			Control Positionen = ac.CurrentMaskeControl;
+			Eingeben(Positionen, "TextBoxArtikelnummer", "4711");
+			Eingeben(Positionen, "TextBoxBestellmenge", "3");
+			Assert.Empty(MenüMitDialogen(Positionen, Shortcut.F6));
+			Eingeben(Positionen, "TextBoxArtikelnummer", "815");
+			Eingeben(Positionen, "TextBoxBestellmenge", "4");
+			Assert.Empty(MenüMitDialogen(Positionen, Shortcut.F6));
+
+			MaterialerfassungKopfzeile kz = new MaterialerfassungKopfzeile(_Firma.FirmenDaten);
+			kz.Refresh(int.MaxValue, DAL.Common.DBAL.FetchDirection.Backward, _Firma.FirmenDaten.Konstanten);
+			Assert.Equal(2, kz.PositionszeileList.Count);
+			Assert.Equal(20, ((PositionszeileItem)kz.PositionszeileList[1]).Positionsnummer);
+			Assert.Equal("815", ((PositionszeileItem)kz.PositionszeileList[1]).Artikel.ArtikelnummerView);
+		}
+
 		[Fact]
 		public void AuftragKopieren()
 		{

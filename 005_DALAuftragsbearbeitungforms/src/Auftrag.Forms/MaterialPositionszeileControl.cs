@@ -62,7 +62,7 @@ namespace DAL.Auftrag.Forms
 			if(_AktuellePositionszeile == null) 
 			{
 				TextBoxTeilprojekt.Text = "";
-				return false;
+				return base.BindToData();
 			}
 
 			// Hier wird eine neue Datenbindung aufgebaut
