@@ -1,4 +1,4 @@
--- Import eines Artikels (Import.Import_Artikel): die Konstanten als Nummer (0: keine), der Textbaustein als Kennung
+-- Import eines Artikels oder Internetartikels (Import.Import_Artikel): die Konstanten als Nummer (0: keine), der Textbaustein als Kennung
 -- und Nummer (leere Kennung: keiner); die Bezeichnung kommt mit einem Leerzeichen am Ende (ImportLine.ReadString).
 -- Ergebnis: 0 angelegt, -1 bis -11 ein Verweis ist ungültig (in der Folge der Meldungen), -12 den Artikel gibt es schon.
 SET @iWarengruppe = CASE WHEN @Warengruppe = 0 THEN '00000000-0000-0000-0000-000000000000'
