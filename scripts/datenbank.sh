@@ -9,7 +9,7 @@ PORT=${GALLELIN_DB_PORT:-3316}
 ./scripts/mariadb.sh
 if ! mariadb -uroot -h127.0.0.1 -P"$PORT" -e "USE GALLELIN" 2>/dev/null; then
 	mariadb -uroot -h127.0.0.1 -P"$PORT" -e "CREATE DATABASE GALLELIN"
-	cat schema/*.sql | mariadb -uroot -h127.0.0.1 -P"$PORT" --init-command="SET sql_mode='MSSQL'" GALLELIN
+	cat schema/*.sql | mariadb -uroot -h127.0.0.1 -P"$PORT" --default-character-set=utf8mb4 --init-command="SET sql_mode='MSSQL'" GALLELIN
 fi
 if [ -n "$1" ] && [ ! -f "$1/GALLELIN.config" ]; then
 	cat > "$1/GALLELIN.config" <<CONFIG

@@ -84,7 +84,7 @@ namespace GalleLin.Tests.Hauptprogramm
 			Assert.Equal(1, Posten.Items.Count);
 			Posten.Items[0].Selected = true;
 			Application.DoEvents();
-			Assert.Equal("156.00", Bedienung.Feld(c, "lblOffenerRestbetragAnzeige").Text);
+			Assert.Equal("156,00", Bedienung.Feld(c, "lblOffenerRestbetragAnzeige").Text);
 			Bedienung.Feld(c, "txtZahlungsbetrag").Text = "100";
 			Bedienung.Menü(c, Shortcut.F6);
 

@@ -69,7 +69,7 @@ namespace GalleLin.Tests.Hauptprogramm
 			Control Edit = Bedienung.Feld(c, "StücklängenEditControl");
 			Assert.True(Edit.Enabled);
 			Bedienung.Eingeben(Edit, "TextBoxStück1", "3");
-			Bedienung.Eingeben(Edit, "TextBoxMenge1", "2.5");
+			Bedienung.Eingeben(Edit, "TextBoxMenge1", "2,5");
 			Bedienung.Eingeben(Edit, "TextBoxStück2", "2");
 			Bedienung.Eingeben(Edit, "TextBoxMenge2", "1");
 			Bedienung.Menü(c, Shortcut.F6);
