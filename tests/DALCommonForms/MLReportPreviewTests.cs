@@ -23,7 +23,7 @@ namespace GalleLin.Tests.DALCommonForms
 			float Y = DrawReportHeader(Margins.Top);
 			Y = DrawItemsLine(Spalten, new object[] { "A-" + Pagenumber, "Seite " + Pagenumber }, StandardFont, Y);
 			if(Draw)
-				GedruckteSeiten.Add(Pagenumber);
+				GedruckteSeiten.Add(PrintController.IsPreview ? Pagenumber : -Pagenumber);
 			return Pagenumber < 3;
 		}
 	}
@@ -33,8 +33,9 @@ namespace GalleLin.Tests.DALCommonForms
 		private DreiSeitenReport _Report = new DreiSeitenReport();
 		private DateTime _Ende = DateTime.Now.AddSeconds(20);
 		private string _Titel = null;
+		private bool _Drucken = false;
 
-		// Schließt die Vorschau, sobald sie alle Seiten gezeichnet hat
+		// Schließt die Vorschau, sobald sie alle Seiten gezeichnet hat (drückt vorher "Drucken")
 		private void Warten(object sender, EventArgs e)
 		{
 			if(_Report.GedruckteSeiten.Count < 3 && DateTime.Now < _Ende)
@@ -44,13 +45,14 @@ namespace GalleLin.Tests.DALCommonForms
 				if(f is MLReportPreview)
 				{
 					_Titel = f.Text;
+					if(_Drucken)
+						((Button)f.Controls.Find("ButtonPrint", true)[0]).PerformClick();
 					f.Close();
 					return;
 				}
 		}
 
-		[Fact]
-		public void VorschauZeigtAlleSeitenDesReports()
+		private void Zeigen()
 		{
 			Timer t = new Timer();
 			t.Interval = 100;
@@ -58,9 +60,23 @@ namespace GalleLin.Tests.DALCommonForms
 			t.Start();
 
 			MLReportPreview.Show(_Report);
+		}
 
+		[Fact]
+		public void VorschauZeigtAlleSeitenDesReports()
+		{
+			Zeigen();
 			Assert.Equal("Testliste", _Titel);
 			Assert.Equal(new object[] { 1, 2, 3 }, _Report.GedruckteSeiten.ToArray());
+		}
+
+		[Fact]
+		public void DruckenAusDerVorschau()
+		{
+			_Drucken = true;
+			Zeigen();
+			// die Seiten der Vorschau positiv, die auf dem Drucker negativ
+			Assert.Equal(new object[] { 1, 2, 3, -1, -2, -3 }, _Report.GedruckteSeiten.ToArray());
 		}
 	}
 }

@@ -22,6 +22,8 @@ namespace DAL.Common.Forms
         private Button ButtonMultiplePages;
         private Button ButtonClose;
         public PrintPreviewControl ppv;
+        // Mono's PrintPreviewControl lässt seinen Vorschau-Controller am Dokument, Windows stellt diesen wieder her
+        private PrintController _PrintController;
 
         public MLReportPreview()
         {
@@ -41,6 +43,7 @@ namespace DAL.Common.Forms
         {
             MLReportPreview f = new MLReportPreview();
 
+            f._PrintController = doc.PrintController;
             f.ppv.Document = doc;
             f.ppv.StartPage = 0;
             f.Text = doc.Überschrift;
@@ -236,6 +239,7 @@ namespace DAL.Common.Forms
         {
             MLReport doc = (MLReport)ppv.Document;
             doc.PrinterSettings.PrinterName = ComboBoxPrinter.SelectedItem as string;
+            doc.PrintController = _PrintController;
             doc.Print();
         }
 
