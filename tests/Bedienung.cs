@@ -37,9 +37,30 @@ namespace GalleLin.Tests
 		{
 			Control c = Feld(Bildschirm, Name);
 			c.Focus();
+			EingebenMitReturn(c, Text);
+		}
+
+		// In das Feld mit dem Fokus tippen und Return drücken
+		public static void Tippen(Control Bildschirm, string Text)
+		{
+			EingebenMitReturn(Fokus(Bildschirm), Text);
+		}
+
+		private static void EingebenMitReturn(Control c, string Text)
+		{
 			c.Text = Text;
 			c.GetType().GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { Keys.Return });
 			Application.DoEvents();
+		}
+
+		private static Control Fokus(Control c)
+		{
+			if(c.Focused)
+				return c;
+			foreach(Control k in c.Controls)
+				if(k.ContainsFocus)
+					return Fokus(k);
+			throw new Exception("Kein Feld mit dem Fokus in " + c.Name);
 		}
 
 		// Eintrag einer Auswahlliste wählen

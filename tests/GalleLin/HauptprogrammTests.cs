@@ -70,6 +70,19 @@ namespace GalleLin.Tests.Hauptprogramm
 			Menü(Kopf2, Shortcut.F6);
 		}
 
+		// In der Schnellerfassung die Adresse wählen, neu anlegen (F2) und die Positionen tippen, wie der Benutzer sie tippt:
+		// Art.Nr., Return, Menge, Return (speichert die Zeile und öffnet die nächste)
+		private void PositionenTippen(Control Schnellerfassung, int Adresse)
+		{
+			_Fenster = Zeigen(Schnellerfassung);
+			Eingeben(Schnellerfassung, "TextBoxKundennummer", Adresse.ToString());
+			Menü(Schnellerfassung, Shortcut.F2);
+			Tippen(Schnellerfassung, "4711");
+			Tippen(Schnellerfassung, "3");
+			Tippen(Schnellerfassung, "815");
+			Tippen(Schnellerfassung, "4");
+		}
+
 		// Die zwei Positionen mit den Preisen der Artikel 4711 und 815
 		private void PrüfenPositionen(Kopfzeile kz, int Adresse, double Preis4711, double Preis815)
 		{
@@ -223,6 +236,34 @@ namespace GalleLin.Tests.Hauptprogramm
 			RechnungsjournalItemView j = (RechnungsjournalItemView)Journal[0];
 			Assert.Equal(1, j.Rechnungsnummer);
 			Assert.Equal(Auftragsdaten.Müller, j.Kundennummer);
+		}
+
+		[Fact]
+		public void RechnungSchnellerfassungMitGetipptenMengen()
+		{
+			RESchnellerfassungControl re = new RESchnellerfassungControl(_Firma.FirmenDaten);
+			PositionenTippen(re, Auftragsdaten.Müller);
+			((Teslab.YesNoControl.YesNoControl)Feld(re, "YesNoSofortdruck")).Value = true;
+			Wählen(re, "ComboBoxDrucker", "Nur am Bildschirm anzeigen");
+			Assert.StartsWith("MLReportPreview", (string)Assert.Single(MenüMitDialogen(re, Shortcut.F6)));
+
+			AuftragKopfzeile kz = new AuftragKopfzeile(_Firma.FirmenDaten, false);
+			kz.Refresh(int.MaxValue, DAL.Common.DBAL.FetchDirection.Backward, _Firma.FirmenDaten.Konstanten);
+			PrüfenPositionen(kz, Auftragsdaten.Müller, 10, 2.5);
+			Assert.Equal(1, ((KopfzeileItem)kz).Rechnungsnummer);
+		}
+
+		// Ein unbekannter Artikel öffnet die Artikelauswahl
+		[Fact]
+		public void AngebotSchnellerfassungMitGetipptenMengen()
+		{
+			AngebotSchnellerfassungControl an = new AngebotSchnellerfassungControl(_Firma.FirmenDaten);
+			PositionenTippen(an, Auftragsdaten.Maier);
+			Assert.StartsWith("ArtikelSelectDialog", (string)Assert.Single(MitDialogen(delegate { Tippen(an, "999"); })));
+
+			AngebotKopfzeile kz = new AngebotKopfzeile(_Firma.FirmenDaten, false);
+			kz.Refresh(int.MaxValue, DAL.Common.DBAL.FetchDirection.Backward, _Firma.FirmenDaten.Konstanten);
+			PrüfenPositionen(kz, Auftragsdaten.Maier, 10, 2.5);
 		}
 
 		// Im Preisfeld der Position (F10) die aus Aufträgen gebuchten Lagerbewegungen des Artikels:

@@ -24,7 +24,6 @@ namespace GalleLin
 		Material,
 		RESchnellerfassung,
 		AngebotSchnellerfassung,
-		Auftragserstellung,
 		AngebotAuftragserstellung,
 		MaterialscheinAuftragserstellung,
 		AuftragKopieren,
@@ -99,7 +98,6 @@ namespace GalleLin
 			_AktuelleControls[GalleLinControl.Material] = new AuftragControl(fd, Kopfzeilenart.Material);
 			_AktuelleControls[GalleLinControl.RESchnellerfassung] = new RESchnellerfassungControl(fd);
 			_AktuelleControls[GalleLinControl.AngebotSchnellerfassung] = new AngebotSchnellerfassungControl(fd);
-			_AktuelleControls[GalleLinControl.Auftragserstellung] = new AuftragserstellungControl(fd);
 			_AktuelleControls[GalleLinControl.AngebotAuftragserstellung] = new AngebotAuftragserstellungControl(fd);
 			_AktuelleControls[GalleLinControl.MaterialscheinAuftragserstellung] = new MaterialscheinAuftragserstellungControl(fd);
 			_AktuelleControls[GalleLinControl.AuftragKopieren] = new KopfzeileKopierenControl(fd, Kopfzeilenart.Auftrag);

@@ -203,6 +203,9 @@ namespace DAL.Auftrag.Forms
 
         protected override void OnEnter(EventArgs e)
         {
+            // Mono meldet Enter auch beim Wechsel von einem Feld der Zeile in ein anderes, Windows nur beim Betreten der Zeile
+            Control Ziel = GetContainerControl().ActiveControl;
+            if (!ContainsFocus || Ziel.Parent != this || Ziel.Focused)
             if (PositionsTyp == PositionszeilenTyp.Textzeile)
                 tbText.Select();
             else

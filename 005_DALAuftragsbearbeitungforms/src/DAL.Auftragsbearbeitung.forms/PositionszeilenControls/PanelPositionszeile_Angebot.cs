@@ -223,6 +223,9 @@ namespace DAL.Auftrag.Forms
 		
 		protected override void OnEnter(EventArgs e)
 		{
+			// Mono meldet Enter auch beim Wechsel von einem Feld der Zeile in ein anderes, Windows nur beim Betreten der Zeile
+			Control Ziel = GetContainerControl().ActiveControl;
+			if(!ContainsFocus || Ziel.Parent != this || Ziel.Focused)
 			if(PositionsTyp == PositionszeilenTyp.Titel)
 				tbText.Select();
 			else
