@@ -94,11 +94,11 @@ namespace GalleLin.Tests.Auftragsbearbeitung
 			KontaktItemView Müller = ((KopfzeileItem)NeuerAuftrag(Auftragsdaten.Müller)).Kunde;
 			AuftragKopfzeile a = new AuftragKopfzeile(_fd, false);
 
-			a.Refresh(Müller, 2, FetchDirection.next, _fd.Konstanten);
+			a.Refresh(Müller, 1, FetchDirection.next, _fd.Konstanten);
 			Assert.Equal(3, ((KopfzeileItem)a).Verwaltungsnummer);
-			a.Refresh(Müller, 2, FetchDirection.prev, _fd.Konstanten);
+			a.Refresh(Müller, 3, FetchDirection.prev, _fd.Konstanten);
 			Assert.Equal(1, ((KopfzeileItem)a).Verwaltungsnummer);
-			a.Refresh(2, FetchDirection.prev, _fd.Konstanten);
+			a.Refresh(3, FetchDirection.prev, _fd.Konstanten);
 			Assert.Equal("Maier", ((KopfzeileItem)a).Zuname);
 			a.Refresh(Maier, 3, FetchDirection.next, _fd.Konstanten);
 			Assert.True(a.Empty);

@@ -101,6 +101,7 @@ namespace GalleLin.Tests.Auftragsbearbeitung
 			Assert.Equal("Warenabgang", b.Satzart);
 			Assert.Equal(-3, b.Menge);
 			Assert.Equal(((KopfzeileItem)a).Lieferscheinnummer, b.Belegnummer);
+			Assert.Equal(((KopfzeileItem)a).Verwaltungsnummer, b.Auftragsnummer);
 
 			Verbuchen.AuftragLoeschen(a);
 			Assert.Equal(0, Bestand("4711"));

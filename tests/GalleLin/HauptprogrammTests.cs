@@ -169,9 +169,54 @@ namespace GalleLin.Tests.Hauptprogramm
 
 			MaterialerfassungKopfzeile kz = new MaterialerfassungKopfzeile(_Firma.FirmenDaten);
 			kz.Refresh(int.MaxValue, DAL.Common.DBAL.FetchDirection.Backward, _Firma.FirmenDaten.Konstanten);
-			Assert.Equal(2, kz.PositionszeileList.Count);
-			Assert.Equal(20, ((PositionszeileItem)kz.PositionszeileList[1]).Positionsnummer);
-			Assert.Equal("815", ((PositionszeileItem)kz.PositionszeileList[1]).Artikel.ArtikelnummerView);
+			// die Spalte der Maske heißt Verkaufspreis: 10,- und 2,50 (Einkauf 4,- und 1,-), auch nach einer neuen Menge
+			PrüfenPositionen(kz, Auftragsdaten.Müller, 10, 2.5);
+			PositionszeileItem p10 = (PositionszeileItem)kz.PositionszeileList[0];
+			p10.Bestellmenge = 5;
+			Assert.Equal(10, p10.Preis);
+
+			// Auftrag aus Materialschein (F2) übernimmt die Verkaufspreise
+			MaterialscheinAuftragserstellungControl ma = new MaterialscheinAuftragserstellungControl(_Firma.FirmenDaten);
+			_Fenster.Dispose();
+			_Fenster = Zeigen(ma);
+			Eingeben(ma, "TextBoxVonVerwaltungsnummer", ((KopfzeileItem)kz).Verwaltungsnummer.ToString());
+			Eingeben(ma, "TextBoxBisVerwaltungsnummer", ((KopfzeileItem)kz).Verwaltungsnummer.ToString());
+			Assert.StartsWith("KopfzeileSelectDialog: Erzeugte Aufträge (0 Fehler)", (string)Assert.Single(MenüMitDialogen(ma, Shortcut.F2)));
+			AuftragKopfzeile a = new AuftragKopfzeile(_Firma.FirmenDaten, false);
+			a.Refresh(int.MaxValue, DAL.Common.DBAL.FetchDirection.Backward, _Firma.FirmenDaten.Konstanten);
+			Assert.Equal(3 * 10 + 4 * 2.5, ((KopfzeileItem)a).Auftragswert);
+		}
+
+		// F3/F4 blättern durch die Aufträge, eine eingegebene Nummer zeigt ihren Auftrag;
+		// F7 heißt auf einem gespeicherten Auftrag "Löschen", auf einem eben angelegten (F2) "Abbrechen"
+		[Fact]
+		public void AufträgeBlätternUndLöschen()
+		{
+			for(int i = 0; i < 3; i++)
+				Auftragsdaten.Auftrag(_Firma.FirmenDaten, Auftragsdaten.Müller);
+			AuftragControl ac = new AuftragControl(_Firma.FirmenDaten, Kopfzeilenart.Auftrag);
+			_Fenster = Zeigen(ac);
+			Control Kopf = ac.CurrentMaskeControl;
+			string Nummern = "";
+			foreach(Shortcut Taste in new Shortcut[] { Shortcut.F3, Shortcut.F3, Shortcut.F4 })
+			{
+				Menü(Kopf, Taste);
+				Nummern += ((KopfzeileItem)ac._AktuelleKopfzeile).Verwaltungsnummer;
+			}
+			Assert.Equal("212", Nummern);
+			Eingeben(Kopf, "TextBoxAuftragsnummer", "3");
+			Assert.Equal(3, ((KopfzeileItem)ac._AktuelleKopfzeile).Verwaltungsnummer);
+			Assert.Equal("Löschen", F7(Kopf));
+			Menü(Kopf, Shortcut.F2);
+			Assert.Equal("Abbrechen", F7(Kopf));
+		}
+
+		private static string F7(Control Kopf)
+		{
+			foreach(MenuItem mi in Kopf.ContextMenu.MenuItems)
+				if(mi.Shortcut == Shortcut.F7)
+					return mi.Text;
+			return null;
 		}
 
 		[Fact]

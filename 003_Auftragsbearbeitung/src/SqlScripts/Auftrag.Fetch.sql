@@ -1,7 +1,7 @@
 ﻿-- Eine Kopfzeile mit allem, was KopfzeileDataAdapter als Tabellen liest (Table..Table7: Kopfzeile, Kunde,
 -- Rechnungsempfänger, Positionszeilen, Vertreter1, Vertreter2, Lieferant, Stücklängen).
--- Gesucht wird nach @KopfzeileID oder, wenn @FetchDirection gesetzt ist, nach @Verwaltungsnummer (next: diese oder
--- die nächste, prev: diese oder die vorige, sonst genau diese), bei @KundenID nur unter den Kopfzeilen des Kunden.
+-- Gesucht wird nach @KopfzeileID oder, wenn @FetchDirection gesetzt ist, nach @Verwaltungsnummer (next: die nächste,
+-- prev: die vorige, sonst genau diese), bei @KundenID nur unter den Kopfzeilen des Kunden.
 -- Die Tabellen je Position stehen Zeile für Zeile in der Reihenfolge der Positionen.
 
 -- Kopfzeile
@@ -11,9 +11,9 @@ WHERE a.ID = @KopfzeileID
 	OR @FetchDirection <> '' AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR a.KundenID = @KundenID)
 	AND a.Verwaltungsnummer = CASE
 		WHEN @FetchDirection IN ('next', 'Forward') THEN (SELECT MIN(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer >= @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
+			WHERE n.Verwaltungsnummer > @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
 		WHEN @FetchDirection IN ('prev', 'Previous', 'prior', 'Backward') THEN (SELECT MAX(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer <= @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
+			WHERE n.Verwaltungsnummer < @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
 		ELSE @Verwaltungsnummer END;
 
 -- Kunde
@@ -28,9 +28,9 @@ WHERE a.ID = @KopfzeileID
 	OR @FetchDirection <> '' AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR a.KundenID = @KundenID)
 	AND a.Verwaltungsnummer = CASE
 		WHEN @FetchDirection IN ('next', 'Forward') THEN (SELECT MIN(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer >= @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
+			WHERE n.Verwaltungsnummer > @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
 		WHEN @FetchDirection IN ('prev', 'Previous', 'prior', 'Backward') THEN (SELECT MAX(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer <= @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
+			WHERE n.Verwaltungsnummer < @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
 		ELSE @Verwaltungsnummer END;
 
 -- Rechnungsempfänger (keine Zeile: der Kunde selbst)
@@ -41,9 +41,9 @@ WHERE a.ID = @KopfzeileID
 	OR @FetchDirection <> '' AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR a.KundenID = @KundenID)
 	AND a.Verwaltungsnummer = CASE
 		WHEN @FetchDirection IN ('next', 'Forward') THEN (SELECT MIN(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer >= @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
+			WHERE n.Verwaltungsnummer > @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
 		WHEN @FetchDirection IN ('prev', 'Previous', 'prior', 'Backward') THEN (SELECT MAX(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer <= @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
+			WHERE n.Verwaltungsnummer < @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
 		ELSE @Verwaltungsnummer END;
 
 -- Positionszeilen
@@ -54,9 +54,9 @@ WHERE a.ID = @KopfzeileID
 	OR @FetchDirection <> '' AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR a.KundenID = @KundenID)
 	AND a.Verwaltungsnummer = CASE
 		WHEN @FetchDirection IN ('next', 'Forward') THEN (SELECT MIN(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer >= @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
+			WHERE n.Verwaltungsnummer > @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
 		WHEN @FetchDirection IN ('prev', 'Previous', 'prior', 'Backward') THEN (SELECT MAX(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer <= @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
+			WHERE n.Verwaltungsnummer < @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
 		ELSE @Verwaltungsnummer END
 ORDER BY p.Positionsnummer, p.ID;
 
@@ -73,9 +73,9 @@ WHERE a.ID = @KopfzeileID
 	OR @FetchDirection <> '' AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR a.KundenID = @KundenID)
 	AND a.Verwaltungsnummer = CASE
 		WHEN @FetchDirection IN ('next', 'Forward') THEN (SELECT MIN(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer >= @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
+			WHERE n.Verwaltungsnummer > @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
 		WHEN @FetchDirection IN ('prev', 'Previous', 'prior', 'Backward') THEN (SELECT MAX(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer <= @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
+			WHERE n.Verwaltungsnummer < @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
 		ELSE @Verwaltungsnummer END
 ORDER BY p.Positionsnummer, p.ID;
 
@@ -92,9 +92,9 @@ WHERE a.ID = @KopfzeileID
 	OR @FetchDirection <> '' AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR a.KundenID = @KundenID)
 	AND a.Verwaltungsnummer = CASE
 		WHEN @FetchDirection IN ('next', 'Forward') THEN (SELECT MIN(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer >= @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
+			WHERE n.Verwaltungsnummer > @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
 		WHEN @FetchDirection IN ('prev', 'Previous', 'prior', 'Backward') THEN (SELECT MAX(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer <= @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
+			WHERE n.Verwaltungsnummer < @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
 		ELSE @Verwaltungsnummer END
 ORDER BY p.Positionsnummer, p.ID;
 
@@ -111,9 +111,9 @@ WHERE a.ID = @KopfzeileID
 	OR @FetchDirection <> '' AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR a.KundenID = @KundenID)
 	AND a.Verwaltungsnummer = CASE
 		WHEN @FetchDirection IN ('next', 'Forward') THEN (SELECT MIN(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer >= @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
+			WHERE n.Verwaltungsnummer > @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
 		WHEN @FetchDirection IN ('prev', 'Previous', 'prior', 'Backward') THEN (SELECT MAX(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer <= @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
+			WHERE n.Verwaltungsnummer < @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
 		ELSE @Verwaltungsnummer END
 ORDER BY p.Positionsnummer, p.ID;
 
@@ -132,8 +132,8 @@ WHERE a.ID = @KopfzeileID
 	OR @FetchDirection <> '' AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR a.KundenID = @KundenID)
 	AND a.Verwaltungsnummer = CASE
 		WHEN @FetchDirection IN ('next', 'Forward') THEN (SELECT MIN(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer >= @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
+			WHERE n.Verwaltungsnummer > @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
 		WHEN @FetchDirection IN ('prev', 'Previous', 'prior', 'Backward') THEN (SELECT MAX(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer <= @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
+			WHERE n.Verwaltungsnummer < @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
 		ELSE @Verwaltungsnummer END
 ORDER BY p.Positionsnummer, p.ID

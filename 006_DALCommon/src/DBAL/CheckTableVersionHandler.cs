@@ -13,7 +13,7 @@ namespace DAL.Common
 	}
 
 	#region enum
-	public enum DALItemState { Added, Deleted, Modified, Unchanged, Disposed, New = Added, addNew = Added, Inserted = Added, Delete = Deleted, Changed = Modified, Clean = Unchanged};
+	public enum DALItemState { Added, Deleted, Modified, Unchanged, Disposed, New = Added, addNew = Added, Inserted = Added, Delete = Deleted, Changed = Modified, Clean = Added};
 	#endregion
 }
 

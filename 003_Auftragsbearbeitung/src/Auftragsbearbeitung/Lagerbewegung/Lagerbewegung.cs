@@ -73,7 +73,6 @@ namespace DAL.Lagerbuchhaltung
             }
             else
             {
-                lbi.Auftragsnummer = 0;
                 lbi.Einkaufspreis = 0;
                 lbi.Einkaufsfaktor = 0;
                 lbi.Nachschlag = 0;

@@ -234,7 +234,7 @@ namespace DAL.Auftrag
 
 		public void Refresh(int Verwaltungsnummer, Konstanten Konstanten)
 		{
-			Refresh(Verwaltungsnummer, FetchDirection.Next, Konstanten);
+			Refresh(Verwaltungsnummer, FetchDirection.Equal, Konstanten);
 		}
 
 		public void Refresh(int Verwaltungsnummer, FetchDirection FetchDir, Konstanten Konstanten)

@@ -94,6 +94,7 @@ namespace DAL.Auftrag
 				_Artikel = new DAL.Artikel.Artikel(fd);
 				if ((KopfzeileArt==Kopfzeilenart.Verkaufsauftrag) ||
 					(KopfzeileArt==Kopfzeilenart.Verkaufsrechnung) ||
+					(KopfzeileArt==Kopfzeilenart.Materialschein) ||
 					(KopfzeileArt==Kopfzeilenart.ÜbernahmebeleghalbReparaturauftrag))
 				{
 					_Artikel.RefreshVerkauf(this.Artikel,Kunde,Vertreter1,Preisliste,Datum);

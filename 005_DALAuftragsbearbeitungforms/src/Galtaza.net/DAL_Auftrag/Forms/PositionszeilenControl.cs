@@ -1351,7 +1351,8 @@ namespace DAL.Auftrag.Forms
             KopfzeileItem kopfzeile = (KopfzeileItem)_AuftragControl._AktuelleKopfzeile;
             if (_AuftragControl._AktuelleKopfzeile.Kopfzeilenart == DAL.Common.Kopfzeilenart.Lieferschein
                 || _AuftragControl._AktuelleKopfzeile.Kopfzeilenart == DAL.Common.Kopfzeilenart.Rechnung
-                || _AuftragControl._AktuelleKopfzeile.Kopfzeilenart == DAL.Common.Kopfzeilenart.Proformarechnung)
+                || _AuftragControl._AktuelleKopfzeile.Kopfzeilenart == DAL.Common.Kopfzeilenart.Proformarechnung
+                || _AuftragControl._AktuelleKopfzeile.Kopfzeilenart == DAL.Common.Kopfzeilenart.Materialschein)
             {
                 KontaktItemView vertreter = null;
                 if (_AuftragControl._AktuellerKunde.Kundenzusatzdaten != null)
