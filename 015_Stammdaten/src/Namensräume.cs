@@ -32,10 +32,6 @@ namespace DAL.Person
 {
 }
 
-namespace DAL.Projekt
-{
-}
-
 namespace DAL.Lizenz
 {
 }
@@ -124,10 +120,6 @@ namespace DAL.Auftragsart
 {
 }
 
-namespace DAL.Basic
-{
-}
-
 namespace DAL.Basic.Forms
 {
 }
@@ -180,10 +172,6 @@ namespace DAL.Mandant
 {
 }
 
-namespace DAL.Mitarbeiter
-{
-}
-
 namespace DAL.Mitarbeiter.Forms
 {
 }
@@ -217,10 +205,6 @@ namespace Galtaza.KeyTextBox
 }
 
 namespace Galtaza.PrinterSettings
-{
-}
-
-namespace Reports
 {
 }
 

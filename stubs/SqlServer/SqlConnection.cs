@@ -13,10 +13,6 @@ namespace DBAL.SQL.Client
 		private string _ConnectionString = "";
 		internal readonly MySqlConnection Inner = new MySqlConnection();
 
-		public SqlConnection()
-		{
-		}
-
 		public SqlConnection(string connectionString)
 		{
 			ConnectionString = connectionString;
@@ -75,11 +71,6 @@ namespace DBAL.SQL.Client
 		public string Database
 		{
 			get { return Inner.Database; }
-		}
-
-		public string DataSource
-		{
-			get { return Inner.DataSource; }
 		}
 
 		public ConnectionState State

@@ -11,8 +11,6 @@ namespace DAL.Masterdaten.Forms
 	/// </summary>
 	public class FirmaControl : DAL.Common.Forms.ControlBaseMasterDaten
 	{
-		private BenutzerItemView _BenutzerItemView;
-
 		private System.Windows.Forms.ListBox ListBoxFirmen;
 		private System.Windows.Forms.Panel PanelFirma;
 		private System.Windows.Forms.Label LabelBezeichnung;
@@ -25,7 +23,6 @@ namespace DAL.Masterdaten.Forms
 
 		public FirmaControl(MasterDaten MasterDaten, BenutzerItemView BenutzerItemView) : base(MasterDaten)
 		{
-			_BenutzerItemView = BenutzerItemView;
 			InitializeComponent();
 		}
 

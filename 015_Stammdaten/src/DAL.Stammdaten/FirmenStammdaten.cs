@@ -15,7 +15,6 @@ namespace DAL.Stammdaten
 		public readonly global::DBAL.Database Database;
 		public readonly Tabellennamen Tabellennamen;
 		public readonly FirmaItemView FirmaItemView;
-		public readonly MasterDaten Masterdaten;
 		public readonly string Benutzername;
 
 		// Die DataAdapter der Sichten, die für die Firma gehalten werden, nach Tabellenname
@@ -26,7 +25,6 @@ namespace DAL.Stammdaten
 			this.Database = Database;
 			this.FirmaItemView = fiv;
 			this.Tabellennamen = Tabellennamen;
-			this.Masterdaten = Masterdaten;
 			this.Benutzername = Benutzername;
 		}
 
