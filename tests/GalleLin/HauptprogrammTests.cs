@@ -298,17 +298,20 @@ namespace GalleLin.Tests.Hauptprogramm
 			Assert.Equal(1, ((KopfzeileItem)kz).Rechnungsnummer);
 		}
 
-		// Ein unbekannter Artikel öffnet die Artikelauswahl
+		// Ein unbekannter Artikel öffnet die Artikelauswahl; eine Zeile mit der vorgeschlagenen Menge 1 wird gespeichert
 		[Fact]
 		public void AngebotSchnellerfassungMitGetipptenMengen()
 		{
 			AngebotSchnellerfassungControl an = new AngebotSchnellerfassungControl(_Firma.FirmenDaten);
 			PositionenTippen(an, Auftragsdaten.Maier);
+			Tippen(an, "815");
+			Tippen(an, "1");
 			Assert.StartsWith("ArtikelSelectDialog", (string)Assert.Single(MitDialogen(delegate { Tippen(an, "999"); })));
 
 			AngebotKopfzeile kz = new AngebotKopfzeile(_Firma.FirmenDaten, false);
 			kz.Refresh(int.MaxValue, DAL.Common.DBAL.FetchDirection.Backward, _Firma.FirmenDaten.Konstanten);
-			PrüfenPositionen(kz, Auftragsdaten.Maier, 10, 2.5);
+			Assert.Equal(3, kz.PositionszeileList.Count);
+			Assert.Equal(3 * 10 + 5 * 2.5, ((KopfzeileItem)kz).Auftragswert);
 		}
 
 		// Im Preisfeld der Position (F10) die aus Aufträgen gebuchten Lagerbewegungen des Artikels:

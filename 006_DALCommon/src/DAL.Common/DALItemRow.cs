@@ -105,8 +105,10 @@ namespace DAL.Common
 
 		public void AcceptChanges()
 		{
-			if(_Row.RowState != DataRowState.Detached)
-				_Row.AcceptChanges();
+			// eine neue Zeile bleibt geändert, bis sie in der Tabelle steht (AddToTableIfModifiedAndDetached)
+			if(_Row.RowState == DataRowState.Detached)
+				return;
+			_Row.AcceptChanges();
 			_Geändert = false;
 			RaiseEventStateChanged();
 		}
