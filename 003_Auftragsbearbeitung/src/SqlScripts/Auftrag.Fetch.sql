@@ -4,17 +4,20 @@
 -- prev: die vorige, sonst genau diese), bei @KundenID nur unter den Kopfzeilen des Kunden.
 -- Die Tabellen je Position stehen Zeile für Zeile in der Reihenfolge der Positionen.
 
+-- Die gesuchte Verwaltungsnummer (NULL: nach @KopfzeileID)
+SET @iVerwaltungsnummer = CASE
+	WHEN @FetchDirection = '' THEN NULL
+	WHEN @FetchDirection IN ('next', 'Forward') THEN (SELECT MIN(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
+		WHERE n.Verwaltungsnummer > @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
+	WHEN @FetchDirection IN ('prev', 'Previous', 'prior', 'Backward') THEN (SELECT MAX(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
+		WHERE n.Verwaltungsnummer < @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
+	ELSE @Verwaltungsnummer END;
+
 -- Kopfzeile
 SELECT a.*
 FROM $AUFTRÄGE$ AS a
 WHERE a.ID = @KopfzeileID
-	OR @FetchDirection <> '' AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR a.KundenID = @KundenID)
-	AND a.Verwaltungsnummer = CASE
-		WHEN @FetchDirection IN ('next', 'Forward') THEN (SELECT MIN(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer > @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
-		WHEN @FetchDirection IN ('prev', 'Previous', 'prior', 'Backward') THEN (SELECT MAX(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer < @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
-		ELSE @Verwaltungsnummer END;
+	OR a.Verwaltungsnummer = @iVerwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR a.KundenID = @KundenID);
 
 -- Kunde
 SELECT a.KundenID AS ID, ISNULL(k.Nummer, 0) AS Nummer, ISNULL(k.MatchCode, '') AS MatchCode, ISNULL(k.Art, '') AS Art,
@@ -25,39 +28,21 @@ SELECT a.KundenID AS ID, ISNULL(k.Nummer, 0) AS Nummer, ISNULL(k.MatchCode, '') 
 FROM $AUFTRÄGE$ AS a
 LEFT JOIN $ADRESSEN$ AS k ON k.ID = a.KundenID
 WHERE a.ID = @KopfzeileID
-	OR @FetchDirection <> '' AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR a.KundenID = @KundenID)
-	AND a.Verwaltungsnummer = CASE
-		WHEN @FetchDirection IN ('next', 'Forward') THEN (SELECT MIN(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer > @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
-		WHEN @FetchDirection IN ('prev', 'Previous', 'prior', 'Backward') THEN (SELECT MAX(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer < @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
-		ELSE @Verwaltungsnummer END;
+	OR a.Verwaltungsnummer = @iVerwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR a.KundenID = @KundenID);
 
 -- Rechnungsempfänger (keine Zeile: der Kunde selbst)
 SELECT r.*
 FROM $AUFTRÄGE$ AS a
 JOIN $RECHNUNGSANSCHRIFTEN$ AS r ON r.ID = a.Rechnungsempfänger
 WHERE a.ID = @KopfzeileID
-	OR @FetchDirection <> '' AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR a.KundenID = @KundenID)
-	AND a.Verwaltungsnummer = CASE
-		WHEN @FetchDirection IN ('next', 'Forward') THEN (SELECT MIN(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer > @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
-		WHEN @FetchDirection IN ('prev', 'Previous', 'prior', 'Backward') THEN (SELECT MAX(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer < @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
-		ELSE @Verwaltungsnummer END;
+	OR a.Verwaltungsnummer = @iVerwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR a.KundenID = @KundenID);
 
 -- Positionszeilen
 SELECT p.*
 FROM $AUFTRÄGE$ AS a
 JOIN $AUFTRAGSPOSITIONEN$ AS p ON p.Auftrag = a.ID
 WHERE a.ID = @KopfzeileID
-	OR @FetchDirection <> '' AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR a.KundenID = @KundenID)
-	AND a.Verwaltungsnummer = CASE
-		WHEN @FetchDirection IN ('next', 'Forward') THEN (SELECT MIN(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer > @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
-		WHEN @FetchDirection IN ('prev', 'Previous', 'prior', 'Backward') THEN (SELECT MAX(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer < @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
-		ELSE @Verwaltungsnummer END
+	OR a.Verwaltungsnummer = @iVerwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR a.KundenID = @KundenID)
 ORDER BY p.Positionsnummer, p.ID;
 
 -- Vertreter1: die Adresse in Vertreter1 jeder Position, in der Reihenfolge der Positionen
@@ -70,13 +55,7 @@ FROM $AUFTRÄGE$ AS a
 JOIN $AUFTRAGSPOSITIONEN$ AS p ON p.Auftrag = a.ID
 LEFT JOIN $ADRESSEN$ AS k ON k.ID = p.Vertreter1
 WHERE a.ID = @KopfzeileID
-	OR @FetchDirection <> '' AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR a.KundenID = @KundenID)
-	AND a.Verwaltungsnummer = CASE
-		WHEN @FetchDirection IN ('next', 'Forward') THEN (SELECT MIN(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer > @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
-		WHEN @FetchDirection IN ('prev', 'Previous', 'prior', 'Backward') THEN (SELECT MAX(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer < @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
-		ELSE @Verwaltungsnummer END
+	OR a.Verwaltungsnummer = @iVerwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR a.KundenID = @KundenID)
 ORDER BY p.Positionsnummer, p.ID;
 
 -- Vertreter2: die Adresse in Vertreter2 jeder Position, in der Reihenfolge der Positionen
@@ -89,13 +68,7 @@ FROM $AUFTRÄGE$ AS a
 JOIN $AUFTRAGSPOSITIONEN$ AS p ON p.Auftrag = a.ID
 LEFT JOIN $ADRESSEN$ AS k ON k.ID = p.Vertreter2
 WHERE a.ID = @KopfzeileID
-	OR @FetchDirection <> '' AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR a.KundenID = @KundenID)
-	AND a.Verwaltungsnummer = CASE
-		WHEN @FetchDirection IN ('next', 'Forward') THEN (SELECT MIN(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer > @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
-		WHEN @FetchDirection IN ('prev', 'Previous', 'prior', 'Backward') THEN (SELECT MAX(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer < @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
-		ELSE @Verwaltungsnummer END
+	OR a.Verwaltungsnummer = @iVerwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR a.KundenID = @KundenID)
 ORDER BY p.Positionsnummer, p.ID;
 
 -- Lieferant: die Adresse in LieferantID jeder Position, in der Reihenfolge der Positionen
@@ -108,13 +81,7 @@ FROM $AUFTRÄGE$ AS a
 JOIN $AUFTRAGSPOSITIONEN$ AS p ON p.Auftrag = a.ID
 LEFT JOIN $ADRESSEN$ AS k ON k.ID = p.LieferantID
 WHERE a.ID = @KopfzeileID
-	OR @FetchDirection <> '' AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR a.KundenID = @KundenID)
-	AND a.Verwaltungsnummer = CASE
-		WHEN @FetchDirection IN ('next', 'Forward') THEN (SELECT MIN(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer > @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
-		WHEN @FetchDirection IN ('prev', 'Previous', 'prior', 'Backward') THEN (SELECT MAX(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer < @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
-		ELSE @Verwaltungsnummer END
+	OR a.Verwaltungsnummer = @iVerwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR a.KundenID = @KundenID)
 ORDER BY p.Positionsnummer, p.ID;
 
 -- Stücklängen: die Stückliste jeder Position (ohne Stückliste: ID Guid.Empty, Gesamtmenge 0)
@@ -129,11 +96,5 @@ JOIN $AUFTRAGSPOSITIONEN$ AS p ON p.Auftrag = a.ID
 LEFT JOIN $STÜCKLÄNGEN$ AS s ON s.ID = p.Stücklängen
 LEFT JOIN $ARTIKEL$ AS art ON art.ID = s.ArtikelID
 WHERE a.ID = @KopfzeileID
-	OR @FetchDirection <> '' AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR a.KundenID = @KundenID)
-	AND a.Verwaltungsnummer = CASE
-		WHEN @FetchDirection IN ('next', 'Forward') THEN (SELECT MIN(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer > @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
-		WHEN @FetchDirection IN ('prev', 'Previous', 'prior', 'Backward') THEN (SELECT MAX(n.Verwaltungsnummer) FROM $AUFTRÄGE$ AS n
-			WHERE n.Verwaltungsnummer < @Verwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR n.KundenID = @KundenID))
-		ELSE @Verwaltungsnummer END
+	OR a.Verwaltungsnummer = @iVerwaltungsnummer AND (@KundenID = '00000000-0000-0000-0000-000000000000' OR a.KundenID = @KundenID)
 ORDER BY p.Positionsnummer, p.ID
