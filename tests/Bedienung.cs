@@ -75,13 +75,16 @@ namespace GalleLin.Tests
 		// Menüpunkt des Kontextmenüs mit der Taste wählen
 		public static void Menü(Control Bildschirm, Shortcut Taste)
 		{
+			Menüpunkt(Bildschirm, Taste).PerformClick();
+			Application.DoEvents();
+		}
+
+		// Der Menüpunkt des Kontextmenüs mit der Taste
+		public static MenuItem Menüpunkt(Control Bildschirm, Shortcut Taste)
+		{
 			foreach(MenuItem mi in Bildschirm.ContextMenu.MenuItems)
 				if(mi.Shortcut == Taste)
-				{
-					mi.PerformClick();
-					Application.DoEvents();
-					return;
-				}
+					return mi;
 			throw new Exception("Kein Menüpunkt " + Taste + " in " + Bildschirm.Name);
 		}
 

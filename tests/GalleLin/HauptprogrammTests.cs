@@ -206,17 +206,9 @@ namespace GalleLin.Tests.Hauptprogramm
 			Assert.Equal("212", Nummern);
 			Eingeben(Kopf, "TextBoxAuftragsnummer", "3");
 			Assert.Equal(3, ((KopfzeileItem)ac._AktuelleKopfzeile).Verwaltungsnummer);
-			Assert.Equal("Löschen", F7(Kopf));
+			Assert.Equal("Löschen", Menüpunkt(Kopf, Shortcut.F7).Text);
 			Menü(Kopf, Shortcut.F2);
-			Assert.Equal("Abbrechen", F7(Kopf));
-		}
-
-		private static string F7(Control Kopf)
-		{
-			foreach(MenuItem mi in Kopf.ContextMenu.MenuItems)
-				if(mi.Shortcut == Shortcut.F7)
-					return mi.Text;
-			return null;
+			Assert.Equal("Abbrechen", Menüpunkt(Kopf, Shortcut.F7).Text);
 		}
 
 		[Fact]
