@@ -180,25 +180,71 @@ namespace GalleLin.Tests.Berichte
 			new LagerbewegungVerbuchen(_fd).AuftragVerbuchen(a, true);
 		}
 
+		// Lager 1, Warengruppe 1, alle Artikel und Lagerplätze
+		private LagerlisteRestrictions LagerlisteMitPreis()
+		{
+			LagerlisteRestrictions l = new LagerlisteRestrictions();
+			l.LagerVon = l.LagerBis = l.WarengruppeVon = l.WarengruppeBis = 1;
+			l.LagerplatzVon = "";
+			l.LagerplatzBis = "zzzzzz";
+			l.ArtikelVon = _ArtikelVon;
+			l.ArtikelBis = _ArtikelBis;
+			l.MitPreis = true;
+			return l;
+		}
+
 		[Fact]
 		public void Lagerliste()
 		{
 			Ausliefern();
-			LagerlisteRestrictions l = new LagerlisteRestrictions();
-			l.LagerVon = 1;
-			l.LagerBis = 1;
-			l.LagerplatzVon = "";
-			l.LagerplatzBis = "zzzzzz";
-			l.WarengruppeVon = 1;
-			l.WarengruppeBis = 1;
-			l.ArtikelVon = _ArtikelVon;
-			l.ArtikelBis = _ArtikelBis;
-			l.MitPreis = true;
+			LagerlisteRestrictions l = LagerlisteMitPreis();
 			Berichtsdruck.Prüfen(new DAL.Statistik.Reports.Lagerliste(_fd, l), 1, "Schraube M6", "Mutter M6", "97,00", "4,00", "388,00");
 
 			l.MitPreis = false;
 			l.Kopfblatt = true;
 			Berichtsdruck.Prüfen(new DAL.Statistik.Reports.Lagerliste(_fd, l), 2, "Schraube M6", "97,00");
+		}
+
+		// Gedruckt gehen die Linien über und unter dem Spaltenkopf, über und unter der Warengruppensumme, die doppelte
+		// über "Gesamt" und die darunter über die Seite (unter Mono lagen sie bei 25,4/72 ihres Platzes, links oben)
+		[Fact]
+		public void LagerlisteGedrucktMitLinienÜberDieSeite()
+		{
+			byte[,] Seite = Berichtsdruck.Seite(new Lagerliste(_fd, LagerlisteMitPreis()));
+			int Breite = Seite.GetLength(1), Linien = 0;
+			bool Vorher = false;
+			for(int y = 0; y < Seite.GetLength(0); y++)
+			{
+				// von einem Viertel bis drei Viertel der Seitenbreite durchgehend dunkel
+				bool Linie = true;
+				for(int x = Breite / 4; x < Breite * 3 / 4 && Linie; x++)
+					Linie = Seite[y, x] < 128;
+				if(Linie && !Vorher)
+					Linien++;
+				Vorher = Linie;
+			}
+			Assert.Equal(7, Linien);
+		}
+
+		// Die Datenbank ist nicht lizensiert: jede Seite trägt mitten darauf das hellgraue, senkrechte "MUSTER"
+		[Fact]
+		public void LagerlisteGedrucktMitWasserzeichen()
+		{
+			byte[,] Seite = Berichtsdruck.Seite(new Lagerliste(_fd, LagerlisteMitPreis()));
+			int Links = int.MaxValue, Rechts = 0, Oben = int.MaxValue, Unten = 0;
+			for(int y = 0; y < Seite.GetLength(0); y++)
+				for(int x = 0; x < Seite.GetLength(1); x++)
+					// Color.LightGray: 211
+					if(Seite[y, x] == 211)
+					{
+						Links = Math.Min(Links, x);
+						Rechts = Math.Max(Rechts, x);
+						Oben = Math.Min(Oben, y);
+						Unten = Math.Max(Unten, y);
+					}
+			Assert.True(Unten - Oben > 3 * (Rechts - Links), "eine hohe Spalte: " + Links + "," + Oben + " - " + Rechts + "," + Unten);
+			Assert.InRange((Links + Rechts) / 2, Seite.GetLength(1) / 3, Seite.GetLength(1) * 2 / 3);
+			Assert.InRange((Oben + Unten) / 2, Seite.GetLength(0) / 3, Seite.GetLength(0) * 2 / 3);
 		}
 
 		[Fact]

@@ -221,8 +221,12 @@ namespace DAL.Common.Reports
             g.ResetTransform();
             // Mono zeichnet auf den Drucker in Punkten (1/72 Zoll), meldet als DpiX aber die Druckerauflösung
             float dpiX = g.DpiX, dpiY = g.DpiY;
+            // und rechnet Linien über PageUnit und DpiX in Punkte um, Texte nicht: in Punkten stimmen beide
             if (Type.GetType("Mono.Runtime") != null && !PrintController.IsPreview)
+            {
                 dpiX = dpiY = 72;
+                g.PageUnit = GraphicsUnit.Point;
+            }
             g.ScaleTransform(dpiX / 25.4f, dpiY / 25.4f);
 
             PointF ptLocation = new PointF((float)((float)e.MarginBounds.Left / 100 * 25.4), (float)((float)e.MarginBounds.Top / 100 * 25.4));
@@ -255,7 +259,17 @@ namespace DAL.Common.Reports
             // Wasserzeichen drucken
             SizeF Size = g.MeasureString(Wasserzeichen, WasserzeichenFont, margins.Size, WasserzeichenStringFormat);
             PointF pt = new PointF((margins.Width - margins.Left) / 2 - Size.Width / 2 + margins.Left, (margins.Height - margins.Top) / 2 + margins.Top);
-            g.DrawString(Wasserzeichen, WasserzeichenFont, WasserzeichenBrush, pt, WasserzeichenStringFormat);
+            if (Type.GetType("Mono.Runtime") == null)
+                g.DrawString(Wasserzeichen, WasserzeichenFont, WasserzeichenBrush, pt, WasserzeichenStringFormat);
+            else
+            {
+                // Mono zeichnet keinen senkrechten Text: waagerecht, um 90° im Uhrzeigersinn gedreht
+                System.Drawing.Drawing2D.GraphicsState Zustand = g.Save();
+                g.TranslateTransform(pt.X + Size.Width, pt.Y);
+                g.RotateTransform(90);
+                g.DrawString(Wasserzeichen, WasserzeichenFont, WasserzeichenBrush, 0, 0, sfCenter);
+                g.Restore(Zustand);
+            }
 
 
             // Sollen wir noch eine Seite drucken?
