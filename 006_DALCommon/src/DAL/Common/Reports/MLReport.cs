@@ -64,6 +64,9 @@ namespace DAL.Common.Reports
         protected static Brush WasserzeichenBrush = new SolidBrush(Color.LightGray);
         protected static Pen LinePen = new Pen(StandardBrush, 0.3f);
 
+        // Läuft das Programm unter Mono (libgdiplus)? Dort druckt OnPrintPage angepasst
+        static readonly bool UnterMono = Type.GetType("Mono.Runtime") != null;
+
         // Stringformats
         static StringFormat WasserzeichenStringFormat = new StringFormat();
         protected static StringFormat sfRight = new StringFormat();
@@ -222,7 +225,7 @@ namespace DAL.Common.Reports
             // Mono zeichnet auf den Drucker in Punkten (1/72 Zoll), meldet als DpiX aber die Druckerauflösung
             float dpiX = g.DpiX, dpiY = g.DpiY;
             // und rechnet Linien über PageUnit und DpiX in Punkte um, Texte nicht: in Punkten stimmen beide
-            if (Type.GetType("Mono.Runtime") != null && !PrintController.IsPreview)
+            if (UnterMono && !PrintController.IsPreview)
             {
                 dpiX = dpiY = 72;
                 g.PageUnit = GraphicsUnit.Point;
@@ -259,7 +262,7 @@ namespace DAL.Common.Reports
             // Wasserzeichen drucken
             SizeF Size = g.MeasureString(Wasserzeichen, WasserzeichenFont, margins.Size, WasserzeichenStringFormat);
             PointF pt = new PointF((margins.Width - margins.Left) / 2 - Size.Width / 2 + margins.Left, (margins.Height - margins.Top) / 2 + margins.Top);
-            if (Type.GetType("Mono.Runtime") == null)
+            if (!UnterMono)
                 g.DrawString(Wasserzeichen, WasserzeichenFont, WasserzeichenBrush, pt, WasserzeichenStringFormat);
             else
             {
