@@ -173,7 +173,7 @@ namespace DAL.ImportExport
 				int i=s.IndexOf((char)13,0);
 				if(i!=-1)
 					s=s.Substring(0,i);
-				else
+				else if(Value.Length>Length)
 				{
 					i=s.LastIndexOf(' ',s.Length-1);
 					if(i!=-1)
