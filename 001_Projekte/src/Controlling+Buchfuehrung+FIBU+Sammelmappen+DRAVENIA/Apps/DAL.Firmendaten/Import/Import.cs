@@ -348,7 +348,9 @@ namespace DAL.ImportExport
 		private void Import_Artikel(ImportCommand cmd, ImportLine CurrentImportLine)
 		{
 			string Artikelnummer = CurrentImportLine.ReadString(20);
-			int Artikelnummer2 = Int32.Parse(Artikelnummer);
+			int Artikelnummer2;
+			if (!Int32.TryParse(Artikelnummer, out Artikelnummer2))
+				throw new ImportException(CurrentImportLine, "Ungültige Artikelnummer");
 			if ((Artikelnummer2 < ArtikelVon) || (Artikelnummer2 > ArtikelBis))
 				return;
 			cmd["@Artikelnummer"] = Artikelnummer.PadLeft(20, Convert.ToChar("0"));
@@ -458,7 +460,9 @@ namespace DAL.ImportExport
 		private void Import_ArtikelZusatzdaten(ImportCommand cmd, ImportLine CurrentImportLine)
 		{
 			string Artikelnummer = CurrentImportLine.ReadString(20);
-			int Artikelnummer2 = Int32.Parse(Artikelnummer);
+			int Artikelnummer2;
+			if (!Int32.TryParse(Artikelnummer, out Artikelnummer2))
+				throw new ImportException(CurrentImportLine, "Ungültige Artikelnummer");
 			if ((Artikelnummer2 < ArtikelVon) || (Artikelnummer2 > ArtikelBis))
 				return;
 			cmd["@Artikelnummer"] = Artikelnummer.PadLeft(20, Convert.ToChar("0"));
@@ -500,7 +504,9 @@ namespace DAL.ImportExport
 		private void Import_ArtikelBatchnummer(ImportCommand cmd, ImportLine CurrentImportLine)
 		{
 			string Artikelnummer = CurrentImportLine.ReadString(20);
-			int Artikelnummer2 = Int32.Parse(Artikelnummer);
+			int Artikelnummer2;
+			if (!Int32.TryParse(Artikelnummer, out Artikelnummer2))
+				throw new ImportException(CurrentImportLine, "Ungültige Artikelnummer");
 			if ((Artikelnummer2 < ArtikelVon) || (Artikelnummer2 > ArtikelBis))
 				return;
 			cmd["@Artikelnummer"] = Artikelnummer.PadLeft(20, Convert.ToChar("0"));
@@ -526,7 +532,9 @@ namespace DAL.ImportExport
 		private void Import_Artikelstaffelpreise(ImportCommand cmd, ImportLine CurrentImportLine)
 		{
 			string Artikelnummer = CurrentImportLine.ReadString(20);
-			int Artikelnummer2 = Int32.Parse(Artikelnummer);
+			int Artikelnummer2;
+			if (!Int32.TryParse(Artikelnummer, out Artikelnummer2))
+				throw new ImportException(CurrentImportLine, "Ungültige Artikelnummer");
 			if ((Artikelnummer2 < ArtikelVon) || (Artikelnummer2 > ArtikelBis))
 				return;
             cmd["@Artikelnummer"] = Artikelnummer.PadLeft(20, Convert.ToChar("0"));
@@ -568,7 +576,9 @@ namespace DAL.ImportExport
 		private void Import_Artikelfremdsprache(ImportCommand cmd, ImportLine CurrentImportLine)
 		{
 			string Artikelnummer = CurrentImportLine.ReadString(20);
-			int Artikelnummer2 = Int32.Parse(Artikelnummer);
+			int Artikelnummer2;
+			if (!Int32.TryParse(Artikelnummer, out Artikelnummer2))
+				throw new ImportException(CurrentImportLine, "Ungültige Artikelnummer");
 			if ((Artikelnummer2 < ArtikelVon) || (Artikelnummer2 > ArtikelBis))
 				return;
             cmd["@Artikelnummer"] = Artikelnummer.PadLeft(20, Convert.ToChar("0"));
@@ -596,7 +606,9 @@ namespace DAL.ImportExport
 		private void Import_ArtikelEinkaufspreis(ImportCommand cmd, ImportLine CurrentImportLine)
 		{
 			string Artikelnummer = CurrentImportLine.ReadString(20);
-			int Artikelnummer2 = Int32.Parse(Artikelnummer);
+			int Artikelnummer2;
+			if (!Int32.TryParse(Artikelnummer, out Artikelnummer2))
+				throw new ImportException(CurrentImportLine, "Ungültige Artikelnummer");
 			if ((Artikelnummer2 < ArtikelVon) || (Artikelnummer2 > ArtikelBis))
 				return;
 
@@ -639,7 +651,9 @@ namespace DAL.ImportExport
 		private void Import_ArtikelPreisliste(ImportCommand cmd, ImportLine CurrentImportLine)
 		{
 			string Artikelnummer = CurrentImportLine.ReadString(20);
-			int Artikelnummer2 = Int32.Parse(Artikelnummer);
+			int Artikelnummer2;
+			if (!Int32.TryParse(Artikelnummer, out Artikelnummer2))
+				throw new ImportException(CurrentImportLine, "Ungültige Artikelnummer");
 			if ((Artikelnummer2 < ArtikelVon) || (Artikelnummer2 > ArtikelBis))
 				return;
 			cmd["@Artikelnummer"] = Artikelnummer.PadLeft(20, Convert.ToChar("0"));
@@ -673,7 +687,9 @@ namespace DAL.ImportExport
 			cmd["@Preisliste"] = CurrentImportLine.ReadInteger(4);
 			cmd["@Warengruppe"] = CurrentImportLine.ReadInteger(4);
 			string Artikelnummer = CurrentImportLine.ReadString(20);
-			int Artikelnummer2 = Int32.Parse(Artikelnummer);
+			int Artikelnummer2;
+			if (!Int32.TryParse(Artikelnummer, out Artikelnummer2))
+				throw new ImportException(CurrentImportLine, "Ungültige Artikelnummer");
 			if (((Artikelnummer2 != 0) && (Artikelnummer2 < ArtikelVon)) || (Artikelnummer2 > ArtikelBis))
 				return;
 			cmd["@Artikelnummer"] = Artikelnummer.PadLeft(20, Convert.ToChar("0"));
@@ -725,7 +741,9 @@ namespace DAL.ImportExport
 			cmd["@Preisliste"] = CurrentImportLine.ReadInteger(4);
 			cmd["@Warengruppe"] = CurrentImportLine.ReadInteger(4);
 			string Artikelnummer = CurrentImportLine.ReadString(20);
-			int Artikelnummer2 = Int32.Parse(Artikelnummer);
+			int Artikelnummer2;
+			if (!Int32.TryParse(Artikelnummer, out Artikelnummer2))
+				throw new ImportException(CurrentImportLine, "Ungültige Artikelnummer");
 			if (((Artikelnummer2 != 0) && (Artikelnummer2 < ArtikelVon)) || (Artikelnummer2 > ArtikelBis))
 				return;
 			cmd["@Artikelnummer"] = Artikelnummer.PadLeft(20, Convert.ToChar("0"));
