@@ -236,6 +236,8 @@ namespace DAL.Verwaltung.Forms
                         {
                             double einpreis = 0;
                             double verkpreis = 0;
+                            bool einpreisGelesen = true;
+                            bool verkpreisGelesen = true;
                             double staffel1preis = 0;
                             try
                             {
@@ -244,10 +246,12 @@ namespace DAL.Verwaltung.Forms
                             catch
                             {
                                 einpreis = 0;
+                                einpreisGelesen = false;
                             }
                             if(double.IsNaN(einpreis) || double.IsInfinity(einpreis))
                             {
                                 einpreis = 0;
+                                einpreisGelesen = false;
                             }
                             try
                             {
@@ -256,10 +260,12 @@ namespace DAL.Verwaltung.Forms
                             catch
                             {
                                 verkpreis = 0;
+                                verkpreisGelesen = false;
                             }
                             if(double.IsNaN(verkpreis) || double.IsInfinity(verkpreis))
                             {
                                 verkpreis = 0;
+                                verkpreisGelesen = false;
                             }
                             try
                             {
@@ -296,8 +302,10 @@ namespace DAL.Verwaltung.Forms
                                     ArtikelItem artikelitem = (ArtikelItem)artikel;
                                     if (artikelitem.ArtikelCode == suchcode)
                                     {
-                                        artikelitem.Verkaufspreis = verkpreis;
-                                        artikelitem.Einstandspreis = einpreis;
+                                        if (verkpreisGelesen)
+                                            artikelitem.Verkaufspreis = verkpreis;
+                                        if (einpreisGelesen)
+                                            artikelitem.Einstandspreis = einpreis;
                                         PreislisteItem preislisteitem = null;
                                         if (staffel1preis > 0)
                                         {
