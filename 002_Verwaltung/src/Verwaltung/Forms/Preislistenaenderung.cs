@@ -781,7 +781,7 @@ namespace DAL.Verwaltung.Forms
 									if (!(PreisListenRow["Preis1"] == DBNull.Value))
 									{
 										if (_tmpVKPreisNeu == 0)
-											_tmpFaktor = _tmpVKPreis;
+											_tmpFaktor = (_tmpVKPreis == 0) ? 1 : TextBoxKursNeu.Value / TextBoxKursAlt.Value;
 										else
 											_tmpFaktor = _tmpVKPreis / _tmpVKPreisNeu;
 										if (_tmpFaktor == 0)
@@ -800,7 +800,7 @@ namespace DAL.Verwaltung.Forms
 											}
 											else
 											{
-                                                UpdateArtikelStaffelpreisCommand.Parameters.Add(new DBAL.SQL.Client.SqlParameter("@Preis" + i.ToString(), System.Data.SqlDbType.BigInt));
+                                                UpdateArtikelStaffelpreisCommand.Parameters.Add(new DBAL.SQL.Client.SqlParameter("@Preis" + i.ToString(), DBNull.Value));
 											}
 										}
                                         UpdateArtikelStaffelpreisCommand.ExecuteNonQuery();
