@@ -370,6 +370,7 @@ namespace DAL.Auftrag
 			catch(Exception)
 			{
 				Clear();
+				throw;
 			}
 			PositionszeileList.Sort();
 			RaiseEventStateChanged();
