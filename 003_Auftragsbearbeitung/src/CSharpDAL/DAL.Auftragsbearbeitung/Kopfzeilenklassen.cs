@@ -107,8 +107,8 @@ namespace DAL.Auftrag
 
 					if (KW > 52)
 					{
-						Datum = Datum.AddDays(7);
-						int KW_verschoben = gc.GetWeekOfYear(Datum, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
+						DateTime Datum_verschoben = Datum.AddDays(7);
+						int KW_verschoben = gc.GetWeekOfYear(Datum_verschoben, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
 						if (KW_verschoben == 2)
 						{
 							KW = 1;
