@@ -391,6 +391,7 @@ namespace DAL.Auftrag
 			catch
 			{
 				transact.Rollback();
+				throw;
 			}
 
 			return jeid;
