@@ -365,10 +365,10 @@ namespace DAL.Auftrag
 						Debug.Assert(pos==VERKAUFS_PREISINFO_POSITION.Artikeldaten);
 						if ((ArtikelI).Währung.ID == (_Währung).ID)
 						{
-							if (ArtikelI.BN_Verkaufspreis && !BruttoNetto)  
-								Preis = ArtikelI.Verkaufspreis * (100.0 / (100.0 + Umsatzsteuer));
+							if (ArtikelI.BN_Verkaufspreis)  
+								PreisNetto = ArtikelI.Verkaufspreis * (100.0 / (100.0 + Umsatzsteuer));
 							else
-								Preis = ArtikelI.Verkaufspreis;
+								PreisNetto = ArtikelI.Verkaufspreis;
 							Konditionenrabatt = (VK!=null) ? VK.Rabatt(Bestellmenge) : 0;
 						}
 						else
@@ -433,9 +433,9 @@ namespace DAL.Auftrag
 			ArtikelItem ArtikelI = (ArtikelItem)_Artikel;
 			double verwendeterVerkaufspreis = 0;
 			if (ArtikelI.BN_Verkaufspreis)  
-				verwendeterVerkaufspreis = Preis * ((100.0 + Umsatzsteuer)/100.0);
+				verwendeterVerkaufspreis = PreisNetto * ((100.0 + Umsatzsteuer)/100.0);
 			else
-				verwendeterVerkaufspreis = Preis;
+				verwendeterVerkaufspreis = PreisNetto;
 			if ((ArtikelI.Verkaufspreis == verwendeterVerkaufspreis) &&
 				(ArtikelI.Einstandspreis ==	Einstandspreis))
 				return;
