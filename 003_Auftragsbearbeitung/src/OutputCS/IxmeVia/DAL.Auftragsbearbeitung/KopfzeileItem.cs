@@ -413,12 +413,13 @@ namespace DAL.Auftrag
             get { return (KonstanteItemView)this["Preisliste"]; }
             set
             {
+                KonstanteItemView alt = this["Preisliste"] as KonstanteItemView;
                 SuspendEventStateChanged = true;
                 this["Preisliste"] = value;
                 PreislistenKonstanteView pl = new PreislistenKonstanteView(value, Währungen);
                 this["Währungskurs"] = pl.Währung.Wert;
                 SuspendEventStateChanged = false;
-                if (Preisliste.ID != value.ID)
+                if (alt != null && alt.ID != value.ID)
                     RaiseEventStateChanged();
                 return;
             }
