@@ -34,7 +34,7 @@ namespace DAL.Auftrag
 			this.Absender = absender;
 			this.Empfaenger = "";
 			this.Beilagen = "";
-			this.Land = "";
+			this.Land = absender.Land;
 			this.Nach = "";
 			this.VerwaltungsNummer = 0;
 			this.Lieferscheinnummer = 0;
