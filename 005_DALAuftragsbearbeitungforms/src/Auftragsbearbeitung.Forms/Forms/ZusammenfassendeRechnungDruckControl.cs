@@ -245,14 +245,30 @@ namespace DAL.Auftragsbearbeitung
 
 		public void Print(Object sender, EventArgs e)
 		{
-			int iKdNr = Convert.ToInt32 ( this.TextBoxKontaktNummerVon.Text);						
+			int iKdNr;
+			if (!int.TryParse(this.TextBoxKontaktNummerVon.Text, out iKdNr))
+			{
+				MessageBox.Show("Unbekannter Kunde",
+								"Selektionsfehler",
+								MessageBoxButtons.OK,
+								MessageBoxIcon.Error);
+				return;
+			}
 			ZusammenfassendeRechnung r = this.PrepareReport(iKdNr);
 			if (r!=null) r.PrintToPrinter(1);
 		}
 
 		public void PrintPreview(Object sender, EventArgs e)
 		{
-			int iKdNr = Convert.ToInt32 ( this.TextBoxKontaktNummerVon.Text);						
+			int iKdNr;
+			if (!int.TryParse(this.TextBoxKontaktNummerVon.Text, out iKdNr))
+			{
+				MessageBox.Show("Unbekannter Kunde",
+								"Selektionsfehler",
+								MessageBoxButtons.OK,
+								MessageBoxIcon.Error);
+				return;
+			}
 			ZusammenfassendeRechnung r = this.PrepareReport(iKdNr);
 			if (r!=null) MLReportPreview.Show(r);
 		}
