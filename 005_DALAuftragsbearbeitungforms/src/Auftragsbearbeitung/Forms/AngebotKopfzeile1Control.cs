@@ -20,6 +20,8 @@ namespace DAL.Auftrag.Forms
         public AngebotKopfzeile1Control() 
             : base(Kopfzeilenart.Angebot)
         {
+            InitializeComponent();
+
             AddMenuItem("Neues Angebot",        new EventHandler(New_Click),        Shortcut.F2);
             AddMenuItem("Vorheriges Angebot",   new EventHandler(Backward_Click),   Shortcut.F3);
             AddMenuItem("Nächstes Angebot",     new EventHandler(Forward_Click),    Shortcut.F4);
