@@ -258,7 +258,7 @@ namespace DAL.Auftrag.Forms
 			bool bWarenbewegung = false;
 			
 			// Auftragsrabatt Formatierung
-			double auftragsrabatt = double.Parse(this.TextBoxAuftragsrabatt.Text);
+			double auftragsrabatt = this.TextBoxAuftragsrabatt.Value;
 			bool negativ = ComboBoxAuftragsrabattArt.SelectedIndex == 1;
 			auftragsrabatt = negativ ? -Math.Abs(auftragsrabatt) : Math.Abs(auftragsrabatt);
 			KopfzeileItem bindableKopfzeile = (KopfzeileItem) auftrag;
