@@ -133,7 +133,9 @@ namespace DAL.Auftrag.Forms
 				new DAL.Auftrag.Forms.BelegSelectDialog();
 
 			dlg.BelegViewList = BelegViewList;
-			dlg.SelectedRow = BelegViewList.IndexOf( _SearchColumn, int.Parse( Text ), false );
+			int iNummer;
+			int.TryParse( Text, out iNummer );
+			dlg.SelectedRow = BelegViewList.IndexOf( _SearchColumn, iNummer, false );
 
 			if( dlg.ShowDialog() == DialogResult.OK )
 			{
