@@ -149,8 +149,10 @@ namespace DAL.Auftrag.Forms
 	    {
 		    if (keyData == Keys.Escape)
 		    {
-			    _KopfzeileItemView = (this.DefaultValue != null) 
-				    ? this.DefaultValue : (RechnungsjournalItemView) this.KopfzeileViewList[0];
+			    this.KopfzeileItemView = (this.DefaultValue != null) 
+				    ? this.DefaultValue
+				    : (this.KopfzeileViewList != null && this.KopfzeileViewList.Count > 0)
+					    ? (RechnungsjournalItemView) this.KopfzeileViewList[0] : null;
 
                 FireKopfzeileChanged(new KopfzeileRechnungsJournalChangedEventArgs(this.KopfzeileItemView));
 		    }
