@@ -254,7 +254,7 @@ namespace DAL.Auftrag.Forms
 			base.OnMouseDown (e);
 			float y = 20 - vScrollBar1.Value;
 			int index = -1;
-			for (int i = 0; i < _Positionszeilen.Length; i++) {
+			for (int i = 0; _Positionszeilen != null && i < _Positionszeilen.Length; i++) {
 				if (e.Y >= y && e.Y <= y + ItemHeights[i]) {
 					index = i;
 					break;
