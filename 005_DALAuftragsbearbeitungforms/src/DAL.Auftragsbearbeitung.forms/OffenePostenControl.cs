@@ -130,6 +130,7 @@ namespace DAL.Auftragsbearbeitung
                 LabelInfo.Text = op_item.Text;
             }
             
+            _CurrentKontakt = _KontaktTextBoxes.KontaktView;
             TextBoxKontaktNummer.KontaktView = _CurrentKontakt;
             TextBoxKontaktMatchCode.KontaktView = _CurrentKontakt;
         }
