@@ -59,6 +59,8 @@ namespace DAL.Auftrag.Forms
 		} //private void InitializeComponent()
 
 		public BestellPositionszeilenControl() : base()
-		{ } //Public BestellPositionszeilenControl() : base()
+		{
+			InitializeComponent();
+		} //Public BestellPositionszeilenControl() : base()
 	} //public class BestellPositionszeilenControl : PositionszeilenControl
 } //namespace DAL.Auftrag.Forms
