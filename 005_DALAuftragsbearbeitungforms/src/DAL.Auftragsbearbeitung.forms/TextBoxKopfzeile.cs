@@ -129,7 +129,7 @@ namespace DAL.Auftrag.Forms
 
 			if (keyData == Keys.Escape)
 			{
-				this._KopfzeileItemView = 
+				this.KopfzeileItemView = 
 					this.DefaultValue != null ? this.DefaultValue : (KopfzeileItemView) this.KopfzeileViewList[0]; // Default value is the first Kopfzeile
 				this.FireKopfzeileChanged(new KopfzeileChangedEventArgs(this.KopfzeileItemView));
 			}
