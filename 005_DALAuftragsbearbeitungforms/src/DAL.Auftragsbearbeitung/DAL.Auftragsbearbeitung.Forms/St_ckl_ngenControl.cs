@@ -112,7 +112,10 @@ namespace DAL.Lagerbuchhaltung.Forms
             ArtikelSelectDialog.ShowDialog ();
 
             if (ArtikelSelectDialog.SelectedArtikelView == null)
+            {
+                SetupDataBindings ();
                 return;
+            }
 
             _AktuelleStücklängen.New (ArtikelSelectDialog.SelectedArtikelView, 1, "Ballen 1");
 
