@@ -102,13 +102,13 @@ namespace DAL.Lagerbuchhaltung.Forms
 			if (keyData == System.Windows.Forms.Keys.Return)
 			{
 				string key = this.Text;
-				if (_PositionszeileItem != null && key == _PositionszeileItem.Artikelnummer)
+				if (_PositionszeileItem != null && key == _PositionszeileItem.Positionsnummer)
 					return base.ProcessDialogKey (keyData);
 				if (PositionszeileList != null)
 				{
 					foreach(var Positionszeile in PositionszeileList)
 					{
-						if (Positionszeile.Artikelnummer == key)
+						if (Positionszeile.Positionsnummer == key)
 						{
 							PositionszeileItem = Positionszeile;
 							FirePositionszeileChanged();
