@@ -1021,7 +1021,8 @@ namespace DAL.Lagerbuchhaltung.Forms
 			if (Lagerbewegung.Artikel == DAL.Artikel.ArtikelItemView.KeinArtikel) return;
 			if (Lagerbewegung.Menge == 0) return;
 			Lagerbewegung.Lager = ComboBoxLager.SelectedKonstante;
-			Lagerbewegung.Auftragsnummer = Convert.ToInt32(TextBoxBestellauftrag.Text);
+			int Auftragsnummer;
+			Lagerbewegung.Auftragsnummer = int.TryParse(TextBoxBestellauftrag.Text, out Auftragsnummer) ? Auftragsnummer : 0;
 			Lagerbewegung.Satzart = ComboBoxSatzart.SelectedKonstante;
 			//Bestellmenge
 			if (Lagerbewegung.Menge > 0 && Lagerbewegung.Satzart == _FirmenDaten.Programmsteuerkonstanten.Warenzugang && TextBoxPositionszeile.PositionszeileItem!=null)
