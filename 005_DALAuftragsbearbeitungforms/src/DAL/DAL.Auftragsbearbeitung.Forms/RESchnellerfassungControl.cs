@@ -734,7 +734,8 @@ namespace DAL.Auftrag.Forms
 			kopfzeile.Zahlungsbedingung = ComboBoxZahlungsbedingung.SelectedKonstante;
 			kopfzeile.Bezeichnung = TextBoxBezeichnung.Text;
 			kopfzeile.Rechnungsdatum = DateTimeRechnungsdatum.Value;
-			kopfzeile.Status = status;
+			if (kopfzeile.Status.Nummer < status.Nummer)
+				kopfzeile.Status = status;
 
 			if (kopfzeile.Status == status)				
 				kopfzeile.RE_Drucken = true;
