@@ -374,6 +374,7 @@ namespace DAL.Auftrag.Forms
                     ProgressBarBelege.Maximum = kzlist.Count;
                     ProgressBarBelege.Visible = true;
                     bool istLagerrechnung = false;
+                    ArrayList lagerBelege = new ArrayList();
                     foreach (KopfzeileItemView kziv in kzlist)
                     {
                         ProgressBarBelege.Value += 1;
@@ -421,6 +422,7 @@ namespace DAL.Auftrag.Forms
                                 string matchCode="";
                                 int nr=0;
                                 Guid REID = Auftrag.EinzelRechnungErstellen(dateTimePicker1.Value, out matchCode, out nr);
+                                if (istLagerrechnung) lagerBelege.Add(REID);
                                 if (REID != Guid.Empty)
                                 {
                                     BelegInfo bi = new BelegInfo();
@@ -500,6 +502,7 @@ namespace DAL.Auftrag.Forms
                                 int nr = 0;
                                 if (selected_idx == 1) REID = AuftragKopfzeile.SammelrechnungErstellen((FirmenStammdaten)_FirmenDaten, dateTimePicker1.Value, lst, selected_idx, out matchCode, out nr); //Sammelrechnung
                                 else if (selected_idx == 2) REID = AuftragKopfzeile.MonatsrechnungErstellen((FirmenStammdaten)_FirmenDaten, dateTimePicker1.Value, lst, selected_idx, out matchCode, out nr); //Monatsrechnung
+                                if (etat.Auftragsart.Nummer == 4) lagerBelege.Add(REID);
                                 if (REID != Guid.Empty)
                                 {
                                     BelegInfo bi = new BelegInfo();
@@ -521,6 +524,7 @@ namespace DAL.Auftrag.Forms
                     foreach (BelegInfo bi in belege)
                     {
                         Guid REID = bi.BelegID;
+                        istLagerrechnung = lagerBelege.Contains(REID);
                         DataSet dsRE = new DataSet();
                         if (selected_idx == 1) dsRE = Kopfzeile.SammelBeleg(((FirmenStammdaten)_FirmenDaten).Database.ServerConnection, ((FirmenStammdaten)_FirmenDaten).Tabellennamen, REID, DAL.Konfiguration.Belegart.Rechnung);
                         else dsRE = Kopfzeile.Beleg(((FirmenStammdaten)_FirmenDaten).Database.ServerConnection, ((FirmenStammdaten)_FirmenDaten).Tabellennamen, REID, DAL.Konfiguration.Belegart.Rechnung);
@@ -536,8 +540,9 @@ namespace DAL.Auftrag.Forms
                         }
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message, "Stapeldruck", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             finally
