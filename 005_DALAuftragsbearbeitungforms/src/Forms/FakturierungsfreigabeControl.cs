@@ -292,8 +292,17 @@ namespace DAL.Auftrag.Forms
 			int Bisauftragsnummer = 0;
 
 			int Rechnungsart = ((DAL.Konstante.KonstanteItemView)this.ComboBoxRechnungsart.SelectedItem).Nummer;
-			Vonauftragsnummer = int.Parse(this.TextBoxVonVerwaltungsnummer.Text);
-			Bisauftragsnummer = int.Parse(this.TextBoxBisVerwaltungsnummer.Text);
+			try
+			{
+				Vonauftragsnummer = int.Parse(this.TextBoxVonVerwaltungsnummer.Text);
+				Bisauftragsnummer = int.Parse(this.TextBoxBisVerwaltungsnummer.Text);
+			}
+			catch (Exception)
+			{
+				MessageBox.Show("Bitte gültige Auftragsnummern eingeben.", "Meldung");
+				this.Cursor = oldC;
+				return;
+			}
 
 			ArrayList Aufträge = ListViewAngebote.KopfzeileViewArrayList;
 			if (Aufträge == null) Aufträge = new ArrayList();
@@ -416,8 +425,9 @@ namespace DAL.Auftrag.Forms
 					kzi.Status = FakturierungFreigegeben;
 					((DAL.Common.DALItem)ak).Update();
 				}
-				catch
+				catch (Exception ex)
 				{
+					MessageBox.Show("Auftrag " + kopfview.Verwaltungsnummer + " konnte nicht freigegeben werden: " + ex.Message, "Meldung");
 				}
 			}
 		}
