@@ -1111,7 +1111,12 @@ namespace DAL.Auftrag.Forms
             if (_AktuellePositionszeile == null) return;
             DialogResult result = MessageBox.Show(null, "Position tatsächlich löschen?", "Sicherheitsabfrage", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
 
-            if (result == DialogResult.No) return;
+            if (result == DialogResult.No)
+            {
+                SetupDataBindings();
+                UpdateView();
+                return;
+            }
 
             int alterindex = this.PositionszeileListView.SelectedItem;
             _AuftragControl._AktuelleKopfzeile.PositionszeileList.Remove(_AktuellePositionszeile);
