@@ -89,7 +89,7 @@ namespace DAL.Lagerbuchhaltung.Forms
 
 		protected override void OnKeyPress(KeyPressEventArgs e)
 		{
-			if (!Char.IsDigit(e.KeyChar))
+			if (!Char.IsDigit(e.KeyChar) && !Char.IsControl(e.KeyChar))
 				e.Handled = true;
 			base.OnKeyPress (e);
 		}
