@@ -298,6 +298,7 @@ namespace DAL.Auftrag.Forms
 			BestellKopfzeile aktuelleKopfzeile = _AuftragControl._AktuelleKopfzeile as BestellKopfzeile;
 			if (aktuelleKopfzeile == null)
 				return;
+			bool fehlgeschlagen = false;
 
 			try
 			{
@@ -326,11 +327,13 @@ namespace DAL.Auftrag.Forms
 			}
 			catch(Exception ex)
 			{
+				fehlgeschlagen = true;
 				MessageBox.Show(ex.Message, ex.GetType().ToString(), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}
 			finally
 			{
-				aktuelleKopfzeile.Update();
+				if (!fehlgeschlagen)
+					aktuelleKopfzeile.Update();
 				_AuftragControl.SwitchTo(AuftragMaske.Maske1);
 			}
 		}
