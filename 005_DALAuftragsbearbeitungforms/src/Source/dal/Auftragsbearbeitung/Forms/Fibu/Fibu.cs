@@ -572,7 +572,7 @@ namespace DAL.Auftrag
                     sql = fd.Tabellennamen.ReplaceTablenames(sql);
                     fd.Database.ExecuteSQLQuery(sql);
 
-                    sql = "UPDATE $AUFTRAGSPOSITIONEN$ SET FIBUJN=1 SELECT ap.* FROM $AUFTRÄGE$ as ak, $AUFTRAGSPOSITIONEN$ as ap WHERE ak.ID = ap.Auftrag AND ak.Rechnungsnummer=#RENR#".Replace("#RENR#", RechNr);
+                    sql = "UPDATE $AUFTRAGSPOSITIONEN$ SET FIBUJN=1 WHERE Auftrag IN (SELECT ID FROM $AUFTRÄGE$ WHERE Rechnungsnummer=#RENR#)".Replace("#RENR#", RechNr);
                     sql = fd.Tabellennamen.ReplaceTablenames(sql);
                     fd.Database.ExecuteSQLQuery(sql);
 
@@ -580,7 +580,7 @@ namespace DAL.Auftrag
                     sql = fd.Tabellennamen.ReplaceTablenames(sql);
                     fd.Database.ExecuteSQLQuery(sql);
 
-                    sql = "UPDATE $ARCHIVAUFTRAGSPOSITIONEN$ SET FIBUJN=1 SELECT ap.* FROM $ARCHIVAUFTRÄGE$ as ak, $ARCHIVAUFTRAGSPOSITIONEN$ as ap WHERE ak.ID = ap.Auftrag AND ak.Rechnungsnummer=#RENR#".Replace("#RENR#", RechNr);
+                    sql = "UPDATE $ARCHIVAUFTRAGSPOSITIONEN$ SET FIBUJN=1 WHERE Auftrag IN (SELECT ID FROM $ARCHIVAUFTRÄGE$ WHERE Rechnungsnummer=#RENR#)".Replace("#RENR#", RechNr);
                     sql = fd.Tabellennamen.ReplaceTablenames(sql);
                     fd.Database.ExecuteSQLQuery(sql);
 
