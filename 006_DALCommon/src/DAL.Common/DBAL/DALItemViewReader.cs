@@ -123,7 +123,7 @@ namespace DAL.Common.DBAL
 			for(int i=0; i<dv.Count; i++)
 			{
 				if(dv[i][Spalte].Equals(Value)) return i;
-				if(!MatchExact)
+				if(!MatchExact && !(dv[i][Spalte] is DBNull))
 				{
 					if(Value is string && 0<((string)dv[i][Spalte]).CompareTo((string)Value)) return i;
 					if(Value is int && (int)dv[i][Spalte] > (int)Value) return i;
