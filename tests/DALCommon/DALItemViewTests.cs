@@ -74,15 +74,15 @@ namespace GalleLin.Tests.DALCommon
 		}
 
 		[Fact]
-		public void DataAdapterGibtBeiFehlerMinusEinsUndLeereDaten()
+		public void DataAdapterGibtFehlerWeiterUndLeertDieDaten()
 		{
 			KonstantenViewDataAdapter da = new KonstantenViewDataAdapter(_Connection, _Tabellennamen);
 			da.Adapter.SelectCommand.CommandText = "SELECT * FROM [F1_GibtEsNicht]";
 			DataSet ds = new DataSet();
 
-			Assert.Equal(-1, da.Adapter.Fill(ds));
+			Assert.ThrowsAny<Exception>(() => da.Adapter.Fill(ds));
 			Assert.Empty(ds.Tables);
-			Assert.Equal(0, da.Adapter.Fill(new DataTable("leer")).Rows.Count);
+			Assert.ThrowsAny<Exception>(() => da.Adapter.Fill(new DataTable("leer")));
 		}
 
 		[Fact]

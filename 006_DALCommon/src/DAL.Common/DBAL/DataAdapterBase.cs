@@ -16,7 +16,7 @@ namespace DAL.Common.DBAL
 			catch(Exception)
 			{
 				dataSet.Clear();
-				return -1;
+				throw;
 			}
 		}
 			
@@ -36,7 +36,7 @@ namespace DAL.Common.DBAL
 			catch(Exception)
 			{						
 				dataTable.Clear();
-				return dataTable;
+				throw;
 			}
 		}
 
@@ -56,6 +56,8 @@ namespace DAL.Common.DBAL
 		}
 		public int Update(DataTable dataTable)
 		{
+			if(dataTable.DataSet == null)
+				return ((System.Data.Common.DbDataAdapter)_DbDataAdapter).Update(dataTable);
 			DataSet ds = new DataSet();
 			if(dataTable.DataSet != null)
 				ds = dataTable.DataSet;
