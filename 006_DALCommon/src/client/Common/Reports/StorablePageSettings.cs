@@ -32,6 +32,20 @@ namespace DAL.Common.Reports
 			this.Margins.Bottom=int.Parse(e.GetAttribute ("MarginsBottom"));
 			this.Landscape=bool.Parse(e.GetAttribute ("Landscape"));
 			this.PrinterSettings.PrinterName = e.GetAttribute ("PrinterName");
+			string paperKind = e.GetAttribute ("PaperKind");
+			foreach (PaperSize size in this.PrinterSettings.PaperSizes)
+				if (size.Kind.ToString() == paperKind)
+				{
+					this.PaperSize = size;
+					break;
+				}
+			string paperSource = e.GetAttribute ("PaperSource");
+			foreach (PaperSource source in this.PrinterSettings.PaperSources)
+				if (source.Kind.ToString() == paperSource)
+				{
+					this.PaperSource = source;
+					break;
+				}
 		}
 		public void Write(XmlElement e)
 		{
