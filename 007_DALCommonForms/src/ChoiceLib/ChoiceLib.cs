@@ -33,7 +33,7 @@ namespace DAL.Common.Forms
             _LastKeyPressedTime = DateTime.Now;
 
             int index = FindString(_SearchText);
-            this.SelectedIndex = index==-1?0:index;
+            this.SelectedIndex = index==-1?(Items.Count>0?0:-1):index;
 
             e.Handled = true;
         }
@@ -592,6 +592,17 @@ namespace DAL.Common.Forms
 					for (int i = 0; i < _DALItemViewArrayList.Count; i++)
 					{
 						if (((DALItemView)_DALItemViewArrayList[i]).ID == value.ID)
+						{
+							SelectedItem = i;
+							return;
+						}
+					}
+				}
+				else if (_DALItemViewList != null && value != null)
+				{
+					for (int i = 0; i < _DALItemViewList.Count; i++)
+					{
+						if (((DALItemView)_DALItemViewList[i]).ID == value.ID)
 						{
 							SelectedItem = i;
 							return;
