@@ -248,6 +248,7 @@ namespace DAL.Common.Forms
         {
             MLReport doc = (MLReport)ppv.Document;
             doc.PrinterSettings.PrinterName = ComboBoxPrinter.SelectedItem as string;
+            doc.PrintController = new StandardPrintController();
 
 
             if( CountCopies == 0)
