@@ -39,6 +39,8 @@ namespace DAL.Inventur.Forms
 
 		protected virtual void Save_Click(object sender, System.EventArgs e)
 		{
+			if (this.ComboBoxInventurstichtag.SelectedItem == null)
+				return;
 			InventurAbwertungSQLCommand inventurAbwertungSQLCommand 
 				= new InventurAbwertungSQLCommand(
 				((DAL.Stammdaten.FirmenStammdaten)_FirmenDaten).Database.ServerConnection, 
