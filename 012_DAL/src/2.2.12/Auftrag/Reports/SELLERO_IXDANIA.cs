@@ -481,7 +481,7 @@ namespace DAL.Auftrag.Reports
 						items[colBetragVZ]			= zeile.Positionspreis < 0 ? "-" : "";
 					}
 
-					if(zeile.Artikelnummer == "__ZWISU__")
+					if(zeile.Artikelnummer == "__ZWISU__" && (MitPreis || MitSumme))
 					{
 						float x = Margins.Left;
 						for(int i = 0; i < colBetrag; i++)
