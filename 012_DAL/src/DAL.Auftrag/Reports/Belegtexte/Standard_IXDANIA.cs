@@ -241,7 +241,7 @@ namespace DAL.Auftrag.Reports
                     Zeile[colKondRabatt] = MengenString(Math.Abs(p.Konditionenrabatt),2) + "%" ;
                 }
                 
-				if (p.Artikelnummer == "__ZWISU__")
+				if (p.Artikelnummer == "__ZWISU__" && (MitPreis || MitSumme))
 				{
 					float x = Margins.Left;
                     for (int i = 0; i < colBetrag; i++)
@@ -389,8 +389,8 @@ namespace DAL.Auftrag.Reports
             int Wochenzahl = gCalendar.GetWeekOfYear(this._Datum, System.Globalization.CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
             if (Wochenzahl > 52)
             {
-                this._Datum = this._Datum.AddDays(7);
-                int Wochenzahl_Check = gCalendar.GetWeekOfYear(this._Datum, System.Globalization.CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
+                DateTime DatumNaechsteWoche = this._Datum.AddDays(7);
+                int Wochenzahl_Check = gCalendar.GetWeekOfYear(DatumNaechsteWoche, System.Globalization.CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
                 if (Wochenzahl_Check == 2)
                 {
                     Wochenzahl = 1;

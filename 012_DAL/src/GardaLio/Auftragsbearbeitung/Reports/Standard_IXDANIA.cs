@@ -1121,6 +1121,11 @@ namespace DAL.Auftrag.Reports
 
 			if(CurrY + HeightSummenline > Margins.Bottom - Abstand)
 				return false;
+			if(colBetragVZ >= Spalten.Length)
+			{
+				LastSummedSummenposition = AktuelleSummenposition;
+				return true;
+			}
 
 			float X = Margins.Left;
 			for(int i=0;i<colBetrag;i++)
