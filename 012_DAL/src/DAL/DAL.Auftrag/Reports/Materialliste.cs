@@ -184,7 +184,7 @@ namespace DAL.Auftrag.Reports
 						}
 					}
 				}
-				if (WarengruppenZusammenfassen)
+				if (WarengruppenZusammenfassen && Dazu)
 				{
 					foreach (MateriallistenPositionsZeile AltePos in this.Positionen)
 					{
@@ -302,7 +302,7 @@ namespace DAL.Auftrag.Reports
 			if (CurrY + TextHeight(StandardFont) > Margins.Bottom) return true;
 			CurrY = DrawHorizontalLine(CurrY);
 		
-			CurrY = DrawItemsLine(new object[] {"", "", "", "",
+			CurrY = DrawItemsLine(WarengruppenZusammenfassen ? new object[] {"", "", GesamtAuftragswert.ToString("###,###,##0.00")} : new object[] {"", "", "", "",
 												   "", "", GesamtAuftragswert.ToString("###,###,##0.00")}, StandardFont, CurrY);
 			CurrY = DrawHorizontalLine(CurrY);
 			CurrY = DrawHorizontalLine(CurrY);
