@@ -268,6 +268,7 @@ namespace DAL.Statistik.Reports
 					else
 					{
 						RabatteZ[atsRab.SortNummer].VorJahr+=atsRab.VorJahr;
+						RabatteZ[atsRab.SortNummer].VorJahrMonat+=atsRab.VorJahrMonat;
 						RabatteZ[atsRab.SortNummer].Jahr+=atsRab.Jahr;
 						RabatteZ[atsRab.SortNummer].Monat+=atsRab.Monat;
 					}
@@ -651,7 +652,12 @@ namespace DAL.Statistik.Reports
 						}
 
 						// Seitenumbruch
-						if (Kriterien.Sortierkriterium == "Vertreter") return true;
+						if (Kriterien.Sortierkriterium == "Vertreter")
+						{
+							prevKunden=((StatistikreportData)data.GetByIndex(iIndex)).Kundennummer;
+							prevKundenname=((StatistikreportData)data.GetByIndex(iIndex)).Name;
+							return true;
+						}
 					}
 				}
 
