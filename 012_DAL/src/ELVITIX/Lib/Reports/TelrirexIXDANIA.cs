@@ -384,17 +384,22 @@ namespace DAL.Auftrag.Reports
 			} 
 			else 
 			{
+				if(Spalten.Length < colAnzahl)
+				{
+					LastSummedSummenposition = AktuelleSummenposition;
+					return true;
+				}
 				float x = Margins.Left;
-				for (int i = 0; i < 4; i ++)
+				for (int i = 0; i < colBetrag; i ++)
 					x += Spalten[i].Width;
-				float breiteWert = Spalten[5].Width + Spalten[6].Width;
+				float breiteWert = Spalten[colBetrag].Width + Spalten[colBetragVZ].Width;
 				DrawHorizontalLine(x, CurrY, breiteWert);
 				CurrY += (float) 0.5;
 
 				object[] item = new object[]{"", "", "", "", "", "", "", ""};
 				double betrag = (double)SummenpositionsWerte[AktuelleSummenposition];
-				item[5] = MLReport.BetragString(System.Math.Abs(betrag));
-				item[6] = (betrag < 0)?"-":"";
+				item[colBetrag] = MLReport.BetragString(System.Math.Abs(betrag));
+				item[colBetragVZ] = (betrag < 0)?"-":"";
 				CurrY = DrawItemsLine(item, StandardFont, CurrY, fObj2);
 
 				DrawHorizontalLine(x, CurrY, breiteWert);
@@ -424,8 +429,8 @@ namespace DAL.Auftrag.Reports
 			{
 				double betrag = (double)SummenpositionsWerte[AktuelleZusammenfassungSummenposition];
 				item[0] = (string)SummenpositionsTexte[AktuelleZusammenfassungSummenposition];
-				item[5] = MLReport.BetragString(System.Math.Abs(betrag));
-				item[6] = (betrag < 0)?"-":"";
+				item[colBetrag] = MLReport.BetragString(System.Math.Abs(betrag));
+				item[colBetragVZ] = (betrag < 0)?"-":"";
 				CurrY = DrawItemsLine(Spalten, item, StandardFont, CurrY);
 				AktuelleZusammenfassungSummenposition ++;
 				if (AktuelleZusammenfassungSummenposition == SummenpositionsTexte.Count) 
@@ -592,7 +597,7 @@ namespace DAL.Auftrag.Reports
 						item[colBetragVZ] = (pz.Positionspreis < 0)?"-":"";
 					}
 
-					if(pz.Artikelnummer == "__ZWISU__")
+					if(pz.Artikelnummer == "__ZWISU__" && Spalten.Length == colAnzahl)
 					{
 						float x = Margins.Left;
 						for(int i = 0; i < 5; i ++)
