@@ -1182,8 +1182,11 @@ namespace DAL.Auftrag.Reports
 			{
 				double SP = (double)SummenpositionsWerte[AktuelleZusammenfassungSummenposition];
 				ArrText[colBezeichnung] = (string)SummenpositionsTexte[AktuelleZusammenfassungSummenposition];
-				ArrText[colBetrag]		= MLReport.BetragString(Math.Abs(SP));
-				ArrText[colBetragVZ]	= SP < 0 ? "-" : "";
+				if(colBetragVZ < Spalten.Length)
+				{
+					ArrText[colBetrag]		= MLReport.BetragString(Math.Abs(SP));
+					ArrText[colBetragVZ]	= SP < 0 ? "-" : "";
+				}
 
 				CurrY = DrawItemsLine(Spalten, ArrText, StandardFont, CurrY);
 
