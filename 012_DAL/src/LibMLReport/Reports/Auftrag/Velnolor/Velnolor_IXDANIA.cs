@@ -269,7 +269,7 @@ namespace DAL.Auftrag.Reports
 					}
 
 					// Eine extra Zeile für die Zwischensumme, um eine Linie darüber zu zeichnen
-					if(positionszeile.Artikelnummer == "__ZWISU__")
+					if(positionszeile.Artikelnummer == "__ZWISU__" && (MitPreis || MitSumme))
 					{
 						float linex = Margins.Left;
 						for(int j = 0; j < colBetrag; j++)
