@@ -202,6 +202,12 @@ namespace DAL.Statistik.Reports
 				GruppeBetrag += ld.Menge * ld.Preis;
 			}
 
+			if (CurrY + 4 * this.TextHeight(DALReports.MLReport.StandardFont) + 5 > Margins.Bottom)
+			{
+				CurrY = this.DrawHorizontalLine(CurrY);
+				return true;
+			}
+
 			if (data.Count > 0)
 				CurrY = this.DrawGroupFooter(CurrY);
 
