@@ -172,12 +172,6 @@ namespace DAL.Auftrag.Reports
                             DrawSummenpositionSummierung(ref yPos);
                             return true;
                         }
-                        else
-                        {
-                            SummenpositionsTexte.Add(Positionszeile.Text);
-                            SummenpositionsWerte.Add((Double)0.0);
-                            AktuelleSummenposition++;
-                        }
 
                     }
                     #endregion
@@ -238,6 +232,13 @@ namespace DAL.Auftrag.Reports
                         if (yPos + fTextHeight > Margins.Bottom - fFooterspace)
                             return true;
                     }
+                    if (Positionszeile.Artikelnummer == "__POS__")
+                    {
+                        SummenpositionsTexte.Add(Positionszeile.Text);
+                        SummenpositionsWerte.Add((Double)0.0);
+                        AktuelleSummenposition++;
+                    }
+
                     //--------------------------------
                     // Zeileninformationen auffüllen
                     //--------------------------------
