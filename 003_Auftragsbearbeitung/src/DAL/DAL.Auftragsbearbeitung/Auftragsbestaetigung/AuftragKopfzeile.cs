@@ -932,8 +932,7 @@ namespace DAL.Auftrag
 						int weekNum = gc.GetWeekOfYear(dat, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
 						if(weekNum > 52)// wint bis zum dritten januar noch zur 51. zählt
 						{
-							dat = dat.AddDays(7);
-							int twoWeekNum = gc.GetWeekOfYear(dat, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
+							int twoWeekNum = gc.GetWeekOfYear(dat.AddDays(7), CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
 							if(twoWeekNum == 2) // tatsächliche woche 1
 							{
 								weekNum = 1; 
@@ -1241,8 +1240,7 @@ namespace DAL.Auftrag
 					int weekNum = gc.GetWeekOfYear(dat, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
 					if(weekNum > 52)// wint bis zum dritten januar noch zur 51. zählt
 					{
-						dat = dat.AddDays(7);
-						int twoWeekNum = gc.GetWeekOfYear(dat, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
+						int twoWeekNum = gc.GetWeekOfYear(dat.AddDays(7), CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
 						if(twoWeekNum == 2) // tatsächliche woche 1
 						{
 							weekNum = 1; 
