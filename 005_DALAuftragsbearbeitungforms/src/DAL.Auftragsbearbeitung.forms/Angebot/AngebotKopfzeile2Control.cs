@@ -449,7 +449,7 @@ namespace DAL.Auftrag.Forms
 			if (angebot == null)
 				return;
 
-			double rabatt = Double.Parse(this.TextBoxAuftragsrabatt.Text);
+			double rabatt = this.TextBoxAuftragsrabatt.Value;
 			bool prozent = this.ComboBoxAuftragsrabattArt.SelectedIndex == 1;
 			rabatt = prozent ? -Math.Abs(rabatt) : Math.Abs(rabatt);
 			KopfzeileItem angeb = (KopfzeileItem)angebot;
@@ -461,6 +461,7 @@ namespace DAL.Auftrag.Forms
 			KonstanteItemView gew = _AuftragControl._FirmenDaten.Programmsteuerkonstanten.Angebot_erfasst;
 			if (angeb.Status.Nummer > gew.Nummer &&  angebot.ItemState!=DALItemState.New)
 				angeb.Status = gew;// set Status
+			bool fehlgeschlagen = false;
 
 			try
 			{
@@ -486,12 +487,14 @@ namespace DAL.Auftrag.Forms
 
 			catch (Exception ex)
 			{
+				fehlgeschlagen = true;
 				System.Windows.Forms.MessageBox.Show(ex.Message, ex.GetType().ToString(), 
 					MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
 			finally
 			{
-				angebot.Update();
+				if (!fehlgeschlagen)
+					angebot.Update();
 				_AuftragControl.SwitchTo(AuftragMaske.Maske1);
 			}
 		}
