@@ -521,10 +521,14 @@ namespace DAL.Inventur.Forms
 
         public void Print(Object sender, EventArgs e)
         {
+            if (ComboBoxInventurstichtag.SelectedItem == null)
+                return;
             Report.Print();
         }
         public void PrintPreview(Object sender, EventArgs e)
         {
+            if (ComboBoxInventurstichtag.SelectedItem == null)
+                return;
             MLReportPreview.Show(Report);
         }
         #endregion
