@@ -142,7 +142,10 @@ namespace DAL.Auftrag.Reports
                 iIndex++;
                 Y = DrawTagessummen(Y, LetztesDatum);
                 if (Y == 0)
+                {
+                    iIndex--;
                     return true;
+                }
             }
 
             if (iIndex < Aufträge.Count)
