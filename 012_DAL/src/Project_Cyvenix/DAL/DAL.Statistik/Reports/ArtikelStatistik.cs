@@ -600,7 +600,11 @@ namespace DAL.Statistik.Reports
                                 prevbreakGroup1Bez = gruppe.PLZBezeichnung;
                             }
                             if (Kriterien.Sortierkriterium == "Vertreter")
+                            {
+                                prevKunden = gruppe.Kundennummer;
+                                prevKundenname = gruppe.Name;
                                 return true;
+                            }
                         }
                     }
                 }
