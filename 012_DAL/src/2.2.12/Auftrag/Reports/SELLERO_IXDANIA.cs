@@ -374,10 +374,6 @@ namespace DAL.Auftrag.Reports
 							DrawSummenpositionSummierung(ref Y);		
 							return true;
 						}
-
-						SummenpositionsTexte.Add(zeile.Text);
-						SummenpositionsWerte.Add((double)0);
-						AktuelleSummenposition++;
 					}
 
 					if(zeile.Artikelnummer == "__ZWISU__")
@@ -428,6 +424,13 @@ namespace DAL.Auftrag.Reports
 						LastLieferscheinnummer = zeile.Lieferscheinnummer;
 
 						if(Y+height>Margins.Bottom-margin) return true;
+					}
+
+					if(zeile.Artikelnummer == "__POS__")
+					{
+						SummenpositionsTexte.Add(zeile.Text);
+						SummenpositionsWerte.Add((double)0);
+						AktuelleSummenposition++;
 					}
 
 					string sbezeichnung = zeile.Text;

@@ -132,9 +132,6 @@ namespace DAL.Auftrag.Reports
 							DrawSummenpositionSummierung(ref yPos);
 							return true; // neue Seite Seite
 						}
-					SummenpositionsTexte.Add(p.Text);
-					SummenpositionsWerte.Add((double)0);
-					AktuelleSummenposition++;
 				}
 
                 if (p.Artikelnummer == "__ZWISU__")     // ist nächstes = ISPOS --> Zwischensummen-Eintragung
@@ -186,6 +183,12 @@ namespace DAL.Auftrag.Reports
                     LastLieferscheinnummer = p.Lieferscheinnummer;
                     if (yPos + height > Margins.Bottom - deltaCutline) // Seitenumbruch
                         return true;
+                }
+                if (p.Artikelnummer == "__POS__")
+                {
+                    SummenpositionsTexte.Add(p.Text);
+                    SummenpositionsWerte.Add((double)0);
+                    AktuelleSummenposition++;
                 }
 
                 if (p.Menge != 0 && p.Mengeneinheit != "Leer")

@@ -499,9 +499,6 @@ namespace DAL.Auftrag.Reports
 							DrawSummenpositionSummierung(ref Y);
 							return true;
 						}
-						SummenpositionsTexte.Add(pz.Text);
-						SummenpositionsWerte.Add((double)0);
-						AktuelleSummenposition ++;
 					}
 
 					if(pz.Artikelnummer == "__ZWISU__")
@@ -548,6 +545,12 @@ namespace DAL.Auftrag.Reports
 						{
 							return true;
 						}
+					}
+					if(pz.Artikelnummer == "__POS__")
+					{
+						SummenpositionsTexte.Add(pz.Text);
+						SummenpositionsWerte.Add((double)0);
+						AktuelleSummenposition ++;
 					}
 					string txt = pz.Text;
 					if(_Belegart == Belegart.Bestellung)

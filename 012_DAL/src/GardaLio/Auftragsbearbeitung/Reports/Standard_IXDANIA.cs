@@ -1284,11 +1284,6 @@ namespace DAL.Auftrag.Reports
 							DrawSummenpositionSummierung(ref Y);
 							return true;
 						}
-
-						SummenpositionsTexte.Add(pos.Text);
-						SummenpositionsWerte.Add((double)0);
-					
-						AktuelleSummenposition++;
 					}
 
 					if(pos.Artikelnummer == "__ZWISU__")
@@ -1337,6 +1332,13 @@ namespace DAL.Auftrag.Reports
 
 						if(Y + CurrHeight > Margins.Bottom - untererRand)
 							return true;
+					}
+
+					if(pos.Artikelnummer == "__POS__")
+					{
+						SummenpositionsTexte.Add(pos.Text);
+						SummenpositionsWerte.Add((double)0);
+						AktuelleSummenposition++;
 					}
 
 					if(pos.Menge != 0 && pos.Mengeneinheit != "Leer")
@@ -1389,7 +1391,7 @@ namespace DAL.Auftrag.Reports
 						ArrText[colBetragVZ]= pos.Positionspreis < 0 ? "-" : "";
 					}
 
-					if(pos.Artikelnummer == "__ZWISU__")
+					if(pos.Artikelnummer == "__ZWISU__" && (MitPreis || MitSumme))
 					{
 						float X = Margins.Left;
 						for(int i=0;i<colBetrag;i++)

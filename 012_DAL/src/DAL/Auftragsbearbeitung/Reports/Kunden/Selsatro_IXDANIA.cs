@@ -300,11 +300,6 @@ namespace DAL.Auftrag.Reports
 							// Titel gezogen, und wird deswegen in einem zusätzlichen Lauf abgearbeitet
 							return true;
 						}
-
-						// Titel der neuen Summenteilposition noch ergänzen
-						SummenpositionsTexte.Add(ptr.Text);
-						SummenpositionsWerte.Add(0.0);
-						AktuelleSummenposition ++;
 					}
 
 					if (ptr.Artikelnummer == "__ZWISU__")
@@ -355,6 +350,14 @@ namespace DAL.Auftrag.Reports
 							return true;
 					}
 					#endregion
+
+					if (ptr.Artikelnummer == "__POS__")
+					{
+						// Titel der neuen Summenteilposition noch ergänzen
+						SummenpositionsTexte.Add(ptr.Text);
+						SummenpositionsWerte.Add(0.0);
+						AktuelleSummenposition ++;
+					}
 
 					if (ptr.Menge != 0 && ptr.Mengeneinheit != "Leer")
 					{
@@ -417,7 +420,7 @@ namespace DAL.Auftrag.Reports
 						Zeile[colBetragVZ] = ptr.Positionspreis < 0 ? "-" : "" ;
 					}
 
-					if (ptr.Artikelnummer == "__ZWISU__")
+					if (ptr.Artikelnummer == "__ZWISU__" && (MitPreis || MitSumme))
 					{
 						float x = Margins.Left;
 						for (int j = 0; j < colBetrag; j++) x+= Spalten[j].Width;
@@ -528,6 +531,11 @@ namespace DAL.Auftrag.Reports
 
 			if (CurrY + FooterMinHoehe > Margins.Bottom - TrennStrichHoehe)
 				return false;
+			if (colBetragVZ >= Spalten.Length)
+			{
+				LastSummedSummenposition = AktuelleSummenposition;
+				return true;
+			}
 
 			float yKoord  = Margins.Left;
 			for (int j = 0; j < 6; j++) yKoord += Spalten[j].Width;

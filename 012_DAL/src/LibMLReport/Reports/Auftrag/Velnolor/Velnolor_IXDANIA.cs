@@ -157,11 +157,6 @@ namespace DAL.Auftrag.Reports
 							DrawSummenpositionSummierung(ref y);
 							return true;
 						}
-
-						SummenpositionsTexte.Add(positionszeile.Text);
-						SummenpositionsWerte.Add(0.0);
-
-						AktuelleSummenposition++;
 					}
 					if(positionszeile.Artikelnummer == "__ZWISU__")
 					{
@@ -210,6 +205,12 @@ namespace DAL.Auftrag.Reports
 
 						if(y + normalRowHeight > Margins.Bottom - noaddsfooterheight)
 							return true;
+					}
+					if(positionszeile.Artikelnummer == "__POS__")
+					{
+						SummenpositionsTexte.Add(positionszeile.Text);
+						SummenpositionsWerte.Add(0.0);
+						AktuelleSummenposition++;
 					}
 					
 					if(positionszeile.Menge != 0 && positionszeile.Mengeneinheit != "Leer")
