@@ -218,6 +218,27 @@ namespace GalleLin.Tests.ImportExport
 				}
 			}
 		}
+
+		// Die Bezeichnung geht in vier Teilen zu 45 Zeichen hinaus, jeder an einem Leerzeichen getrennt; auch der letzte Teil kommt ganz an
+		[Fact]
+		public void LangeArtikelbezeichnungKommtMitAllenWörternAn()
+		{
+			string Bezeichnung = String.Join(" ", (string[])ArrayList.Repeat("Schraube", 17).ToArray(typeof(string)));
+			_Firma.Ausführen("UPDATE $ARTIKEL$ SET Bezeichnung = '" + Bezeichnung + "' WHERE ID = '" + Auftragsdaten.Schraube + "'");
+			Starten(new ExportControl(_Firma.FirmenDaten), ImportExportItemTyp.Konstante, ImportExportItemTyp.Artikel);
+			_Fenster.Dispose();
+
+			using(TestFirma Ziel = new TestFirma("gallelin_test_importexport_ziel"))
+			{
+				ImportControl ic = new ImportControl(Ziel.FirmenDaten);
+				((CheckBox)Bedienung.Feld(ic, "chkbDelete")).Checked = true;
+				Starten(ic, ImportExportItemTyp.Konstante, ImportExportItemTyp.Artikel);
+
+				Assert.Equal("2/0", Anzahl(ic, ImportExportItemTyp.Artikel));
+				Assert.Equal(Bezeichnung, Convert.ToString(Ziel.Server.ExecuteScalar(Ziel.FirmenDaten.Tabellennamen.ReplaceTablenames(
+					"SELECT Bezeichnung FROM $ARTIKEL$ WHERE Artikelnummer = '00000000000000004711'"))).Trim());
+			}
+		}
 		#endregion
 
 		#region Abgewiesene Zeilen
@@ -280,6 +301,28 @@ namespace GalleLin.Tests.ImportExport
 			Assert.Contains("Ungültige Preisliste", Meldungen);
 			Assert.Contains("Kundenzusatzdaten existieren bereits", Meldungen);
 			Assert.Equal(2, Zahl(_Firma, "SELECT COUNT(*) FROM $KUNDENZUSATZDATEN$"));
+		}
+
+		// Eine Artikelnummer aus Buchstaben weist die Zeile ab; der Import geht mit der nächsten Zeile weiter
+		[Fact]
+		public void ArtikelMitBuchstabenAlsArtikelnummerWirdAbgewiesen()
+		{
+			Export ex = new Export(Verzeichnis, _Firma.FirmenDaten);
+			ex.ArtikelBis = 999999;
+			ex.ExportItems(ImportExportItemTyp.Artikel);
+			ex.Close();
+			string Mutter = File.ReadAllLines((string)ex.Paths[ImportExportItemTyp.Artikel])[0];
+			Assert.Equal("00000000000000000815MUTTER", Mutter.Substring(0, 26));
+
+			Import im = new Import(Verzeichnis, _Firma.FirmenDaten);
+			im.ArtikelBis = 999999;
+			im.ImportExportStatus = new ImportExportStatusHandler(Status);
+			im.ImportItems(ImportExportItemTyp.Artikel, "ABC".PadRight(20) + Mutter.Substring(20) + "\r\n" + "00000000000000000816" + Mutter.Substring(20) + "\r\n").Join();
+			im.Close();
+
+			Assert.Equal(new object[] { false, true }, _Status.ToArray());
+			Assert.Contains("Ungültige Artikelnummer", File.ReadAllText("c:\\log.log"));
+			Assert.Equal(1, Zahl(_Firma, "SELECT COUNT(*) FROM $ARTIKEL$ WHERE Artikelnummer = '00000000000000000816' AND MatchCode = 'MUTTER'"));
 		}
 		#endregion
 	}
