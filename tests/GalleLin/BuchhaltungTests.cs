@@ -106,6 +106,8 @@ namespace GalleLin.Tests.Hauptprogramm
 			_Firma.Ausführen(Konstante + "(UUID(), 'BUCHUNGSJAHR', 1, 'Buchungsjahr', '" + DateTime.Today.Year + "')");
 			_Firma.Ausführen(Konstante + "(UUID(), 'FIBUPFADE', 1, 'Orlando', '" + Pfad + "')");
 			Auftragsdaten.Rechnung(_fd);
+			// ein Auftrag ohne Rechnung, dessen Positionen nicht übergeben werden
+			Auftragsdaten.Auftrag(_fd, Auftragsdaten.Maier);
 			string Datei = Path.Combine(Pfad, "FK7-" + DateTime.Today.ToString("yy") + ".DAT");
 			File.Delete(Datei);
 
@@ -117,7 +119,7 @@ namespace GalleLin.Tests.Hauptprogramm
 			string Buchungen = File.ReadAllText(Datei);
 			Assert.StartsWith("200001   4000     1 ", Buchungen);
 			Assert.Contains("+0000000000036.00+0000000000006.0020.00", Buchungen);
-			// die Rechnung und ihre Positionen sind als übergeben markiert
+			// die Rechnung und ihre Positionen sind als übergeben markiert, die des Auftrags ohne Rechnung nicht
 			Assert.Equal(2, Convert.ToInt32(_Firma.Server.ExecuteScalar(_fd.Tabellennamen.ReplaceTablenames("SELECT COUNT(*) FROM $AUFTRAGSPOSITIONEN$ WHERE FIBUJN = 1"))));
 			Directory.Delete(Pfad, true);
 		}

@@ -264,6 +264,8 @@ namespace GalleLin.Tests.Hauptprogramm
 			((Teslab.YesNoControl.YesNoControl)Feld(re, "YesNoSofortdruck")).Value = true;
 			Wählen(re, "ComboBoxDrucker", "Nur am Bildschirm anzeigen");
 			Assert.StartsWith("MLReportPreview", (string)Assert.Single(MenüMitDialogen(re, Shortcut.F6)));
+			// nochmals speichern: die gedruckte Rechnung wird nicht noch einmal erstellt und gedruckt
+			Assert.Empty(MenüMitDialogen(re, Shortcut.F6));
 
 			AuftragKopfzeile kz = new AuftragKopfzeile(_Firma.FirmenDaten, false);
 			kz.Refresh(Auftrag, _Firma.FirmenDaten.Konstanten);
