@@ -113,6 +113,18 @@ namespace GalleLin.Tests.Auftragsbearbeitung
 		}
 
 		[Fact]
+		public void BestellungDrucktDenLiefertermin31Dezember2015AlsKW53Von2015()
+		{
+			// Stelle 12 'N': Liefertermin der Bestellung als Kalenderwoche
+			_Firma.Ausführen("UPDATE $PROGRAMMEINSTELLUNGEN$ SET Wert = '0JJJNNJJJJJJNJJJJNJNNJJN' WHERE Kennung = 'BELEG_BESTELLUNG'");
+			BestellKopfzeile Bestellung = (BestellKopfzeile)Auftragsdaten.MitZweiPositionen(new BestellKopfzeile(_fd), _fd, Auftragsdaten.Lieferant);
+			((KopfzeileItem)Bestellung).Lieferdatum = new DateTime(2015, 12, 31);
+			DataSet be = Beleg(Bestellung.BestellungErstellen(), Belegart.Bestellung);
+
+			Assert.Contains("Lieferdatum\nKW 53/2015\n", (string)Kopf(be)["Zusatzinformation"]);
+		}
+
+		[Fact]
 		public void NeuerDruckNachÄnderungErsetztDenBelegDerselbenNummer()
 		{
 			AuftragKopfzeile a = NeuerAuftrag(Auftragsdaten.Müller);

@@ -87,6 +87,18 @@ namespace GalleLin.Tests.Auftragsbearbeitung
 		}
 
 		[Fact]
+		public void KundeMitBruttopreisenBekommtDenNettoVerkaufspreisZuzüglichSteuer()
+		{
+			// Artikel 4711: Verkaufspreis 10,- netto, 20 % Umsatzsteuer
+			_Firma.Ausführen("UPDATE $KUNDENZUSATZDATEN$ SET BN_Preis = 1 WHERE KundenID = '" + Auftragsdaten.MüllerID + "'");
+			AuftragKopfzeile a = NeuerAuftrag(Auftragsdaten.Müller);
+
+			Assert.True(Position(a, 0).BruttoNetto);
+			Assert.Equal(10, Position(a, 0).PreisNetto, 6);
+			Assert.Equal(12, Position(a, 0).Preis, 6);
+		}
+
+		[Fact]
 		public void BlätternFindetDieNächsteUndVorigeKopfzeileDesKunden()
 		{
 			NeuerAuftrag(Auftragsdaten.Müller);
