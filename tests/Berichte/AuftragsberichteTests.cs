@@ -126,6 +126,10 @@ namespace GalleLin.Tests.Berichte
 			}
 			Berichtsdruck.Prüfen(new DAL.Auftrag.Reports.Materialliste(_fd, Kopf, false, false, false, MateriallistenPreisgrundlage.Verkaufspreis), 1, "Bad Erdgeschoss", "Schraube M6", "Silikon weiß", "50,00", "55,00");
 			Berichtsdruck.Prüfen(new DAL.Auftrag.Reports.Materialliste(_fd, Kopf, true, false, false, MateriallistenPreisgrundlage.Einstandspreis), 1, "Schrauben & Muttern", "20,00");
+
+			// noch 3 Schrauben: nach Artikel und Warengruppe zusammengefasst einmal 8 * 4,- in der Warengruppe, gesamt mit dem Silikon 34,-
+			_Firma.Ausführen(Position + "30, '" + Auftragsdaten.Schraube + "', 3, 10, 4, 'Schraube M6', '00000000-0000-0000-00aa-000000000007')");
+			Berichtsdruck.Prüfen(new DAL.Auftrag.Reports.Materialliste(_fd, Kopf, true, true, false, MateriallistenPreisgrundlage.Einstandspreis), 1, "Schrauben & Muttern", "32,00", "34,00");
 		}
 
 		[Fact]

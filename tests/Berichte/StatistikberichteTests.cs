@@ -118,7 +118,9 @@ namespace GalleLin.Tests.Berichte
 			k.WarengruppeVerdichten = true;
 			k.Sortierkriterium = "Vertreter";
 			k.KopfblattDrucken = true;
-			Berichtsdruck.Prüfen(new DAL.Statistik.Reports.KundenStatistik(_fd, k), 3, "Otto Vogel", "Schrauben & Mutt", "30,00");
+			string Vertreterliste = Berichtsdruck.Prüfen(new DAL.Statistik.Reports.KundenStatistik(_fd, k), 3, "Otto Vogel", "Schrauben & Mutt", "30,00");
+			// je Kunde eine Kundensumme, auch wenn mit dem Vertreter die Seite wechselt
+			Assert.Equal(3, Vertreterliste.Split(new string[] { "Summe Kunde " }, StringSplitOptions.None).Length);
 
 			// ohne aktuelle Aufträge: nur die archivierten
 			Auftragsdaten.InsArchivVerschieben(_Firma, Auftragsdaten.Maier);
