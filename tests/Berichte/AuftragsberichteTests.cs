@@ -109,6 +109,26 @@ namespace GalleLin.Tests.Berichte
 		}
 
 		[Fact]
+		public void BelegOhnePreiseMitTitelUndZwischensummeInAllenLayouts()
+		{
+			// ein Titel (Textbaustein 'POS') vor und eine Zwischensumme ('ZWISU') nach den Positionen, der Lieferschein ohne Preise und Summen;
+			// die Summe des Titels kommt auf die zweite Seite (Zusammenfassung)
+			_Firma.Ausführen("INSERT INTO $TEXTBAUSTEINE$ (ID, Kennung, Nummer, Bezeichnung, Text) VALUES ('33333333-0000-0000-0000-000000000002', 'POS', 1, 'Titel', 'Bad Erdgeschoss'), ('33333333-0000-0000-0000-000000000003', 'ZWISU', 1, 'Zwischensumme', 'Zwischensumme')");
+			AuftragKopfzeile a = NeuerAuftrag(Auftragsdaten.Müller);
+			Kontakt Müller = Auftragsdaten.Adresse(_fd, Auftragsdaten.Müller);
+			DAL.Textbaustein.Textbaustein Text = new DAL.Textbaustein.Textbaustein(_fd);
+			Text.Refresh(new Guid("33333333-0000-0000-0000-000000000002"));
+			a.PositionszeileList.Add(a.NewPosition(5, Müller, Text, _fd, DateTime.Today));
+			Text.Refresh(new Guid("33333333-0000-0000-0000-000000000003"));
+			a.PositionszeileList.Add(a.NewPosition(30, Müller, Text, _fd, DateTime.Today));
+			a.Update();
+			DataSet ls = Beleg(a.LieferscheinErstellen(false, false), Belegart.Lieferschein);
+
+			foreach(string Projekt in new string[] { _fd.Projektschalter(ProjektschalterID.ProKunde), "FLIESEN", "SELLERO", "SELSATRO", "TELRIREX", "VALDAREL", "VELNOLOR" })
+				Berichtsdruck.Prüfen(IXDANIA.Create(_fd, ls, Belegart.Lieferschein, Drucker.Lieferscheindrucker, Projekt, false), 2, "Hans Müller", "Bad Erdgeschoss", "Schraube M6", "Zwischensumme", "Zusammenfassung");
+		}
+
+		[Fact]
 		public void Materialliste()
 		{
 			_Firma.Ausführen("INSERT INTO $MATERIAL$ (ID, KundenID, Verwaltungsnummer, Zuname, Vorname, Ort, Auftragswert, Status, Bezeichnung) VALUES ('44444444-0000-0000-0000-000000000001', '" + Auftragsdaten.MüllerID + "', 700, 'Müller', 'Hans', 'München', 55, '00000000-0000-0000-0001-000000000010', 'Bad Erdgeschoss')");
