@@ -41,6 +41,15 @@ namespace DAL.ImportExport
 			ImportMethods[ImportExportItemTyp.Artikelfremdsprache] = new ImportMethod(Import_Artikelfremdsprache); 
 		}
 		
+		// eine Artikelnummer, die keine Zahl ist, weist die Zeile ab
+		private static int ArtikelnummerLesen(string Artikelnummer, ImportLine CurrentImportLine)
+		{
+			int Nummer;
+			if (!Int32.TryParse(Artikelnummer, out Nummer))
+				throw new ImportException(CurrentImportLine, "Ungültige Artikelnummer");
+			return Nummer;
+		}
+
 		private int ExecuteImportCommand(IDbCommand cmd, ImportLine CurrentImportLine)
 		{
 			try
@@ -348,9 +357,7 @@ namespace DAL.ImportExport
 		private void Import_Artikel(ImportCommand cmd, ImportLine CurrentImportLine)
 		{
 			string Artikelnummer = CurrentImportLine.ReadString(20);
-			int Artikelnummer2;
-			if (!Int32.TryParse(Artikelnummer, out Artikelnummer2))
-				throw new ImportException(CurrentImportLine, "Ungültige Artikelnummer");
+			int Artikelnummer2 = ArtikelnummerLesen(Artikelnummer, CurrentImportLine);
 			if ((Artikelnummer2 < ArtikelVon) || (Artikelnummer2 > ArtikelBis))
 				return;
 			cmd["@Artikelnummer"] = Artikelnummer.PadLeft(20, Convert.ToChar("0"));
@@ -460,9 +467,7 @@ namespace DAL.ImportExport
 		private void Import_ArtikelZusatzdaten(ImportCommand cmd, ImportLine CurrentImportLine)
 		{
 			string Artikelnummer = CurrentImportLine.ReadString(20);
-			int Artikelnummer2;
-			if (!Int32.TryParse(Artikelnummer, out Artikelnummer2))
-				throw new ImportException(CurrentImportLine, "Ungültige Artikelnummer");
+			int Artikelnummer2 = ArtikelnummerLesen(Artikelnummer, CurrentImportLine);
 			if ((Artikelnummer2 < ArtikelVon) || (Artikelnummer2 > ArtikelBis))
 				return;
 			cmd["@Artikelnummer"] = Artikelnummer.PadLeft(20, Convert.ToChar("0"));
@@ -504,9 +509,7 @@ namespace DAL.ImportExport
 		private void Import_ArtikelBatchnummer(ImportCommand cmd, ImportLine CurrentImportLine)
 		{
 			string Artikelnummer = CurrentImportLine.ReadString(20);
-			int Artikelnummer2;
-			if (!Int32.TryParse(Artikelnummer, out Artikelnummer2))
-				throw new ImportException(CurrentImportLine, "Ungültige Artikelnummer");
+			int Artikelnummer2 = ArtikelnummerLesen(Artikelnummer, CurrentImportLine);
 			if ((Artikelnummer2 < ArtikelVon) || (Artikelnummer2 > ArtikelBis))
 				return;
 			cmd["@Artikelnummer"] = Artikelnummer.PadLeft(20, Convert.ToChar("0"));
@@ -532,9 +535,7 @@ namespace DAL.ImportExport
 		private void Import_Artikelstaffelpreise(ImportCommand cmd, ImportLine CurrentImportLine)
 		{
 			string Artikelnummer = CurrentImportLine.ReadString(20);
-			int Artikelnummer2;
-			if (!Int32.TryParse(Artikelnummer, out Artikelnummer2))
-				throw new ImportException(CurrentImportLine, "Ungültige Artikelnummer");
+			int Artikelnummer2 = ArtikelnummerLesen(Artikelnummer, CurrentImportLine);
 			if ((Artikelnummer2 < ArtikelVon) || (Artikelnummer2 > ArtikelBis))
 				return;
             cmd["@Artikelnummer"] = Artikelnummer.PadLeft(20, Convert.ToChar("0"));
@@ -576,9 +577,7 @@ namespace DAL.ImportExport
 		private void Import_Artikelfremdsprache(ImportCommand cmd, ImportLine CurrentImportLine)
 		{
 			string Artikelnummer = CurrentImportLine.ReadString(20);
-			int Artikelnummer2;
-			if (!Int32.TryParse(Artikelnummer, out Artikelnummer2))
-				throw new ImportException(CurrentImportLine, "Ungültige Artikelnummer");
+			int Artikelnummer2 = ArtikelnummerLesen(Artikelnummer, CurrentImportLine);
 			if ((Artikelnummer2 < ArtikelVon) || (Artikelnummer2 > ArtikelBis))
 				return;
             cmd["@Artikelnummer"] = Artikelnummer.PadLeft(20, Convert.ToChar("0"));
@@ -606,9 +605,7 @@ namespace DAL.ImportExport
 		private void Import_ArtikelEinkaufspreis(ImportCommand cmd, ImportLine CurrentImportLine)
 		{
 			string Artikelnummer = CurrentImportLine.ReadString(20);
-			int Artikelnummer2;
-			if (!Int32.TryParse(Artikelnummer, out Artikelnummer2))
-				throw new ImportException(CurrentImportLine, "Ungültige Artikelnummer");
+			int Artikelnummer2 = ArtikelnummerLesen(Artikelnummer, CurrentImportLine);
 			if ((Artikelnummer2 < ArtikelVon) || (Artikelnummer2 > ArtikelBis))
 				return;
 
@@ -651,9 +648,7 @@ namespace DAL.ImportExport
 		private void Import_ArtikelPreisliste(ImportCommand cmd, ImportLine CurrentImportLine)
 		{
 			string Artikelnummer = CurrentImportLine.ReadString(20);
-			int Artikelnummer2;
-			if (!Int32.TryParse(Artikelnummer, out Artikelnummer2))
-				throw new ImportException(CurrentImportLine, "Ungültige Artikelnummer");
+			int Artikelnummer2 = ArtikelnummerLesen(Artikelnummer, CurrentImportLine);
 			if ((Artikelnummer2 < ArtikelVon) || (Artikelnummer2 > ArtikelBis))
 				return;
 			cmd["@Artikelnummer"] = Artikelnummer.PadLeft(20, Convert.ToChar("0"));
@@ -687,9 +682,7 @@ namespace DAL.ImportExport
 			cmd["@Preisliste"] = CurrentImportLine.ReadInteger(4);
 			cmd["@Warengruppe"] = CurrentImportLine.ReadInteger(4);
 			string Artikelnummer = CurrentImportLine.ReadString(20);
-			int Artikelnummer2;
-			if (!Int32.TryParse(Artikelnummer, out Artikelnummer2))
-				throw new ImportException(CurrentImportLine, "Ungültige Artikelnummer");
+			int Artikelnummer2 = ArtikelnummerLesen(Artikelnummer, CurrentImportLine);
 			if (((Artikelnummer2 != 0) && (Artikelnummer2 < ArtikelVon)) || (Artikelnummer2 > ArtikelBis))
 				return;
 			cmd["@Artikelnummer"] = Artikelnummer.PadLeft(20, Convert.ToChar("0"));
@@ -741,9 +734,7 @@ namespace DAL.ImportExport
 			cmd["@Preisliste"] = CurrentImportLine.ReadInteger(4);
 			cmd["@Warengruppe"] = CurrentImportLine.ReadInteger(4);
 			string Artikelnummer = CurrentImportLine.ReadString(20);
-			int Artikelnummer2;
-			if (!Int32.TryParse(Artikelnummer, out Artikelnummer2))
-				throw new ImportException(CurrentImportLine, "Ungültige Artikelnummer");
+			int Artikelnummer2 = ArtikelnummerLesen(Artikelnummer, CurrentImportLine);
 			if (((Artikelnummer2 != 0) && (Artikelnummer2 < ArtikelVon)) || (Artikelnummer2 > ArtikelBis))
 				return;
 			cmd["@Artikelnummer"] = Artikelnummer.PadLeft(20, Convert.ToChar("0"));
