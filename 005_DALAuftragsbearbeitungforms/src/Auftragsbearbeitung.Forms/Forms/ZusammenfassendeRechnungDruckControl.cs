@@ -245,31 +245,13 @@ namespace DAL.Auftragsbearbeitung
 
 		public void Print(Object sender, EventArgs e)
 		{
-			int iKdNr;
-			if (!int.TryParse(this.TextBoxKontaktNummerVon.Text, out iKdNr))
-			{
-				MessageBox.Show("Unbekannter Kunde",
-								"Selektionsfehler",
-								MessageBoxButtons.OK,
-								MessageBoxIcon.Error);
-				return;
-			}
-			ZusammenfassendeRechnung r = this.PrepareReport(iKdNr);
+			ZusammenfassendeRechnung r = this.PrepareReport(this.TextBoxKontaktNummerVon.Text);
 			if (r!=null) r.PrintToPrinter(1);
 		}
 
 		public void PrintPreview(Object sender, EventArgs e)
 		{
-			int iKdNr;
-			if (!int.TryParse(this.TextBoxKontaktNummerVon.Text, out iKdNr))
-			{
-				MessageBox.Show("Unbekannter Kunde",
-								"Selektionsfehler",
-								MessageBoxButtons.OK,
-								MessageBoxIcon.Error);
-				return;
-			}
-			ZusammenfassendeRechnung r = this.PrepareReport(iKdNr);
+			ZusammenfassendeRechnung r = this.PrepareReport(this.TextBoxKontaktNummerVon.Text);
 			if (r!=null) MLReportPreview.Show(r);
 		}
 
@@ -279,11 +261,12 @@ namespace DAL.Auftragsbearbeitung
 		}
 
 
-		private ZusammenfassendeRechnung PrepareReport(int iKdNr)
+		private ZusammenfassendeRechnung PrepareReport(string Kundennummer)
 		{
 			KontaktItemView a_kontakt = null;
 			KontaktViewList list = _FirmenDaten.KontaktViewList;
-			int index = list.IndexOf(KontaktViewListSortColumns.Kontaktnummer, iKdNr, true);
+			int iKdNr;
+			int index = int.TryParse(Kundennummer, out iKdNr) ? list.IndexOf(KontaktViewListSortColumns.Kontaktnummer, iKdNr, true) : -1;
 
             if (index != -1)
 				a_kontakt = (KontaktItemView)list[index];
