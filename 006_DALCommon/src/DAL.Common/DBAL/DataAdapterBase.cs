@@ -58,10 +58,7 @@ namespace DAL.Common.DBAL
 		{
 			if(dataTable.DataSet == null)
 				return ((System.Data.Common.DbDataAdapter)_DbDataAdapter).Update(dataTable);
-			DataSet ds = new DataSet();
-			if(dataTable.DataSet != null)
-				ds = dataTable.DataSet;
-			return _DbDataAdapter.Update(ds);
+			return _DbDataAdapter.Update(dataTable.DataSet);
 		}
 		public MissingMappingAction MissingMappingAction
 		{
