@@ -104,7 +104,7 @@ namespace GalleLin.Tests.Berichte
 			k.VertreterBis = 999999;
 			k.BrancheBis = 999;
 			k.KundengruppeBis = 999;
-			k.VerkaufsgebietBis = 999;
+			k.VerkaufsgebietBis = 998;
 			k.DatumVon = Jahresanfang;
 			k.DatumBis = Tagesende;
 			k.Rohaufschlag = true;
@@ -121,6 +121,8 @@ namespace GalleLin.Tests.Berichte
 			string Vertreterliste = Berichtsdruck.Prüfen(new DAL.Statistik.Reports.KundenStatistik(_fd, k), 3, "Otto Vogel", "Schrauben & Mutt", "30,00");
 			// je Kunde eine Kundensumme, auch wenn mit dem Vertreter die Seite wechselt
 			Assert.Equal(3, Vertreterliste.Split(new string[] { "Summe Kunde " }, StringSplitOptions.None).Length);
+			// das Kopfblatt nennt die Grenzen des Verkaufsgebiets
+			Assert.Contains("998", Vertreterliste);
 
 			// ohne aktuelle Aufträge: nur die archivierten
 			Auftragsdaten.InsArchivVerschieben(_Firma, Auftragsdaten.Maier);
@@ -172,6 +174,11 @@ namespace GalleLin.Tests.Berichte
 			a.Artikelnummerliste = "4711";
 			a.ArtikelnummerlisteDB = "'" + ArtikelnummerConverter.ToDBValue("4711") + "'";
 			Berichtsdruck.Prüfen(new DAL.Statistik.Reports.ArtikelStatistik(_fd, a), 1, "80331", "80333", "30,00");
+
+			// das Kopfblatt nennt die Grenzen des Verkaufsgebiets
+			a.VerkaufsgebietBis = 998;
+			a.KopfblattDrucken = true;
+			Assert.Contains("998", Berichtsdruck.Text(new DAL.Statistik.Reports.ArtikelStatistik(_fd, a)));
 		}
 
 		// Liefert Müllers Auftrag aus: 3 Schrauben gehen ab

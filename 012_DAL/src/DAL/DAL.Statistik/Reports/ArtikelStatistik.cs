@@ -1006,9 +1006,9 @@ namespace DAL.Statistik.Reports
             /**********************************/
             data[0] = "Verkaufsgebiet von";
             data[1] = ":";
-            data[2] = Kriterien.KundengruppeVon;
+            data[2] = Kriterien.VerkaufsgebietVon;
             data[3] = "bis";
-            data[4] = Kriterien.KundengruppeBis;
+            data[4] = Kriterien.VerkaufsgebietBis;
             CurrY = DrawTableLine(sp, data, StandardFont, CurrY);
             /**********************************/
             data[0] = "Postleitzahl von";

@@ -1045,9 +1045,9 @@ namespace DAL.Statistik.Reports
 
 			tableValues[0]="Verkaufsgebiet von";
 			tableValues[1]=":";
-			tableValues[2]=Kriterien.KundengruppeVon;
+			tableValues[2]=Kriterien.VerkaufsgebietVon;
 			tableValues[3]="bis";
-			tableValues[4]=Kriterien.KundengruppeBis;
+			tableValues[4]=Kriterien.VerkaufsgebietBis;
 			CurrY=DrawTableLine(tableSalten,tableValues,StandardFont,CurrY);
 
 			tableValues[0]="Rohaufschlag drucken";
