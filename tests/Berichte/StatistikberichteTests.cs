@@ -133,6 +133,11 @@ namespace GalleLin.Tests.Berichte
 			k.InklAktuelleAuftraege = false;
 			string Text = Berichtsdruck.Prüfen(new DAL.Statistik.Reports.KundenStatistik(_fd, k), 1, "Eva Maier", "130,00");
 			Assert.DoesNotContain("Müller", Text);
+
+			// ein Zeitraum über den Jahreswechsel zählt die Rechnung vom 1. Januar zum laufenden Zeitraum
+			_Firma.Ausführen("UPDATE $ARCHIVAUFTRÄGE$ SET Rechnungsdatum = '" + Jahresanfang.ToString("yyyy-MM-dd") + "'");
+			k.DatumVon = Jahresanfang.AddDays(-1);
+			Berichtsdruck.Prüfen(new DAL.Statistik.Reports.KundenStatistik(_fd, k), 1, "Eva Maier", "130,00");
 		}
 
 		[Fact]

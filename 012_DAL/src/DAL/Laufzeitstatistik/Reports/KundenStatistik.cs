@@ -72,6 +72,9 @@ namespace DAL.Statistik.Reports
 				prevMonatJahr= aktuellerMonat;
 				prevMonatVorJahr= aktuellesJahr-1;
 			}
+			// Monate als JJJJMM (wie in der Artikelstatistik): der Zeitraum und sein Vorjahreszeitraum dürfen über einen Jahreswechsel gehen
+			int vonMonat=Kriterien.DatumVon.Year*100+Kriterien.DatumVon.Month;
+			int bisMonat=Kriterien.DatumBis.Year*100+Kriterien.DatumBis.Month;
 			KundenStatistikSQLCommand sql=new KundenStatistikSQLCommand(fd.Database.ServerConnection,fd.Tabellennamen,Kriterien);
 			IDataReader reader = sql.ExecuteReader();
 			StatistikreportData dta=new StatistikreportData();
@@ -99,28 +102,24 @@ namespace DAL.Statistik.Reports
 					{
 						rabattWert*=-1;
 					}
+					int monat=Convert.ToInt32(reader["Jahr"])*100+Convert.ToInt32(reader["Monat"]);
 					if(Convert.ToInt32(reader["Jahr"])==prevMonatVorJahr)
 					{
 						// Vorjahr
 						NeuerAuftragsRabatt.VorJahr=rabattWert;
-						int monat=Convert.ToInt32(reader["Monat"]);
-						if(monat >= Kriterien.DatumVon.Month & monat <= Kriterien.DatumBis.Month)
-						{
-							NeuerAuftragsRabatt.VorJahrMonat=rabattWert;
-						}
 					}
-					else if(Convert.ToInt32(reader["Jahr"])==aktuellesJahr)
+					if(monat >= vonMonat-100 & monat <= bisMonat-100)
+					{
+						NeuerAuftragsRabatt.VorJahrMonat=rabattWert;
+					}
+					if(monat >= vonMonat & monat <= bisMonat)
 					{
 						// laufendes Jahr
-						int monat=Convert.ToInt32(reader["Monat"]);
-						if(monat >= Kriterien.DatumVon.Month & monat <= Kriterien.DatumBis.Month)
-						{
-							NeuerAuftragsRabatt.Jahr=rabattWert;
-						}
-						if(Convert.ToInt32(reader["Monat"])==Kriterien.DatumBis.Month)
-						{
-							NeuerAuftragsRabatt.Monat=rabattWert;
-						}
+						NeuerAuftragsRabatt.Jahr=rabattWert;
+					}
+					if(monat==bisMonat)
+					{
+						NeuerAuftragsRabatt.Monat=rabattWert;
 					}
 					Rabatte.Add(NeuerAuftragsRabatt.Rechnungsnummer,NeuerAuftragsRabatt);
 				}
@@ -224,27 +223,23 @@ namespace DAL.Statistik.Reports
 					wert*=-1;
 					wert_ek*=-1;
 				}
+				int zeileMonat=Convert.ToInt32(reader["Jahr"])*100+Convert.ToInt32(reader["Monat"]);
 				if(Convert.ToInt32(reader["Jahr"])==prevMonatVorJahr)
 				{
 					dta.Vorjahresumsatz+=wert;
-					int monat=Convert.ToInt32(reader["Monat"]);
-					if(monat >= Kriterien.DatumVon.Month & monat <= Kriterien.DatumBis.Month)
-					{
-						dta.Vorjahresvergleich+=wert;
-					}
 				}
-				else if(Convert.ToInt32(reader["Jahr"])==aktuellesJahr)
+				if(zeileMonat >= vonMonat-100 & zeileMonat <= bisMonat-100)
 				{
-					int monat=Convert.ToInt32(reader["Monat"]);
-					if(monat >= Kriterien.DatumVon.Month & monat <= Kriterien.DatumBis.Month)
-					{
-						dta.laufendesJahr+=wert;
-						dta.laufendesJahrRohaufschlag+=wert-wert_ek;
-					}
-					if(Convert.ToInt32(reader["Monat"])==Kriterien.DatumBis.Month)
-					{
-						dta.laufenderMonat+=wert;
-					}
+					dta.Vorjahresvergleich+=wert;
+				}
+				if(zeileMonat >= vonMonat & zeileMonat <= bisMonat)
+				{
+					dta.laufendesJahr+=wert;
+					dta.laufendesJahrRohaufschlag+=wert-wert_ek;
+				}
+				if(zeileMonat==bisMonat)
+				{
+					dta.laufenderMonat+=wert;
 				}
 				prevKndNr = Convert.ToInt32(reader["Kundennummer"]);
 				prevWgr = dta.Warengruppenummer;
