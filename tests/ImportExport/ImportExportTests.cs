@@ -296,7 +296,8 @@ namespace GalleLin.Tests.ImportExport
 			im.Close();
 
 			Assert.Equal(new object[] { false, false, false }, _Status.ToArray());
-			string Meldungen = File.ReadAllText("c:\\log.log");
+			// die Meldungen stehen im Importverzeichnis
+			string Meldungen = File.ReadAllText(im.Path + "\\log.log");
 			Assert.Contains("Ungültiger Kunde", Meldungen);
 			Assert.Contains("Ungültige Preisliste", Meldungen);
 			Assert.Contains("Kundenzusatzdaten existieren bereits", Meldungen);
@@ -321,8 +322,13 @@ namespace GalleLin.Tests.ImportExport
 			im.Close();
 
 			Assert.Equal(new object[] { false, true }, _Status.ToArray());
-			Assert.Contains("Ungültige Artikelnummer", File.ReadAllText("c:\\log.log"));
 			Assert.Equal(1, Zahl(_Firma, "SELECT COUNT(*) FROM $ARTIKEL$ WHERE Artikelnummer = '00000000000000000816' AND MatchCode = 'MUTTER'"));
+			// ein zweiter Import hängt seine Meldungen an die des ersten an
+			im = new Import(Verzeichnis, _Firma.FirmenDaten);
+			im.ArtikelBis = 999999;
+			im.ImportItems(ImportExportItemTyp.Artikel, "ABC".PadRight(20) + Mutter.Substring(20) + "\r\n").Join();
+			im.Close();
+			Assert.Equal(2, File.ReadAllText(im.Path + "\\log.log").Split(new string[] { "Ungültige Artikelnummer" }, StringSplitOptions.None).Length - 1);
 		}
 		#endregion
 	}

@@ -966,7 +966,7 @@ namespace DAL.ImportExport
 		public void ImportThread()
 		{
 			OpenLogFile();
-			StreamWriter swImportException = new System.IO.StreamWriter("c:\\log.log");
+			StreamWriter swImportException = new System.IO.StreamWriter(Path + "\\log.log", true);
 			WriteLogMessage("Import von " + ItemTyp.ToString());
 
 			int LineCounter = 0;
