@@ -21,7 +21,7 @@ namespace GalleLin.Tests.Statistik
 	/// Die Statistik-Bildschirme (010_DALStatistikForms), wie das Hauptfenster von GalleLin sie zeigt, über den
 	/// Rechnungen der Musterfirma von heute: je ein Auftrag für Müller und Maier (Positionen 4711 3 Stück à 10,-
 	/// und der Textbaustein 'Montage vor Ort' 2 à 50,-); Müller und Maier sind Kunden der Branche, Kundengruppe und
-	/// des Verkaufsgebiets 1, die Schraube 4711 hat eine EAN und die Verpackung 'Kiste' zu 0,5 'Liter'.
+	/// des Verkaufsgebiets 1, die Währung hat die Nummer 978, die Schraube 4711 hat eine EAN und die Verpackung 'Kiste' zu 0,5 'Liter'.
 	/// </summary>
 	public class StatistikTests : IDisposable
 	{
@@ -39,6 +39,7 @@ namespace GalleLin.Tests.Statistik
 			_Firma.Ausführen("UPDATE $KONSTANTEN$ SET ID = '00000000-0000-0000-00cc-000000000001', Bezeichnung = 'Gastronomie' WHERE Kennung = 'BRANCHE'");
 			_Firma.Ausführen("UPDATE $KONSTANTEN$ SET ID = '00000000-0000-0000-00cc-000000000002', Bezeichnung = 'Wirte' WHERE Kennung = 'KUNDENGRUPPE'");
 			_Firma.Ausführen("UPDATE $KONSTANTEN$ SET ID = '00000000-0000-0000-00cc-000000000003', Bezeichnung = 'Süd' WHERE Kennung = 'VERKAUFSGEBIET'");
+			_Firma.Ausführen("UPDATE $KONSTANTEN$ SET Nummer = 978 WHERE Kennung = 'WAEHRUNG'");
 			_Firma.Ausführen(Konstante + "('00000000-0000-0000-00cc-000000000004', 'MENGENEINHEIT', 2, 'Liter', 'l')");
 			_Firma.Ausführen(Konstante + "('00000000-0000-0000-00cc-000000000005', 'MENGENEINHEIT', 3, 'Kiste', 'Ki')");
 			_Firma.Ausführen("UPDATE $KUNDENZUSATZDATEN$ SET Branche = '00000000-0000-0000-00cc-000000000001', Kundengruppe = '00000000-0000-0000-00cc-000000000002', Verkaufsgebiet = '00000000-0000-0000-00cc-000000000003'");
@@ -144,6 +145,7 @@ namespace GalleLin.Tests.Statistik
 			Assert.Contains(";4711;J;3;", z[1]);
 			Assert.Contains(";Schraube M6;", z[1]);
 			Assert.Contains(";Montage vor Ort;", z[2]);
+			Assert.Equal("978", z[1].Split(';')[Array.IndexOf(z[0].Split(';'), "WKZ")]);
 			foreach(string Zeile in z)
 				Assert.DoesNotContain("10002", Zeile);
 		}

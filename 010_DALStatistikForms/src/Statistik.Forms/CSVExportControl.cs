@@ -402,7 +402,7 @@ namespace DAL.Statistik.Forms
                         stat.Rechnungsdatum = kopfzeilenItem.Rechnungsdatum;
 
                         //WKZ
-                        stat.WKZ = positionszeileItem.Warengruppe.Nummer;
+                        stat.WKZ = kopfzeilenItem.Währung.Nummer;
 
                         //Währungskurs
                         stat.Waehrungskurs = kopfzeilenItemView.Waehrungskurs;
