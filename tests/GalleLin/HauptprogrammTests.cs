@@ -211,6 +211,25 @@ namespace GalleLin.Tests.Hauptprogramm
 			Assert.Equal("Abbrechen", Menüpunkt(Kopf, Shortcut.F7).Text);
 		}
 
+		// F7 "Abbrechen" auf der zweiten Kopfmaske, die Sicherheitsabfrage mit Nein beantwortet: weitere Eingaben kommen in den Auftrag
+		[Fact]
+		public void AbbrechenVerneintBearbeitetWeiter()
+		{
+			KopfzeileItemView Auftrag = AuftragErfassen();
+			AuftragControl ac = new AuftragControl(_Firma.FirmenDaten, Kopfzeilenart.Auftrag);
+			_Fenster = Zeigen(ac);
+			Eingeben(ac.CurrentMaskeControl, "TextBoxAuftragsnummer", Auftrag.Verwaltungsnummer.ToString());
+			Menü(ac.CurrentMaskeControl, Shortcut.F6);
+			Menü(ac.CurrentMaskeControl, Shortcut.F11);
+			Control Kopf2 = ac.CurrentMaskeControl;
+			Assert.StartsWith("MessageBoxForm", (string)Assert.Single(MenüMitDialogen(Kopf2, Shortcut.F7, DialogResult.No)));
+			Eingeben(Kopf2, "TextBoxLieferscheinnummer", "4712");
+			Menü(Kopf2, Shortcut.F6);
+			AuftragKopfzeile kz = new AuftragKopfzeile(_Firma.FirmenDaten, false);
+			kz.Refresh(Auftrag, _Firma.FirmenDaten.Konstanten);
+			Assert.Equal(4712, ((KopfzeileItem)kz).Lieferscheinnummer2);
+		}
+
 		[Fact]
 		public void AuftragKopieren()
 		{

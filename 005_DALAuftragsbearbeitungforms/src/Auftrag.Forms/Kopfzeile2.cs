@@ -980,8 +980,10 @@ public class Kopfzeile2Control : DAL.Common.Forms.ControlBaseFirmenDaten {
 		ClearDataBindings();
 		DialogResult result = MessageBox.Show(null, "ACHTUNG: Daten (Neuanlage/Änderung) werden nicht gespeichert. Wollen Sie trotzdem abbrechen?",
 			"Sicherheitsabfrage", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
-		if(result == DialogResult.No)
+		if(result == DialogResult.No) {
+			SetupDataBindings();
 			return;
+		}
 
 		KopfzeileItemView save = new KopfzeileItemView((KopfzeileItem)_AuftragControl._AktuelleKopfzeile);
 		_AuftragControl._AktuelleKopfzeile.Refresh(save, _AuftragControl._FirmenDaten.Konstanten);
