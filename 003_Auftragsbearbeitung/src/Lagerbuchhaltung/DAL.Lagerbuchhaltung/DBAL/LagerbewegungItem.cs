@@ -89,6 +89,7 @@ namespace DAL.Lagerbuchhaltung
 				this.Auftragsart=fsd.Konstanten.Auftragsart[(System.Guid)this["Auftragsart"]];
 				this.ProduktionsID=(string)this["ProduktionsID"];
 				this.Artikel=fsd.ArtikelViewList(false, false)[(System.Guid)this["ArtikelID"]];
+				this.LieferantView=fsd.KontaktViewList[(System.Guid)this["LieferantID"]];
 				this.VerwaltungsID=(System.Guid)this["VerwaltungsID"];
 				this.ES_Preis=(double)this["ES_Preis"];
 				this.DKZ=(int)this["DKZ"];
@@ -132,7 +133,7 @@ namespace DAL.Lagerbuchhaltung
 		}
 		public System.Guid LieferantID
 		{
-			get{return (Guid)this["LieferantID"];}
+			get{return (Guid)_Row["LieferantID"];}
 			set{this["LieferantID"]=value;}
 		}
 
