@@ -94,17 +94,24 @@ namespace GalleLin.Tests.Hauptprogramm
 			Assert.Equal(100, ((RechnungsjournalItemView)_fd.RechnungsjournalViewList()[0]).Zahlung);
 		}
 
-		// Die Übergabe an die Fibu (Orlando) schreibt die Buchungen der gedruckten Rechnungen des Buchungsjahres:
-		// Verrechnungskonto des Kunden an Erlöskonto, brutto und Umsatzsteuer der Artikelpositionen (ohne Textbausteine)
-		[Fact]
-		public void FibuÜbergabe()
+		// Mandant 7, das Buchungsjahr und der Pfad der Orlando-Dateien (ein Ordner in Temp); gibt den Pfad zurück
+		private string FibuKonstanten(string Ordner)
 		{
-			string Pfad = Path.Combine(Path.GetTempPath(), "gallelin_fibu");
+			string Pfad = Path.Combine(Path.GetTempPath(), Ordner);
 			Directory.CreateDirectory(Pfad);
 			string Konstante = "INSERT INTO $KONSTANTEN$ (ID, Kennung, Nummer, Bezeichnung, Wert) VALUES ";
 			_Firma.Ausführen(Konstante + "(UUID(), 'FIBU', 1, 'Mandant', '7')");
 			_Firma.Ausführen(Konstante + "(UUID(), 'BUCHUNGSJAHR', 1, 'Buchungsjahr', '" + DateTime.Today.Year + "')");
 			_Firma.Ausführen(Konstante + "(UUID(), 'FIBUPFADE', 1, 'Orlando', '" + Pfad + "')");
+			return Pfad;
+		}
+
+		// Die Übergabe an die Fibu (Orlando) schreibt die Buchungen der gedruckten Rechnungen des Buchungsjahres:
+		// Verrechnungskonto des Kunden an Erlöskonto, brutto und Umsatzsteuer der Artikelpositionen (ohne Textbausteine)
+		[Fact]
+		public void FibuÜbergabe()
+		{
+			string Pfad = FibuKonstanten("gallelin_fibu");
 			Auftragsdaten.Rechnung(_fd);
 			// ein Auftrag ohne Rechnung, dessen Positionen nicht übergeben werden
 			Auftragsdaten.Auftrag(_fd, Auftragsdaten.Maier);
@@ -121,6 +128,26 @@ namespace GalleLin.Tests.Hauptprogramm
 			Assert.Contains("+0000000000036.00+0000000000006.0020.00", Buchungen);
 			// die Rechnung und ihre Positionen sind als übergeben markiert, die des Auftrags ohne Rechnung nicht
 			Assert.Equal(2, Convert.ToInt32(_Firma.Server.ExecuteScalar(_fd.Tabellennamen.ReplaceTablenames("SELECT COUNT(*) FROM $AUFTRAGSPOSITIONEN$ WHERE FIBUJN = 1"))));
+			Directory.Delete(Pfad, true);
+		}
+
+		// Für RZL wird die Orlando-Datei umgesetzt: bei einem Barverkauf (Auftragsart 4) geht die Kassenbuchung
+		// (Sollkonto 999999999) an das Konto 299999
+		[Fact]
+		public void FibuÜbergabeNachRZL()
+		{
+			string Pfad = FibuKonstanten("gallelin_fibu_rzl");
+			string Konstante = "INSERT INTO $KONSTANTEN$ (ID, Kennung, Nummer, Bezeichnung, Wert) VALUES ";
+			_Firma.Ausführen(Konstante + "(UUID(), 'FIBUPFADE', 2, 'RZL', '" + Pfad + "')");
+			_Firma.Ausführen(Konstante + "(UUID(), 'FIBUVERSION', 1, 'Version', 'RZL')");
+			_Firma.Ausführen("UPDATE $KONSTANTEN$ SET Nummer = 4 WHERE Kennung = 'AUFTRAGSART'");
+			Auftragsdaten.Rechnung(_fd);
+
+			FibuControl c = new FibuControl(_fd);
+			Zeigen(c);
+			Assert.Equal("RZL", Bedienung.Feld(c, "lblVersion").Text);
+			Assert.Contains("Buchungen erstellt", (string)Assert.Single(Bedienung.KlickenMitDialogen(c, "btnStarten")));
+			Assert.Contains("299999", File.ReadAllText(Path.Combine(Pfad, "RZLKONT.DAT")));
 			Directory.Delete(Pfad, true);
 		}
 

@@ -797,7 +797,7 @@ namespace DAL.Auftrag
                     string line = sr.ReadLine();
                     fibusatz bs = new fibusatz();
                     bs.LeseOrlandoBuchungsatz(line);
-                    if(bs.sollkonto == "999999") bs.sollkonto = "299999";
+                    if(bs.sollkonto == "999999999") bs.sollkonto = "299999";
                     bs.waehrung = "EUR";
                     if(System.Convert.ToInt32(bs.habenkonto.Trim()) < 999) bs.habenkonto = bs.habenkonto.Trim() + "0";
 
