@@ -168,9 +168,12 @@ namespace GalleLin.Tests.Hauptprogramm
 		public void StapeldruckRechnetFreigegebeneAufträgeAb()
 		{
 			AuftragKopfzeile a = Auftragsdaten.Auftrag(_fd, Auftragsdaten.Müller);
+			// ein zweiter Auftrag hinter der Bis-Nummer
+			Auftragsdaten.Auftrag(_fd, Auftragsdaten.Müller);
 			_Firma.Ausführen("UPDATE $AUFTRÄGE$ SET Status = '" + _fd.Programmsteuerkonstanten.Auftrag_für_Fakturierung_frei.ID + "'");
 			StapeldruckControl c = new StapeldruckControl(_fd);
 			Zeigen(c);
+			Bedienung.Feld(c, "TextBoxBisVerwaltungsnummer").Text = ((KopfzeileItem)a).Verwaltungsnummer.ToString();
 			// die Vorschau des ControlPrint (das Menü des Bildschirms hat nur "Drucken")
 			MLReport r = Bedienung.Vorschau(Bedienung.MitDialogen(new EventHandler(((ControlPrint)c).PrintPreview)));
 			Assert.IsAssignableFrom<DAL.Auftrag.Reports.Standard_IXDANIA>(r);
@@ -179,6 +182,9 @@ namespace GalleLin.Tests.Hauptprogramm
 			Assert.Contains("156", Text);
 			Assert.Equal(1, Neu(a).Rechnungsnummer);
 			Assert.Equal(1, _fd.RechnungsjournalViewList().Count);
+			// die Liste, die der Stapeldruck für von–bis liest, hält nur die Aufträge von–bis
+			int Nummer = ((KopfzeileItem)a).Verwaltungsnummer;
+			Assert.Equal(1, _fd.KopfzeileViewList(Kopfzeilenart.Einnahmekopfzeile, Nummer, Nummer).Count);
 		}
 
 		// Der Tagesabschluss kopiert die berechneten Aufträge unverändert ins Archiv, bucht ihre Lagerbewegungen und

@@ -214,21 +214,24 @@ namespace DAL.Firmendaten
 
         public Auftrag.KopfzeileViewList KopfzeileViewList(Kopfzeilenart _Kopfzeilenart, Int32 VerwaltungsnummerVon, Int32 VerwaltungsnummerBis)
         {
+            Auftrag.KopfzeileViewList kzvl;
             switch (_Kopfzeilenart)
             {
                 case Kopfzeilenart.Angebot:
-                    return AngebotViewList(Kontakt.KontaktItemView.KeineAdresse, false);
+                    kzvl = AngebotViewList(Kontakt.KontaktItemView.KeineAdresse, false); break;
                 case Kopfzeilenart.ArchiviertesAngebot:
-                    return AngebotViewList(Kontakt.KontaktItemView.KeineAdresse, true);
+                    kzvl = AngebotViewList(Kontakt.KontaktItemView.KeineAdresse, true); break;
                 case Kopfzeilenart.ArchiviertesAuftrag:
-                    return AuftragViewList(Kontakt.KontaktItemView.KeineAdresse, true);
+                    kzvl = AuftragViewList(Kontakt.KontaktItemView.KeineAdresse, true); break;
                 case Kopfzeilenart.Auftrag:
-                    return AuftragViewList(Kontakt.KontaktItemView.KeineAdresse, false);
+                    kzvl = AuftragViewList(Kontakt.KontaktItemView.KeineAdresse, false); break;
                 case Kopfzeilenart.Bestellung:
-                    return BestellViewList(Kontakt.KontaktItemView.KeineAdresse);
+                    kzvl = BestellViewList(Kontakt.KontaktItemView.KeineAdresse); break;
                 default:
                     return null;
             }
+            kzvl.RowFilter = "Verwaltungsnummer >= " + VerwaltungsnummerVon + " AND Verwaltungsnummer <= " + VerwaltungsnummerBis;
+            return kzvl;
         }
 
         public Auftrag.KopfzeileViewList KopfzeileViewList(Kopfzeilenart _Kopfzeilenart, Guid Rechnungsart)
