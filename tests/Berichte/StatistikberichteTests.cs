@@ -138,6 +138,9 @@ namespace GalleLin.Tests.Berichte
 			_Firma.Ausführen("UPDATE $ARCHIVAUFTRÄGE$ SET Rechnungsdatum = '" + Jahresanfang.ToString("yyyy-MM-dd") + "'");
 			k.DatumVon = Jahresanfang.AddDays(-1);
 			Berichtsdruck.Prüfen(new DAL.Statistik.Reports.KundenStatistik(_fd, k), 1, "Eva Maier", "130,00");
+			// ... und die Rechnung vom Dezember des Jahres davor mit 10,- Auftragsrabatt zum Vergleichszeitraum
+			_Firma.Ausführen("UPDATE $ARCHIVAUFTRÄGE$ SET Auftragsrabatt = 10, Rechnungsdatum = '" + Jahresanfang.AddYears(-1).AddDays(-1).ToString("yyyy-MM-dd") + "'");
+			Berichtsdruck.Prüfen(new DAL.Statistik.Reports.KundenStatistik(_fd, k), 1, "Eva Maier", "120,00");
 		}
 
 		[Fact]

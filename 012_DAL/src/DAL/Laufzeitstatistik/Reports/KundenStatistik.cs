@@ -253,7 +253,7 @@ namespace DAL.Statistik.Reports
 			foreach (auftragsRabatt NeuerAuftragsRabatt in Rabatte.Values)
 			{
 				auftragsRabatt atsRab = NeuerAuftragsRabatt;
-				if(atsRab.VorJahr!=0 || atsRab.Jahr!=0 || atsRab.Monat!=0)
+				if(atsRab.VorJahr!=0 || atsRab.VorJahrMonat!=0 || atsRab.Jahr!=0 || atsRab.Monat!=0)
 				{
 					// kumulieren
 					if (!RabatteZ.ContainsKey(atsRab.SortNummer))
