@@ -168,12 +168,13 @@ namespace GalleLin.Tests.Hauptprogramm
 		public void StapeldruckRechnetFreigegebeneAufträgeAb()
 		{
 			AuftragKopfzeile a = Auftragsdaten.Auftrag(_fd, Auftragsdaten.Müller);
+			int Nummer = ((KopfzeileItem)a).Verwaltungsnummer;
 			// ein zweiter Auftrag hinter der Bis-Nummer
 			Auftragsdaten.Auftrag(_fd, Auftragsdaten.Müller);
 			_Firma.Ausführen("UPDATE $AUFTRÄGE$ SET Status = '" + _fd.Programmsteuerkonstanten.Auftrag_für_Fakturierung_frei.ID + "'");
 			StapeldruckControl c = new StapeldruckControl(_fd);
 			Zeigen(c);
-			Bedienung.Feld(c, "TextBoxBisVerwaltungsnummer").Text = ((KopfzeileItem)a).Verwaltungsnummer.ToString();
+			Bedienung.Feld(c, "TextBoxBisVerwaltungsnummer").Text = Nummer.ToString();
 			// die Vorschau des ControlPrint (das Menü des Bildschirms hat nur "Drucken")
 			MLReport r = Bedienung.Vorschau(Bedienung.MitDialogen(new EventHandler(((ControlPrint)c).PrintPreview)));
 			Assert.IsAssignableFrom<DAL.Auftrag.Reports.Standard_IXDANIA>(r);
@@ -183,7 +184,6 @@ namespace GalleLin.Tests.Hauptprogramm
 			Assert.Equal(1, Neu(a).Rechnungsnummer);
 			Assert.Equal(1, _fd.RechnungsjournalViewList().Count);
 			// die Liste, die der Stapeldruck für von–bis liest, hält nur die Aufträge von–bis
-			int Nummer = ((KopfzeileItem)a).Verwaltungsnummer;
 			Assert.Equal(1, _fd.KopfzeileViewList(Kopfzeilenart.Einnahmekopfzeile, Nummer, Nummer).Count);
 		}
 

@@ -80,6 +80,7 @@ namespace DAL.Statistik.Reports
 			StatistikreportData dta=new StatistikreportData();
 			while (reader.Read())
 			{
+				int zeileMonat=Convert.ToInt32(reader["Jahr"])*100+Convert.ToInt32(reader["Monat"]);
 				// alle Auftragsrabatt-Zeilen einlesen
 				if(!Rabatte.ContainsKey((Convert.ToInt32(reader["Rechnungsnummer"]))))
 				{
@@ -102,22 +103,21 @@ namespace DAL.Statistik.Reports
 					{
 						rabattWert*=-1;
 					}
-					int monat=Convert.ToInt32(reader["Jahr"])*100+Convert.ToInt32(reader["Monat"]);
 					if(Convert.ToInt32(reader["Jahr"])==prevMonatVorJahr)
 					{
 						// Vorjahr
 						NeuerAuftragsRabatt.VorJahr=rabattWert;
 					}
-					if(monat >= vonMonat-100 & monat <= bisMonat-100)
+					if(zeileMonat >= vonMonat-100 & zeileMonat <= bisMonat-100)
 					{
 						NeuerAuftragsRabatt.VorJahrMonat=rabattWert;
 					}
-					if(monat >= vonMonat & monat <= bisMonat)
+					if(zeileMonat >= vonMonat & zeileMonat <= bisMonat)
 					{
 						// laufendes Jahr
 						NeuerAuftragsRabatt.Jahr=rabattWert;
 					}
-					if(monat==bisMonat)
+					if(zeileMonat==bisMonat)
 					{
 						NeuerAuftragsRabatt.Monat=rabattWert;
 					}
@@ -223,7 +223,6 @@ namespace DAL.Statistik.Reports
 					wert*=-1;
 					wert_ek*=-1;
 				}
-				int zeileMonat=Convert.ToInt32(reader["Jahr"])*100+Convert.ToInt32(reader["Monat"]);
 				if(Convert.ToInt32(reader["Jahr"])==prevMonatVorJahr)
 				{
 					dta.Vorjahresumsatz+=wert;
